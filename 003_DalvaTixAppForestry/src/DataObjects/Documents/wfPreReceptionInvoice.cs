@@ -1,0 +1,9 @@
+using OpenNETCF.ORM;
+using DalvaTix.AppForestry.Systems;
+using DalvaTix.AppForestry.RemoteSchema;
+using DalvaTix.AppForestry.Objects;
+using System.Xml.Serialization;
+
+namespace DalvaTix.AppForestry.DataObjects.Documents
+{
+}

@@ -1,0 +1,6 @@
+namespace DalvaTix.AppForestry.Systems.Printer
+{
+    partial class wfPrinterManager
+    {
+    }
+}
