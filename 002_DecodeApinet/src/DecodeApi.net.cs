@@ -25,7 +25,6 @@ namespace DecodeApi.net
       AUTO_DETECT = 2
    }
 
-   public delegate void ImageEventHandler(uint nLen, int err);
    public enum MODETYPE
    {
       DCD_MODE_SCAN = 0,
@@ -86,7 +85,6 @@ namespace DecodeApi.net
       DCD_SYMPROP_KEEP_GOING = 1
    }
 
-   public delegate void ScannerEventHandler(string data, uint nLen, uint barType, int err);
    public enum TERMINATORTYPE
    {
       DCD_TERMINATOR_NONE = 0,

@@ -17,7 +17,6 @@ using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Objects.DataProcessors;
 using DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu;
 using DalvaTix.AppForestry.Exchange;
-using DalvaTix.AppForestry.Import;
 using DalvaTix.AppForestry.Objects;
 
 namespace DalvaTix.AppForestry.Appraiser

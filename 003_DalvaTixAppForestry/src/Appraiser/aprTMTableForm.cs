@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using Resco.Controls.SmartGrid;
 using Resco.UIElements;
 using Resco.UIElements.Controls;
-using DalvaTix.AppForestry.db;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.wfResco;
 

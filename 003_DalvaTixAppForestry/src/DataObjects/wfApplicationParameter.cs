@@ -10,15 +10,9 @@ using System.Linq;
 
 using OpenNETCF.ORM;
 
-using DalvaTix.BaseLib.DataSources;
-using DalvaTix.BaseLib.Helpers;
-using DalvaTix.BaseLib.Systems.Hosts;
-using DalvaTix.BaseLib.Systems;
 
 using DalvaTix.AppForestry.Helpers;
-using DalvaTix.AppForestry.Stocks;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.Logistics;
 
 namespace DalvaTix.AppForestry.DataObjects
 {
@@ -74,7 +68,7 @@ namespace DalvaTix.AppForestry.DataObjects
         /// </summary>
         private DateTime _dt = new DateTime(1900, 1, 1);
 
-        public static T GetValue<T>(wfApplicationParameter.AddtionalOptionsEnum paramName, T defaultValue)
+        public static T GetValue<T>(wfApplicationParameter.AddtionalOptionsEnum paramName, T defaultValue = default(T))
         {
             string name = Crypto.EncryptIt(EnumHelper.GetName(paramName));
 

@@ -2,17 +2,15 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using DalvaTix.BaseLib;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Resco.IO.Zip;
 using Resco.Controls.MessageBox;
 using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.DataObjects.InfoRegisters;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.Exchange.ws;
+using DalvaTix.AppForestry.Exchange.WS;
 
 namespace DalvaTix.AppForestry.Exchange
 {

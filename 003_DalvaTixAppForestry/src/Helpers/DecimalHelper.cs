@@ -18,5 +18,10 @@ namespace DalvaTix.AppForestry.Helpers
             }
 
         }
+
+        public static decimal Round(this decimal value, int decimals)
+        {
+            return Systems.wfMath.Round(value, decimals);
+        }
     }
 }

@@ -31,4 +31,13 @@ namespace DalvaTix.AppForestry.Helpers
             return @this.ToString("G");
         }
     }
+
+    /// <summary>
+    /// Captions of the two markets a sale contract is chosen from.
+    /// </summary>
+    public static class TypeContractExtension
+    {
+        public static string DescriptionInternalMarket() { return "Внутрішній ринок"; }
+        public static string DescriptionExternalMarket() { return "Зовнішній ринок"; }
+    }
 }

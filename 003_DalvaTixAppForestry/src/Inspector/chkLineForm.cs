@@ -7,7 +7,6 @@ using Resco.UIElements;
 using Resco.Controls.AdvancedList;
 using DalvaTix.AppForestry.Objects;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.Tools;
 using DalvaTix.AppForestry.wfResco;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.Objects.Enumerations;

@@ -8,7 +8,6 @@ using Resco.Controls.MessageBox;
 using Resco.UIElements;
 using Resco.UIElements.Controls;
 using DalvaTix.AppForestry.wfResco;
-using DalvaTix.BaseLib;
 
 namespace DalvaTix.AppForestry.Inspector
 {

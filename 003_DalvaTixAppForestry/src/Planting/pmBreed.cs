@@ -5,8 +5,6 @@
 using OpenNETCF.ORM;
 using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.BaseLib;
-using DalvaTix.BaseLib.Tools;
 
 namespace DalvaTix.AppForestry.Planting
 {

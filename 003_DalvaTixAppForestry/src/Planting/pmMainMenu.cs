@@ -69,7 +69,8 @@ namespace DalvaTix.AppForestry.Planting
                         // NumPage is a page cursor, not a counter: each page moves it forward,
                         // back or jumps it. Leaving the loop at 0 means the wizard was abandoned,
                         // and at 5 means the table was confirmed.
-                        for (var NumPage = 1; 0 < NumPage && NumPage < 5; NumPage++)
+                        var NumPage = 1;
+                        for (NumPage = 1; 0 < NumPage && NumPage < 5; NumPage++)
                         {
                             switch (NumPage)
                             {

@@ -14,11 +14,9 @@ namespace DalvaTix.AppForestry.Planting {
     using System.Drawing;
 
 
-    using DalvaTix.BaseLib;
     using Resco.Controls.MessageBox;
     using DalvaTix.AppForestry.DataObjects;
     using DalvaTix.AppForestry.wfResco;
-    using DalvaTix.AppForestry.DataLayer;
     using DalvaTix.AppForestry.Exchange;
     using DalvaTix.AppForestry.Systems.Scanner;
 

@@ -11,7 +11,6 @@ using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.BaseLib;
 
 namespace DalvaTix.AppForestry.Systems
 {

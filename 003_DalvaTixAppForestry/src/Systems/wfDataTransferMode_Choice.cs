@@ -17,7 +17,6 @@ namespace DalvaTix.AppForestry.Systems
 
     using Microsoft.WindowsMobile.Status;
     using Resco.UIElements;
-    using DalvaTix.BaseLib;
 
     using DalvaTix.AppForestry.Systems.Scanner;
     using DalvaTix.AppForestry.DataObjects;

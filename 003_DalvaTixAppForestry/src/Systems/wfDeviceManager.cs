@@ -14,7 +14,6 @@ using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Properties;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Scanner;
-using DalvaTix.BaseLib.Exceptions;
 
 namespace DalvaTix.AppForestry.Systems
 {

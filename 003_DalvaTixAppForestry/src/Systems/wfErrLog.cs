@@ -19,7 +19,7 @@ namespace DalvaTix.AppForestry.Systems
     {
         public wfLogMessage[] messages = new wfLogMessage[] { };
 
-        private static readonly string FileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\errlog.txt";
+        private static readonly string FileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "errlog.txt");
 
         /// <summary>
         /// With no file, messages stays an empty array.

@@ -1,7 +1,6 @@
 /*
  * Carries one log entry as four plain string fields, with no parsing or checks on what is stored.
  */
-using DalvaTix.BaseLib;
 
 namespace DalvaTix.AppForestry.Systems
 {

@@ -28,6 +28,8 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         }
         [Field]
         public string name_print { get { return name_print_value; } set { name_print_value = value; } }
+        [XmlIgnore]
+        public string code { get { return NamePrint; } }
 
         // Признак выделения
         [XmlElement("isMark")]
@@ -120,6 +122,10 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
                 }
             }
         }
+
+        /// <summary>Код сорту (id довідника)</summary>
+        [XmlIgnore]
+        public string code { get { return id.ToString(); } }
 
         private static wfSort _nullValue = null;
         public static wfSort NullValue

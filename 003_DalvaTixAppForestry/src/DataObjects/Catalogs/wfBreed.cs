@@ -90,6 +90,8 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         [XmlElement("ukrShortName")]
         [Field(FieldName = "ukrShortName", Length = 25)]
         public string UkrShortName { get { return ty; } set { ty = value; } }
+        [XmlIgnore]
+        public string type__obn { get { return UkrShortName; } }
 
 
         [Field(FieldName = "latFullName", Length = 50)]

@@ -1,5 +1,4 @@
 using OpenNETCF.ORM;
-using DalvaTix.AppForestry.Systems.MasterData.Attrib;
 
 namespace DalvaTix.AppForestry.DataObjects.Catalogs
 {

@@ -1,4 +1,3 @@
-using DalvaTix.AppForestry.Systems.MasterData.Attrib;
 using OpenNETCF.ORM;
 
 namespace DalvaTix.AppForestry.DataObjects.Catalogs

@@ -17,7 +17,6 @@ using OpenNETCF.ORM;
 
 using DalvaTix.AppForestry.Systems;
 
-using gloC = DalvaTix.AppForestry.Systems.wfGlobalConstants;
 using System.Windows.Forms;
 
 #endregion

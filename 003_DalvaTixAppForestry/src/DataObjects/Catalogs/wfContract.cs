@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OpenNETCF.ORM;
-using DalvaTix.AppForestry.DataObjects.Common;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Helpers;
 using DalvaTix.AppForestry.Systems;

@@ -1,6 +1,5 @@
 using System;
 using Resco.Controls.KeyboardPro;
-using DalvaTix.AppForestry.Dialogs;
 using DalvaTix.AppForestry.Systems;
 
 namespace DalvaTix.AppForestry.DataObjects.Catalogs

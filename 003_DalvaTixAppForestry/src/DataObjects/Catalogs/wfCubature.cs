@@ -155,7 +155,7 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         {
 
             // Defaults to the owner's main standard; EN-flagged products override it below.
-            var gost = wfSystem.mySubDivision.owner.main_gost;
+            var gost = ((wfDivision)((wfCatalogExt)wfSystem.mySubDivision).owner).main_gost;
 
             if (production != null && production.FlagEN)
             {

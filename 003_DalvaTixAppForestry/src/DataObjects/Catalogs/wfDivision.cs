@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using OpenNETCF.ORM;
-using DalvaTix.AppForestry.Collections;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 

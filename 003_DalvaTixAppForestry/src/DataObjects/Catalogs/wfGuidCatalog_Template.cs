@@ -7,8 +7,6 @@ using Resco.SmartGrid;
 using Resco.Drawing;
 using Resco.KeyboardPro;
 using Resco.Controls.AdvancedComboBox;
-using DalvaTix.PocketData;
-using DalvaTix.PocketData.WS;
 
 namespace DalvaTix.AppForestry.DataObjects.Catalogs
 {

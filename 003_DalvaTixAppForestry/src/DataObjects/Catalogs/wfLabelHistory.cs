@@ -92,5 +92,35 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         /// </summary>
         [Field(Length = 15)]
         public string spec_num { get; set; }
+
+        /// <summary>
+        /// Operation on the label, derived from doctype; Init is the acceptance that registered it.
+        /// </summary>
+        public enum TypeOperation { Init, Move, MoveOut, Sale, Invent, Other }
+
+        [XmlIgnore]
+        public TypeOperation historytype
+        {
+            get
+            {
+                switch (doctype)
+                {
+                    case "wfAccept": return TypeOperation.Init;
+                    case "wfMove": return TypeOperation.Move;
+                    case "wfMoveOut": return TypeOperation.MoveOut;
+                    case "wfSale": return TypeOperation.Sale;
+                    case "wfInvent": return TypeOperation.Invent;
+                    default: return TypeOperation.Other;
+                }
+            }
+        }
+
+        [XmlIgnore]
+        public DateTime changedate { get { return reg_datetime; } }
+
+        public static string TypeImg(TypeOperation type)
+        {
+            return type.ToString();
+        }
     }
 }

@@ -171,6 +171,16 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         [XmlIgnore]
         [Reference(typeof(wfLabelHistory), "parent_id", ReferencedField = "id", CascadeDelete = true, Autofill = true)]
         public wfLabelHistory[] history { get; set; }
+        /// <summary>
+        /// Derived values read by the printed forms (not stored, not exchanged)
+        /// </summary>
+        [XmlIgnore] public wfLabelRegistryChild nomenclature { get { return GetLastNotRemovedChild(); } }
+        [XmlIgnore] public wfLabelHistory labelhistory { get { return history == null ? null : history.OrderByDescending(h => h.reg_datetime).FirstOrDefault(); } }
+        [XmlIgnore] public string quarter { get { return field == null ? null : field.quarter_name; } }
+        [XmlIgnore] public string compartment { get { return field == null ? null : field.section_name; } }
+        [XmlIgnore] public string subcompartment { get { return field == null ? null : field.field_name; } }
+        [XmlIgnore] public int production_id { get { return nomenclature == null ? -1 : nomenclature.production_id; } }
+        [XmlIgnore] public int breed_id { get { return nomenclature == null ? -1 : nomenclature.breed_id; } }
         #endregion Properties 
 
         #region Methods (3) 

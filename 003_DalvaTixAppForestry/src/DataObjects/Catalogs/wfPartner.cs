@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using OpenNETCF.ORM;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.BaseLibCF.Exchange;
 
 namespace DalvaTix.AppForestry.DataObjects.Catalogs
 {

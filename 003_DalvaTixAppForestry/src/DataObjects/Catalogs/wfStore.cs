@@ -1,5 +1,4 @@
 using OpenNETCF.ORM;
-using DalvaTix.AppForestry.Collections;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using System.Xml.Serialization;
 using DalvaTix.AppForestry.Systems;

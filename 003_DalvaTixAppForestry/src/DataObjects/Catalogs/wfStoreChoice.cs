@@ -5,7 +5,6 @@ using Resco.Controls.SmartGrid;
 using Resco.MessageBox;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.Reports;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.wfResco;
 using Resco.UIElements;

@@ -3,7 +3,6 @@ using OpenNETCF.ORM;
 
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Objects.Enumerations;
-using DalvaTix.BaseLib.Common;
 
 namespace DalvaTix.AppForestry.DataObjects.Catalogs
 {

@@ -1,10 +1,8 @@
 using System.Runtime.CompilerServices;
 using OpenNETCF.ORM;
-using DalvaTix.AppForestry.Collections;
 using DalvaTix.AppForestry.Objects;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.UI;
 using System.Xml.Serialization;
 
 namespace DalvaTix.AppForestry.DataObjects.Catalogs
@@ -37,6 +35,9 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
             get;
             set;
         }
+
+        [XmlIgnore] public string quarter_number { get { return quarter_name; } }
+        [XmlIgnore] public string stand { get { return section_name; } }
 
         /// <summary>
         /// Eight digits of precision with two decimals, so areas go up to 999999.99.

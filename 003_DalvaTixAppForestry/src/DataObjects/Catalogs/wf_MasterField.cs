@@ -1,10 +1,8 @@
 using System.Runtime.CompilerServices;
 using OpenNETCF.ORM;
-using DalvaTix.AppForestry.Collections;
 using DalvaTix.AppForestry.Objects;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.UI;
 using System.Xml.Serialization;
 
 namespace DalvaTix.AppForestry.DataObjects.Catalogs

@@ -10,7 +10,6 @@ using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Printer;
 using Resco.Controls.MessageBox;
-using DalvaTix.AppForestry.UI;
 
 namespace DalvaTix.AppForestry.DataObjects.Documents
 {
@@ -225,7 +224,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             base.Add();
         }
 
-        public static wfAccept CreateDoc()
+        public static wfAccept CreateDoc(int type_id = -1)
         {
             wfAccept res = new wfAccept
             {
@@ -256,6 +255,8 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 switch (step)
                 {
                     case 1:
+                        // A type already picked by the caller is taken once; going back here asks.
+                        if (type_id >= 0) { res.type = (wfTypeAccept)type_id; type_id = -1; step++; break; }
                         using (wfTypeAccept_Choice f = new wfTypeAccept_Choice())
                             if (DialogResult.OK == f.ShowDialog())
                             {

@@ -5,7 +5,6 @@ using Resco.Controls.SmartGrid;
 using Resco.UIElements;
 using Resco.UIElements.Controls;
 using Resco.Controls.MessageBox;
-using DalvaTix.AppForestry.DataObjects.Registers;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.wfResco;

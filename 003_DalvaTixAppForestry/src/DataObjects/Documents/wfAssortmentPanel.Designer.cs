@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Web.Services;
 using Resco.UIElements;
 using DalvaTix.AppForestry;
-using DalvaTix.AppForestry.Objects.Settings;
 using DalvaTix.AppForestry.wfResco;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Objects.Enumerations;

@@ -9,12 +9,10 @@ using System;
 using System.Windows.Forms;
 using Resco.UIElements;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.AppForestry.Objects.Settings;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.wfResco;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.Objects.Debug;
 
 namespace DalvaTix.AppForestry.DataObjects.Documents
 {

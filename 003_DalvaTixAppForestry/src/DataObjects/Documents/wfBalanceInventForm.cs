@@ -12,8 +12,6 @@ using OpenNETCF.ORM;
 using Resco.Controls.MessageBox;
 
 using DalvaTix.AppForestry.wfResco;
-using DalvaTix.AppForestry.XMLObjects;
-using DalvaTix.AppForestry.WinFormsUI;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Scanner;
 using DalvaTix.AppForestry.Objects.Enumerations;
@@ -717,7 +715,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 			ddl_Store.DataSource = 
 				stores
 				.Select(a => 
-						new eb<int, string>(a.id, a.owner.name+'\n'+a.display_name))
+						new { a.id, name = a.owner.name+'\n'+a.display_name })
 				.ToArray();
 
 			// The document's own point is tried first. If it isn't in the list, the user's

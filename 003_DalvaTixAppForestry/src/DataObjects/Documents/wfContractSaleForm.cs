@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Resco.Controls.MessageBox;
 using Resco.Controls.SmartGrid;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.AppForestry.DataObjects.Registers.wfContractProductionDifference;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Forms;

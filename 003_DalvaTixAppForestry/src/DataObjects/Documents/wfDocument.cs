@@ -180,7 +180,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
         #region Get document
 
-        public static wfDocument GetDoc(string class_name, string docnum, bool fillRef)
+        public static wfDocument GetDoc(string class_name, string docnum, bool fillRef = false)
         {
             if (class_name == null || class_name.Trim() == "" || docnum == null || docnum.Trim() == "")
                 return null;

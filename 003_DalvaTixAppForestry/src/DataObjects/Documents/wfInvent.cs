@@ -155,7 +155,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             base.Add();
         }
 
-        public static wfInvent CreateDoc()
+        public static wfInvent CreateDoc(int type_id = -1)
         {
             using (wfTypeInvent_Chioce chioce = new wfTypeInvent_Chioce())
             {
@@ -170,7 +170,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 invent.create_date = DateTime.Now;
                 invent.create_version = wfSystem.Version.ToString();
 
-                if (chioce.ShowDialog() == DialogResult.OK)
+                if (type_id >= 0)
+                    invent.type = (wfTypeInvent)type_id;
+                else if (chioce.ShowDialog() == DialogResult.OK)
                     invent.type = chioce.Result;
                 else
                     return null;
@@ -486,6 +488,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
         [Field()]
         public long old_label { get; set; }
+        [System.Xml.Serialization.XmlIgnore()] public long label { get { return number; } }
+        [System.Xml.Serialization.XmlIgnore()] public long label_before { get { return old_label; } }
+        [System.Xml.Serialization.XmlIgnore()] public wfLabelRegistry label_registry { get { return wf_labelregistry; } }
         [System.Xml.Serialization.XmlIgnore()]
         [Field()]
         public bool changed { get; set; }

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Resco.Controls.SmartGrid;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.BaseLib.Helpers;
-using DalvaTix.AppForestry.Reports;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Scanner;
 using DalvaTix.AppForestry.wfResco;

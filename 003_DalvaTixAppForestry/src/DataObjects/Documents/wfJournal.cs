@@ -253,6 +253,8 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 				this._docnum = value;
 			}
 		}
+		[XmlIgnore]
+		public wfAccept wood_acceptance_certificate { get { return (wfAccept)wfDocument.GetDoc("wfAccept", this.docnum, true); } }
 	}
 
 	/// <summary>Журнал приемки на верхнем складе</summary>

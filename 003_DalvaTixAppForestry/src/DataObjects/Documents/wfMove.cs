@@ -9,11 +9,9 @@ using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Printer;
-using DalvaTix.AppForestry.Systems.Printer.labels;
 using DalvaTix.AppForestry.Helpers;
 using System.Xml.Serialization;
 using DalvaTix.AppForestry.Objects;
-using DalvaTix.AppForestry.Systems.Exceptions;
 
 namespace DalvaTix.AppForestry.DataObjects.Documents
 {

@@ -9,11 +9,8 @@ using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Forms;
-using DalvaTix.AppForestry.Systems.Print;
-using DalvaTix.AppForestry.Systems.Print.Labels;
 using DalvaTix.AppForestry.Systems.Scanner;
 using DalvaTix.AppForestry.wfResco;
-using DalvaTix.BaseLib.DataObjects;
 
 namespace DalvaTix.AppForestry.DataObjects.Documents
 {

@@ -4,14 +4,12 @@ using Resco.Controls.MessageBox;
 using Resco.Controls.SmartGrid;
 using Resco.UIElements;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.AppForestry.DataObjects.Registers;
 using DalvaTix.AppForestry.Objects;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Forms;
 using DalvaTix.AppForestry.Systems.Scanner;
 using DalvaTix.AppForestry.wfResco;
-using DalvaTix.BaseLib.DataObjects;
 
 namespace DalvaTix.AppForestry.DataObjects.Documents
 {

@@ -308,7 +308,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 					}
 
 					//Уменьшаем объём у родителя
-					var childs = (from n in nomenclature where n.parent_label > 0 select n).GroupBy(n => new StructObjectBoxed<long>(n.parent_label)).Select(grp => { return new StructPair<long, decimal>(grp.Key.parent_label, grp.Sum(n => n.volume)); }).ToArray();
+					var childs = (from n in nomenclature where n.parent_label > 0 select n).GroupBy(n => new { n.parent_label }).Select(grp => { return new { grp.Key.parent_label, volume = grp.Sum(n => n.volume) }; }).ToArray();
 					// Each parent label gets one new child record whose volume is the latest
 					// child's volume minus the total taken by all split rows. For example, a
 					// parent at 12.5 with split rows of 3.0 and 2.5 gets a record with

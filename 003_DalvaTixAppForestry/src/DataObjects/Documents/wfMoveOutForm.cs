@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.AppForestry.Documents;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Forms;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.Objects.Attributes;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Helpers;
 using DalvaTix.AppForestry.Objects;

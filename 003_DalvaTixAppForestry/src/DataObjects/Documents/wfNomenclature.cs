@@ -526,6 +526,27 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 return diameter_group_id > 0 ? diameter_group.display_name : $"{diameter}";
             }
         }
+        #region Derived values read by the printed forms (not stored, not exchanged)
+        [XmlIgnore] public string d_name { get { return $"{diameter:0}"; } }
+        [XmlIgnore] public string dim_name { get { return PriceGroup; } }
+        [XmlIgnore] public string sort_name { get { return sort.name; } }
+        [XmlIgnore] public wfDiameterGroup article { get { return diameter_group; } }
+        [XmlIgnore] public wfProduction assortment { get { return IsBatch ? null : production; } }
+        [XmlIgnore] public decimal factvolumem { get { return volume; } }
+        [XmlIgnore] public decimal fm_volume { get { return volume; } }
+        [XmlIgnore] public decimal VolumeTotal { get { return volume; } }
+        [XmlIgnore] public decimal VolumeBalanceAll { get { return volume; } }
+        [XmlIgnore] public decimal diameter_exchange { get { return koef; } }
+        [XmlIgnore] public int quantity { get { var b = batch; return b.Length > 0 ? b.Sum(i => i.Quantity) : 1; } }
+        [XmlIgnore] public int count { get { return quantity; } }
+        [XmlIgnore] public string code { get { return str_number; } }
+        [XmlIgnore] public int index { get { return line_no; } }
+        /// <summary>Лінія без бирки (введена вручну)</summary>
+        [XmlIgnore] public bool is_custom { get { return number == 0; } }
+        [XmlIgnore] public wfLabelRegistry wf_labelregistry { get { return wfSqlManager.DataStore.Select<wfLabelRegistry>(number); } }
+        public bool isConsistent() { return production != null && breed != null; }
+        #endregion
+
         public wfNomenclature()
         {
             registry_id = System.Guid.NewGuid();

@@ -1,6 +1,5 @@
 using OpenNETCF.ORM;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.RemoteSchema;
 using DalvaTix.AppForestry.Objects;
 using System.Xml.Serialization;
 

@@ -12,10 +12,7 @@ using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.wfResco;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.AppForestry.DataObjects.DataProviders;
-using DalvaTix.AppForestry.Exceptions;
 
-using DalvaTix.BaseLib;
 
 namespace DalvaTix.AppForestry.DataObjects.Documents
 {

@@ -8,15 +8,11 @@ using System.Xml.XPath;
 using OpenNETCF.ORM;
 using Resco.Controls.MessageBox;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.AppForestry.DataObjects.Database;
-using DalvaTix.AppForestry.DataObjects.Registers;
 using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Helpers;
 using DalvaTix.AppForestry.Objects.Enumerations;
-using DalvaTix.AppForestry.Objects.Interfaces;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Printer;
-using DalvaTix.BaseLib;
 using System.Windows.Forms;
 
 

@@ -63,6 +63,15 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
         private int _allowEdit = -1;
 
+        /// <summary>
+        /// Derived values read by the printed waybill supplement (not stored, not exchanged)
+        /// </summary>
+        [XmlIgnore] public decimal size { get { return volume; } }
+        [XmlIgnore] public bool IsBut { get { return production != null && production.type == wfTypeProduction.Stack; } }
+        [XmlIgnore] public bool IsBulk { get { return production != null && production.type == wfTypeProduction.Assortment; } }
+        [XmlIgnore] public int amount { get { return quantity; } }
+        [XmlIgnore] public int? form_number_price { get { int grade; return sort != null && int.TryParse(sort.name, out grade) ? grade : (int?)null; } }
+
         public wfSaleNomenclature()
         {
             // -1 marks "no parent label".

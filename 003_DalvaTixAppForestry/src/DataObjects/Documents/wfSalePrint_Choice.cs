@@ -2,13 +2,8 @@ using System.Windows.Forms;
 
 using DalvaTix.AppForestry;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.wfD;
-using DalvaTix.AppForestry.wfN;
 using DalvaTix.AppForestry.wfResco;
-using DalvaTix.AppForestry.Objects.Main;
-using DalvaTix.AppForestry.Objects.Setting;
 using DalvaTix.AppForestry.Objects.Enumerations;
-using DalvaTix.AppForestry.Objects.Documents;
 
 
 namespace DalvaTix.AppForestry.DataObjects.Documents

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 
-using DalvaTix.BaseLib.Proxies;
 
 using Resco.Controls.MessageBox;
 using Resco.Controls.SmartGrid;

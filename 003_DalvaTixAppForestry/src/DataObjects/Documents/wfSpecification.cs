@@ -1,7 +1,6 @@
 using OpenNETCF.ORM;
 using System.Linq;
 using System.Data;
-using DalvaTix.AppForestry.Cache;
 using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;

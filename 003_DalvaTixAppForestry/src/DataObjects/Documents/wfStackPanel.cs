@@ -2,12 +2,8 @@ using System;
 using Resco.UIElements;
 using System.Drawing;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.Processes;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.AppForestry.Forms;
 using DalvaTix.AppForestry.wfResco;
-using DalvaTix.AppForestry.Forms.Documents;
-using DalvaTix.AppForestry.Forms.Catalogs;
 using System.Windows.Forms;
 using DalvaTix.AppForestry.Objects.Enumerations;
 

@@ -9,10 +9,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 {
     using System;
     using OpenNETCF.ORM;
-    using DalvaTix.AppForestry.Events;
-    using DalvaTix.AppForestry.Events.Attributes;
     using DalvaTix.AppForestry.Helpers;
-    using DalvaTix.AppForestry.Manager;
     using DalvaTix.AppForestry.Systems;
     using DalvaTix.AppForestry.DataObjects.Catalogs;
     using System.Xml.Serialization;

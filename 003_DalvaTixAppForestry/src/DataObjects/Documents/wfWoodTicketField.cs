@@ -8,7 +8,6 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
     using OpenNETCF.ORM;
     using DalvaTix.AppForestry.DataObjects.Catalogs;
     using DalvaTix.AppForestry.Systems;
-    using DalvaTix.AppForestry.Objects.Exceptions;
     using System.Xml.Serialization;
 
     [Entity(NameInStore = "wf_WoodTicketField")]
@@ -55,6 +54,12 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
         /// </summary>
         [Field(Precision=10,Scale=0)]
         public decimal volume { get; set; }
+
+        /// <summary>
+        /// Рядок належить документу (лісорубному квитку)
+        /// </summary>
+        [XmlIgnore]
+        public Objects.Enumerations.ParentType parenttype { get { return Objects.Enumerations.ParentType.DOC; } }
 
         /// <summary>
         /// Родительский документ

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using meta_extensions;
 using Microsoft.WindowsCE.Forms;
 using Resco.Drawing;
 using Resco.UIElements;
@@ -69,7 +68,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 _fullList.AddRange(doc.woodticket_fields.Where(wtf => !wtf.marked && numbers.ContainsKey(docnum) && numbers[docnum].Contains(wtf.field_id)));
             }
             // DataSource must be set on the UI thread, hence the invoke.
-            uiListView1.UIInvokeIfRequired(() => uiListView1.DataSource = _fullList);
+            uiListView1.UIInvokeIfRequired(l => l.DataSource = _fullList);
         }
 
         public wfWoodTicket_Choice(wfWorkContract contract)

@@ -14,7 +14,6 @@ using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Helpers;
 using DalvaTix.AppForestry.Objects;
 using DalvaTix.AppForestry.Objects.Enumerations;
-using DalvaTix.AppForestry.Objects.Interfaces;
 using DalvaTix.AppForestry.Service;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.wfResco;

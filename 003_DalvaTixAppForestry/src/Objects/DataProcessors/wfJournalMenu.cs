@@ -8,13 +8,11 @@ using Resco.UIElements;
 using Resco.Drawing;
 using OpenNETCF.ORM;
 using DalvaTix.AppForestry.wfResco;
-using DalvaTix.AppForestry.Displays;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Objects;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.DataObjects.DLLs;
 
 namespace DalvaTix.AppForestry.Objects.DataProcessors
 {

@@ -39,7 +39,7 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
         private Column column3;
         private Style style1;
         private ContextMenu contextMenu1;
-        private MenuItem menuItem1;
+        private System.Windows.Forms.MenuItem menuItem1;
         // Required designer variable.
         private System.ComponentModel.IContainer components = null;
 

@@ -11,13 +11,8 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
     using System.Drawing;
     using System.Windows.Forms;
     using DalvaTix.AppForestry.DataObjects.Documents;
-    using DalvaTix.AppForestry.Objects.DataLists;
     using DalvaTix.AppForestry.Systems;
     using DalvaTix.AppForestry.wfResco;
-    using DalvaTix.BaseLib;
-    using DalvaTix.BaseLib.Enumerations;
-    using DalvaTix.BaseLib.Exceptions;
-    using DalvaTix.BaseLib.UI;
     using System.Linq;
     using DalvaTix.AppForestry.Objects.Enumerations;
     using OpenNETCF.ORM;

@@ -13,7 +13,6 @@ using Resco.UIElements;
 using Resco.Controls.MessageBox;
 
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.DataObjects.Enumerations;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.wfResco;

@@ -92,7 +92,27 @@ namespace DalvaTix.AppForestry.Objects.Enumerations
         Ordinary = 0,
         Tree = 1,
         Dissoluble = 2,
-        Planting = 3
+        Planting = 3,
+        Classic = Ordinary
+    }
+
+    /// <summary>
+    /// Owner of a document line; wood ticket fields belong to the ticket document.
+    /// </summary>
+    public enum ParentType
+    {
+        DOC = 0
+    }
+
+    /// <summary>
+    /// Quality grade of timber (the sort), printed in Roman numerals.
+    /// </summary>
+    public enum wfQualityCondition
+    {
+        I = 1,
+        II = 2,
+        III = 3,
+        IV = 4
     }
 
     public enum wfPrint2DCode
@@ -112,7 +132,9 @@ namespace DalvaTix.AppForestry.Objects.Enumerations
         Sale = 3,
         Saw = 4,
         NumberChange = 5,
-        WriteOff = 6
+        WriteOff = 6,
+        Production = Standart,
+        WithoutViolation = Standart
     }
 
     /// <summary>
@@ -122,6 +144,7 @@ namespace DalvaTix.AppForestry.Objects.Enumerations
     {
         Auto = 0,
         RailWay = 1,
+        Forestry = Auto,
         Unknown = -1
     }
 

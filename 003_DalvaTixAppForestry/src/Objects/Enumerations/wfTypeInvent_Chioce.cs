@@ -12,7 +12,6 @@ using Resco.Controls.MessageBox;
 
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.DataObjects.Enumerations;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.wfResco;
 

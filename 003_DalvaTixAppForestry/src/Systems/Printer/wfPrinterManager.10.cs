@@ -22,7 +22,7 @@ namespace DalvaTix.AppForestry.Systems.Printer {
             // Only items whose raw barcode starts with "1" are treated as stacks; anything else is
             // left to the assortment and batch tables. With no stacks the whole section, including
             // its header and closing double rule, is skipped.
-            var stackArray = nomenclature.Where(p => p.barcode.raw.StartsWith("1", StringComparison.Ordinal)).ToArray();
+            var stackArray = nomenclature.Where(p => p.str_number.StartsWith("1", StringComparison.Ordinal)).ToArray();
             if (stackArray.Length == 0) return;
 
             PrinterCe.FontSize = 7;

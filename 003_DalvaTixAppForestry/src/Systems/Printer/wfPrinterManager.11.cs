@@ -7,7 +7,6 @@ using Rebex.Security.Certificates;
 using PrintCENet;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.BaseLib;
 
 namespace DalvaTix.AppForestry.Systems.Printer
 {

@@ -99,7 +99,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
                 // Distinct drops repeated fields and tickets, so a field shared by many rows
                 // prints one quarter and stand line.
                 var ticketfields = labels.Select(x => x.field).Where(x => x != null).Distinct().ToArray();
-                var tickets = labels.Select(x => x.woodticket).Where(x => x != null).Distinct().ToArray();
+                var tickets = labels.Select(x => x.wood_ticket).Where(x => x != null).Distinct().ToArray();
                 // Aggregate keeps a running y: each field line is drawn at the current height, and
                 // its height is added before the next one. With no fields, a blank template line
                 // is printed to fill in by hand.

@@ -1,20 +1,15 @@
 using System;
 using System.Windows.Forms;
 using Resco.Controls.MessageBox;
-using BarcodeScannerFactory;
 using PrintCENet;
 using DalvaTix.AppForestry.Objects;
-using DalvaTix.AppForestry.Statuses;
 using DalvaTix.AppForestry.Appraiser;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.DataObjects.Documents.Inventory;
-using DalvaTix.AppForestry.Loader;
 using System.Linq;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using System.Globalization;
 using System.Drawing.Imaging;
 using DalvaTix.AppForestry.Objects.Enumerations;
-using DalvaTix.AppForestry.DataObjects.Documents.Production;
 using Neodynamic.CF.Barcode2D;
 
 namespace DalvaTix.AppForestry.Systems.Printer

@@ -2,19 +2,16 @@ using System;
 using System.Collections.Generic;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.Objects.SqlEntity;
 using DalvaTix.AppForestry.Objects;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.DataObjects;
 using wfDocument = DalvaTix.AppForestry.Services.wfDocument;
 using DalvaTix.AppForestry.Services.Functions;
-using DalvaTix.AppForestry.Functions.Enums;
 using DalvaTix.AppForestry.Services;
 using wfForestry = DalvaTix.AppForestry.DataObjects.Repositores.wfForestry;
 using System.Linq;
 using System.IO;
 using wfFunction = DalvaTix.AppForestry.Services.Functions.wfFunction;
-using DalvaTix.AppForestry.Objects.Printer;
 
 namespace DalvaTix.AppForestry.Systems.Printer
 {

@@ -166,13 +166,13 @@ namespace DalvaTix.AppForestry.Systems.Printer
                         {
                             // Only unmarked catalogue rows are loaded, then filtered by id in
                             // memory. A deleted or marked model therefore leaves the name empty.
-                            var cm = wfSqlManager.DataStore.Select<wfCarModel_2>("marked", false).Where(p => p.id == ttn.car_model_id).FirstOrDefault();
+                            var cm = wfSqlManager.DataStore.Select<wfCarModel>("marked", false).Where(p => p.id == ttn.car_model).FirstOrDefault();
                             if (cm != null) ttn.car_model_display = cm.display_name;
                         }
 
                         if (string.IsNullOrEmpty(ttn.car_type_display))
                         {
-                            var ct = wfSqlManager.DataStore.Select<wfCarType>("marked", false).Where(p => p.id == ttn.car_type_id).FirstOrDefault();
+                            var ct = wfSqlManager.DataStore.Select<wfCarModel>("marked", false).Where(p => p.id == ttn.car_type).FirstOrDefault();
                             if (ct != null) ttn.car_type_display = ct.display_name;
                         }
 
@@ -189,7 +189,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
                         if (string.IsNullOrEmpty(ttn.trailer_model_display))
                         {
-                            var cm = wfSqlManager.DataStore.Select<wfCarModel_2>("marked", false).Where(p => p.id == ttn.trailer_model_id).FirstOrDefault();
+                            var cm = wfSqlManager.DataStore.Select<wfCarModel>("marked", false).Where(p => p.id == ttn.trailer_model).FirstOrDefault();
                             if (cm != null) ttn.trailer_model_display = cm.display_name;
                         }
 
@@ -296,12 +296,8 @@ ttn.car_weight_brutto.ToString()};
                     wfPrinterManager.PrinterCe.FontSize = 9;
 
                     //Пункт завантаження
-                    wfLabelRegistry[] labels = noms.Select(n => new wfLabelRegistry()
-                    {
-                        quarter = n.quarter,
-                        compartment = n.compartment,
-                        subcompartment = n.subcompartment
-                    }).Where(n => n.quarter != null || n.compartment != null || n.subcompartment != null).ToArray();
+                    wfLabelRegistry[] labels = noms.Select(n => n.wf_labelregistry
+                    ).Where(n => n != null && (n.quarter != null || n.compartment != null || n.subcompartment != null)).ToArray();
                     // Compartment lines are printed only for forest and trill stores. For other
                     // store types this stays empty and nothing is printed, not even the blank
                     // template.
@@ -319,14 +315,14 @@ ttn.car_weight_brutto.ToString()};
                         .Select(
                         q => new wfField()
                         {
-                            quarter = q,
-                            compartment =
+                            quarter_name = q,
+                            section_name =
                             string.Join(",",
                             labels
                             .Where(l => l.quarter == q)
                             .Select(l => l.compartment)
                             .Distinct().ToArray()),
-                            subcompartment =
+                            field_name =
                             string.Join(",",
                             labels
                             .Where(l => l.quarter == q)
@@ -334,12 +330,12 @@ ttn.car_weight_brutto.ToString()};
                             .Distinct()
                             .ToArray())
                         })
-                        .Where(l => l.quarter != null)
+                        .Where(l => l.quarter_name != null)
                         .ToArray();
                         // With no usable quarter, a blank quarter/compartment/lot template is
                         // printed for manual entry.
                         if (fields.Length > 0)
-                            dy = fields.Aggregate(dy, (p, f) => p + wfPrinterManager.PrinterCe.DrawHorAlignedText(f.ToString(), 0, p, TextHorAlign.Left));
+                            dy = fields.Aggregate(dy, (p, f) => p + wfPrinterManager.PrinterCe.DrawHorAlignedText(string.Format("Квартал №{0} виділ №{1} ділянка №{2}", f.quarter_name, f.section_name, f.field_name), 0, p, TextHorAlign.Left));
                         else dy += wfPrinterManager.PrinterCe.DrawHorAlignedText("Квартал №___ виділ №___ ділянка №___", 0, dy, TextHorAlign.Left);
                     }
 
@@ -360,15 +356,14 @@ ttn.car_weight_brutto.ToString()};
                     wfCutType[] cutTypes =
                     labels
                     .Select(l => l.wood_ticket)
+                    .Where(t => t != null)
                     .Distinct()
-                    .Select(n => new wfWoodTicket() { docnum = n })
-                    .Where(t => t.docnum != null)
                     .Select(t => t.cut_type)
                     .Distinct()
                     .Where(c => c != null)
                     .ToArray();
 
-                    List<wfWoodTicket> tickets = labels.Select(l => l.wood_ticket).Distinct().Select(n => new wfWoodTicket() { docnum = n }).ToList();
+                    List<wfWoodTicket> tickets = labels.Select(l => l.wood_ticket).Where(t => t != null).Distinct().ToList();
                     var ccc = cutTypes.Aggregate("Вид рубки: ", (a, c) => a + c.name + ", ");
                     // Only tickets not marked closed are listed by number.
                     string[] docNums = tickets.Where(l=>l.closed==false).Select(t => t.docnum).ToArray();
@@ -581,7 +576,7 @@ ttn.car_weight_brutto.ToString()};
                     // compartment lines.
                     if (storeType == wfTypeStore.Wood || storeType == wfTypeStore.Trill)
                         if (fields.Length > 0)
-                            dy = fields.Aggregate(dy, (p, f) => p + wfPrinterManager.PrinterCe.DrawHorAlignedText(f.ToString(), 0, p, TextHorAlign.Left));
+                            dy = fields.Aggregate(dy, (p, f) => p + wfPrinterManager.PrinterCe.DrawHorAlignedText(string.Format("Квартал №{0} виділ №{1} ділянка №{2}", f.quarter_name, f.section_name, f.field_name), 0, p, TextHorAlign.Left));
                     wfPrinterManager.PrinterCe.FontBold = true;
                     dy += wfPrinterManager.PrinterCe.DrawHorAlignedText("Вантажоодержувач:", 0, dy,
                     TextHorAlign.Left);

@@ -12,10 +12,8 @@ using DalvaTix.AppForestry.Properties;
 using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.DataObjects.Operations;
 using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Exchange.WS;
-using DalvaTix.AppForestry.Reports;
 
 namespace DalvaTix.AppForestry.Systems.Printer
 {
@@ -250,7 +248,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
       PrinterCe.EndDoc();
     }
 
-    private static void StartPage(int pageNumber)
+    private static void StartPage(int pageNumber = 0)
     {
       PrinterCe.StartPage();
       // Pages after the first wait 3 seconds before drawing.
@@ -334,7 +332,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
     /// <summary>
     /// Returns only the height the wrapped lines used, not the new Y position.
     /// </summary>
-    private static double DrawTextFlow(double Y, TextHorAlign textHorAlign, double TextWidth, string Text, double dx)
+    private static double DrawTextFlow(double Y, TextHorAlign textHorAlign, double TextWidth, string Text, double dx = 0)
     {
       double Y0 = Y;
       Y = PrinterCe.WrapText(Text, TextWidth).Aggregate(Y, (y, s) =>
@@ -421,7 +419,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
       Y = Y + PrinterCe.DrawHorAlignedText(string.Format("{0:dd.MM.yy}", DateTime.Now), 0, Y, TextHorAlign.Left);
       Y = Y + DrawTextFlow(Y, TextHorAlign.Left, 30, LG, 0);
       Y = Y + PrinterCe.DrawHorAlignedText("код ЄДРПОУ " + LG_code, 0, Y, TextHorAlign.Left);
-      wfSubDivision subDivision = wfSystem.mySubDivision;
+      wfSubDivision subDivision = (wfSubDivision)wfSystem.mySubDivision;
       Y = Y + PrinterCe.DrawHorAlignedText(subDivision.full_name == null || subDivision.full_name.Trim() == "" ?
         subDivision.name : subDivision.full_name, 0, Y, TextHorAlign.Left);
       // Restores the caller's font size and line spacing; Y, passed by ref, ends below the

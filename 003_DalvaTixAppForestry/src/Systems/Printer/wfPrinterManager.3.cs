@@ -4,12 +4,9 @@ using System.Linq;
 
 using PrintCENet;
 using DalvaTix.AppForestry.DataObjects;
-using DalvaTix.AppForestry.DataObjects.Base;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.Systems.AppUpdater;
 
-using DalvaTix.AppForestry.Resources.AppResources;
 
 namespace DalvaTix.AppForestry.Systems.Printer
 {

@@ -6,9 +6,6 @@ using DalvaTix.AppForestry.DataObjects.Documents;
 
 namespace DalvaTix.AppForestry.Systems.Printer
 {
-    using DalvaTix.AppForestry.DataObjects.Enums;
-    using DalvaTix.AppForestry.Systems.Dialogs;
-    using DalvaTix.AppForestry.Systems.Tools;
     using PrintCENet;
 
     internal abstract partial class wfPrinterManager
@@ -22,7 +19,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
             // Only records whose final position is a stack are printed here. If there are none,
             // the method returns before drawing anything, so an empty section leaves no caption,
             // no totals and no rules, and Y is unchanged.
-            var Nomenclature = nomenclature.Where(n => n.finalPosition == wfEnumFinalStackPosition.fsp_Stack).ToArray();
+            var Nomenclature = nomenclature.Where(n => n.production != null && n.production.type == Objects.Enumerations.wfTypeProduction.Stack).ToArray();
             if (Nomenclature.Length == 0) return;
 
             // This tests the runtime type of the whole array, not of each element. Only move,
@@ -185,7 +182,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
         private static void DrawWhip(wfNomenclature[] nomenclature, bool outputTags, ref double Y)
         {
             // Same early return as for stacks: if there are no logs, nothing is printed.
-            var Nomenclature = nomenclature.Where(n => n.finalPosition == wfEnumFinalStackPosition.fsp_Whip).ToArray();
+            var Nomenclature = nomenclature.Where(n => n.production != null && n.production.type == Objects.Enumerations.wfTypeProduction.Whip).ToArray();
             if (Nomenclature.Length == 0) return;
 
             // Unlike stacks, sale documents get no caption here.

@@ -4,12 +4,8 @@ using System.Data;
 using System.Linq;
 using OpenNETCF.ORM;
 using PrintCENet;
-using DalvaTix.AppForestry.DataObjects.Accumulations;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.DataObjects.Documents.HeaderTables;
-using DalvaTix.AppForestry.DataObjects.Services;
-using DalvaTix.AppForestry.DataObjects.Tables;
 
 namespace DalvaTix.AppForestry.Systems.Printer
 {
@@ -27,7 +23,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
         /// </summary>
         private static void DrawAssortment2(wfNomenclature[] nomenclature, bool useDiameterGroups, ref double Y)
         {
-            IEnumerable<wfNomenclature> setsToUse = from nom in nomenclature where !nom.is_custom && nom.stack.status != wfStackStatusesSet.LIQUID select nom;
+            IEnumerable<wfNomenclature> setsToUse = from nom in nomenclature where !nom.is_custom select nom;
             // The grouping key uses dim_name or d_name depending on useDiameterGroups, and the tag
             // filter below must use the same choice, or rows and their tags will not match.
             var groupped = setsToUse.GroupBy(nom => new { nom.production, nom.breed, nom.length, d_name = useDiameterGroups ? nom.dim_name : nom.d_name, sort_name = nom.sort.name }).Select(g => new { production = g.Key.production, breed = g.Key.breed, length = g.Key.length, d_name = g.Key.d_name, sort_name = g.Key.sort_name, count = g.Sum(i => i.quantity), volume = g.Sum(i => i.fm_volume) }).ToArray();

@@ -6,7 +6,6 @@ using OpenNETCF.ORM;
 
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
-using DalvaTix.AppForestry.Services;
 using DalvaTix.AppForestry.Objects;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
@@ -131,7 +130,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
                 // Only items with status Burn go under the "sent" heading. The cast gives the
                 // array element type that the Draw*2 helpers take.
-                wfNomenclature[] ns = doc.nomenclature.Where(x => x.status == wfTypeNomenclature.Burn ).Cast<wfNomenclature>().ToArray();
+                wfNomenclature[] ns = doc.nomenclature.Where(x => x.status == wfProductionStatus.Saw ).Cast<wfNomenclature>().ToArray();
                 DrawAssortment2(ns, false, ref y);
                 DrawStack2(ns, ref y);
                 DrawWhip2(ns, ref y);
@@ -167,7 +166,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
                 // Only items with status Line go under the "obtained" heading. No whip or batch
                 // section is drawn for them.
-                wfAcceptNomenclature[] noms = doc.nomenclature.Where(x => x.status == wfTypeNomenclature.Line ).ToArray();
+                wfAcceptNomenclature[] noms = doc.nomenclature.Where(x => x.status != wfProductionStatus.Saw ).ToArray();
                 PrinterCe.FontSize = 9;
                 PrinterCe.FontBold = false;
                 PrinterCe.DrawLine(0, y, PW, y);

@@ -26,8 +26,8 @@ namespace DalvaTix.AppForestry.Systems.Printer
                     count = g.Sum(nm => nm.quantity),
                     volume = g.Sum(nm => nm.VolumeTotal),
                     price = g.Sum(nm => nm.VolumeTotal) == 0
-                        ? g.Sum(x => x.price)
-                        : g.Sum(sm => sm.VolumeTotal * sm.price) / g.Sum(sm => sm.VolumeTotal)
+                        ? g.Sum(x => x is wfSaleNomenclature ? ((wfSaleNomenclature)x).price : 0)
+                        : g.Sum(sm => sm.VolumeTotal * (sm is wfSaleNomenclature ? ((wfSaleNomenclature)sm).price : 0)) / g.Sum(sm => sm.VolumeTotal)
                 }).ToArray();
 
             if (nomenclArray.Length == 0) return;

@@ -5,18 +5,10 @@ using PrintCENet;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using DalvaTix.AppForestry.Appraiser;
-using DalvaTix.AppForestry.Applications;
-using DalvaTix.AppForestry.AppraiserEx;
-using DalvaTix.AppForestry.Classes;
-using DalvaTix.AppForestry.DataAccess;
 using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
-using DalvaTix.AppForestry.Reports;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.BaseLib.Integration.ExportImport;
-using DalvaTix.BaseLib.Integration.ExportImport.DataObjects;
-using DalvaTix.BaseLib.Integration.ExportImport.DataObjects.Catalogs;
 
 internal abstract partial class wfPrinterManager
 {

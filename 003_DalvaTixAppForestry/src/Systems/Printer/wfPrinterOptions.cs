@@ -244,7 +244,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
             // 
             this.uiBack.BackColor = Color.Black;
             this.uiBack.FocusedBackground.BorderColor = System.Drawing.Color.Silver;
-            this.uiBack.Image = DalvaTix.AppForestry.wfImageManager.GetImage("Iconic.White.arrow_left_32x32");
+            this.uiBack.Image = DalvaTix.AppForestry.Systems.wfImageManager.GetImage("Iconic.White.arrow_left_32x32");
             this.uiBack.ImageTransparentColor = System.Drawing.Color.Black;
             this.uiBack.Layout = new Resco.UIElements.ElementLayout(Resco.UIElements.HAlignment.Left, Resco.UIElements.VAlignment.Bottom, 2, 2, 2, 2, 40, 40);
             this.uiBack.Name = "uiBack";

@@ -19,11 +19,32 @@ namespace DalvaTix.AppForestry.Systems.Scanner
 		public static readonly Func<string> FuncSerialNumber;
 
 		private static string _lastBarcode;
+
+		static wfScannerManager()
+		{
+			// The device's own scanner (PointMobile) reports on the thread that first uses this
+			// class; without one the Nautiz X3 message window is used and its events forwarded.
+			_barcodeScanner = BarcodeScannerFactory.Create();
+			if (_barcodeScanner != null)
+			{
+				_barcodeScanner.ScannedData += _OnScannedData;
+				Init = () => { };
+				FuncSerialNumber = () => _barcodeScanner.SerialNumber;
+				FuncLastBarcode = FuncLastData = () => _lastBarcode;
+			}
+			else
+			{
+				Init = wfScannerManagerNautizX3.Init;
+				FuncSerialNumber = () => "";
+				wfScannerManagerNautizX3.OnGotBarcodeEvent += _OnBarcodeEvent;
+				wfScannerManagerNautizX3.OnGot2DBarcodeEvent += _On2DBarcodeEvent;
+			}
+		}
 		
 		public static string LastBarcode
 		{
-			// Both public getters read the native scanner path's cached values, not _lastBarcode,
-			// which only the generic scanner callback writes.
+			// Both public getters read the path the static constructor chose: _lastBarcode for
+			// the device's scanner, else the native scanner path's cached values.
 			get { return FuncLastBarcode(); }
 		}
 		

@@ -5,9 +5,7 @@ using Resco.Drawing;
 using Microsoft.WindowsCE.Forms;
 using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.wfResco;
-using DalvaTix.AppForestry.Objects.CustomEvents;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.BaseLib;
 
 namespace DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu.ServiceMenu
 {
