@@ -7,6 +7,7 @@ using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Objects.Enumerations;
+using DalvaTix.AppForestry.Service;
 using DalvaTix.AppForestry.Systems;
 
 namespace AppForestry.Tests
@@ -29,6 +30,7 @@ namespace AppForestry.Tests
                 if (File.Exists(DbFile)) File.Delete(DbFile);
                 Ui.Run(() =>
                 {
+                    wfSystem.StartSplash = new DalvaTix.AppForestry.StartSplash();
                     Ui.When<InitDataForm>(f => f.Close());
                     wfSqlManager.InitDataStore();
                 });
@@ -43,6 +45,8 @@ namespace AppForestry.Tests
             }
             File.Copy(_template, DbFile, true);
             wfSqlManager.InitDataStore();
+            // As after a successful exchange: the main menu does not remind of one.
+            ExchangeManager.GetInstance().UpdateData();
         }
 
         /// <summary>Signs in as the sign-in form leaves the session: user, forestry, mode.</summary>

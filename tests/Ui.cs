@@ -81,7 +81,9 @@ namespace AppForestry.Tests
             }
             if (top == null || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
             var step = Steps.Dequeue();
-            step.Item2(top);
+            // Posted, not run here: Mono fires no timer again while its Tick handler runs, and the
+            // action may open further modal forms.
+            top.BeginInvoke(new Action(() => step.Item2(top)));
         }
 
         public static IEnumerable<Button> Buttons(Control c)

@@ -7,4 +7,4 @@ dotnet build AppForestry.sln -c Release -nologo -v q
 runner=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3" -name xunit.console.exe -path '*net48*' | head -1)
 tmp=$(mktemp -d)
 export HOME=$tmp MONO_REGISTRY_PATH=$tmp/registry MONO_IOMAP=all PRINT_OUT_DIR=$tmp/print APP_WS_STATE=$tmp/ws
-xvfb-run -a mono "$runner" tests/bin/Release/Tests.dll -parallel none "$@"
+xvfb-run -a mono "$runner" tests/bin/Release/Tests.dll -parallel none -noshadow "$@"

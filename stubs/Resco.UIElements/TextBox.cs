@@ -192,7 +192,7 @@ namespace Resco.UIElements
         float TextWidth(string s)
         {
             if (s.Length == 0) return 0;
-            lock (_typo) using (var g = Graphics.FromImage(new Bitmap(1, 1))) return g.MeasureString(s, Font, PointF.Empty, _typo).Width;
+            lock (_measure) return _measure.MeasureString(s, Font, PointF.Empty, _typo).Width;
         }
 
         float OriginX(string shown)

@@ -32,7 +32,10 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         public string code { get { return NamePrint; } }
 
         // Признак выделения
+        // XmlSerializer takes no override with other XML attributes, so isMark maps here.
         [XmlElement("isMark")]
+        public string xml_isMark { get { return xml_marked; } set { xml_marked = value; } }
+        [XmlIgnore]
         public override string xml_marked { get { return marked ? "1" : "0"; } set { marked = value == "1"; } }
 
         wfTypeProduction type_value;
@@ -94,7 +97,10 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
     public class wfSort : wfCatalog
     {
         // Признак выделения
+        // XmlSerializer takes no override with other XML attributes, so isMark maps here.
         [XmlElement("isMark")]
+        public string xml_isMark { get { return xml_marked; } set { xml_marked = value; } }
+        [XmlIgnore]
         public override string xml_marked { get { return marked ? "1" : "0"; } set { marked = value == "1"; } }
         [XmlElement("flagEN")]
         public string xml_flagEN { get { return FlagEN ? "1" : "0"; } set { FlagEN = value == "1"; } }

@@ -24,7 +24,10 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         /// <summary>
         /// XML carries flags as "1"/"0"; any other text reads as false.
         /// </summary>
+        // XmlSerializer takes no override with other XML attributes, so isMark maps here.
         [XmlElement("isMark")]
+        public string xml_isMark { get { return xml_marked; } set { xml_marked = value; } }
+        [XmlIgnore]
         public override string xml_marked
         {
             get
