@@ -26,11 +26,16 @@ namespace AppForestry.Tests
                     var psi = new ProcessStartInfo("mono", "ExchangeServer.exe " + _port)
                     {
                         WorkingDirectory = Path.Combine(TestEnv.Repo, "stubs/ExchangeServer/bin/Release"),
-                        UseShellExecute = false
+                        UseShellExecute = false,
+                        RedirectStandardOutput = true
                     };
                     psi.EnvironmentVariables["APP_WS_STATE"] = Path.Combine(Path.GetTempPath(), "appforestry-ws-" + _port);
                     _process = Process.Start(psi);
-                    AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { _process.Kill(); } catch { } };
+                    _process.OutputDataReceived += (s, e) => { };
+                    _process.BeginOutputReadLine();
+                    EventHandler stop = (s, e) => { try { _process.Kill(); } catch { } };
+                    AppDomain.CurrentDomain.ProcessExit += stop;
+                    AppDomain.CurrentDomain.DomainUnload += stop;
                     for (int i = 0; i < 100; i++)
                     {
                         try { using (new TcpClient("127.0.0.1", _port)) break; }
