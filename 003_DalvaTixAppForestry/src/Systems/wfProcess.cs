@@ -30,7 +30,8 @@ namespace DalvaTix.AppForestry.Systems
                 }
                 catch (IOException) { }
                 catch (UnauthorizedAccessException) { }
-                return _process.ProcessName;
+                try { return _process.ProcessName; }
+                catch (InvalidOperationException) { return ""; } // it has exited meanwhile
             }
         }
 
