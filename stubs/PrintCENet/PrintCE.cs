@@ -1,5 +1,6 @@
 // Stand-in for IneSoft PrintCE (.NET wrapper PrintCENet): instead of a Bluetooth printer, each page
-// is drawn with System.Drawing and written as a PNG into $PRINT_OUT_DIR (default /tmp/appforestry-print).
+// is drawn with System.Drawing and written as a PNG into $PRINT_OUT_DIR (default /tmp/appforestry-print),
+// with the page's text, one drawn string a line, in a .txt file beside it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -43,6 +44,7 @@ namespace PrintCENet
     {
         private PrintInfo _info = new PrintInfo();
         private List<Action<Graphics>> _page;
+        private readonly List<string> _text = new List<string>();
         private double _bottom;
         private int _pageNo;
         private string _docName;
@@ -180,9 +182,12 @@ namespace PrintCENet
                     _page.ForEach(draw => draw(g));
                 }
                 Directory.CreateDirectory(OutDir);
-                bmp.Save(Path.Combine(OutDir, string.Format("{0}-p{1}.png", _docName ?? "nodoc", ++_pageNo)), ImageFormat.Png);
+                string file = Path.Combine(OutDir, string.Format("{0}-p{1}", _docName ?? "nodoc", ++_pageNo));
+                bmp.Save(file + ".png", ImageFormat.Png);
+                File.WriteAllLines(file + ".txt", _text);
             }
             _page = null;
+            _text.Clear();
         }
 
         // Records a drawing step for the current page; bottom is the lowest point it reaches, in mm.
@@ -225,6 +230,7 @@ namespace PrintCENet
             Font font = CurrentFont();
             Color color = TextColor;
             int angle = FontAngle;
+            _text.Add(text);
             double width = WidthMm(text), height = LineHeightMm(), sin = Math.Sin(-angle * Math.PI / 180), cos = Math.Cos(angle * Math.PI / 180);
             Add(y + Math.Max(0, width * sin) + Math.Max(0, height * cos), g =>
             {
@@ -408,7 +414,10 @@ namespace PrintCENet
             string caption = string.IsNullOrEmpty(text) ? digits : text;
             Font font = CurrentFont();
             if (printText)
+            {
                 bottom += LineHeightMm();
+                _text.Add(caption);
+            }
             Add(bottom, g =>
             {
                 GraphicsState state = g.Save();

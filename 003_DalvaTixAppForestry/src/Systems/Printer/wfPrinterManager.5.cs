@@ -18,12 +18,12 @@ namespace DalvaTix.AppForestry.Systems.Printer
         /// <summary>
         /// Prints the stack grouped into one block per product, species and length, with one row
         /// per diameter (or diameter group) and quality class, then a grand total and a double
-        /// rule. Custom items and items whose stack is LIQUID are left out; if none remain, nothing
+        /// rule. Custom items, batches and other production types are left out; if none remain, nothing
         /// is printed and Y is unchanged.
         /// </summary>
         private static void DrawAssortment2(wfNomenclature[] nomenclature, bool useDiameterGroups, ref double Y)
         {
-            IEnumerable<wfNomenclature> setsToUse = from nom in nomenclature where !nom.is_custom select nom;
+            IEnumerable<wfNomenclature> setsToUse = from nom in nomenclature where !nom.is_custom && nom.production.type == Objects.Enumerations.wfTypeProduction.Assortment && !nom.IsBatch select nom;
             // The grouping key uses dim_name or d_name depending on useDiameterGroups, and the tag
             // filter below must use the same choice, or rows and their tags will not match.
             var groupped = setsToUse.GroupBy(nom => new { nom.production, nom.breed, nom.length, d_name = useDiameterGroups ? nom.dim_name : nom.d_name, sort_name = nom.sort.name }).Select(g => new { production = g.Key.production, breed = g.Key.breed, length = g.Key.length, d_name = g.Key.d_name, sort_name = g.Key.sort_name, count = g.Sum(i => i.quantity), volume = g.Sum(i => i.fm_volume) }).ToArray();
@@ -93,12 +93,12 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
 
         /// <summary>
-        /// Prints one block per non-custom item listing its batch rows, then a total and a double
-        /// rule. Unlike DrawAssortment2, LIQUID stacks are not filtered out here.
+        /// Prints one block per non-custom batch item listing its batch rows, then a total and a double
+        /// rule.
         /// </summary>
         private static void DrawBatch2(wfNomenclature[] nomenclature, ref double Y)
         {
-            wfNomenclature[] batches = nomenclature.Where(i => !i.is_custom).ToArray();
+            wfNomenclature[] batches = nomenclature.Where(i => !i.is_custom && i.IsBatch).ToArray();
 
             if (batches.Length == 0)
                 return;

@@ -14,10 +14,10 @@ namespace DalvaTix.AppForestry.Systems.Printer
         private static void DrawStack2(DataObjects.Documents.wfNomenclature[] nomenclature, ref double Y)
         {
 
-            // Only rows with product, species and quality class all set are stacked timber; the
+            // Only stack rows with product, species and quality class all set are printed; the
             // rest are left to other sections. An empty selection prints nothing, not even the
             // closing lines.
-            var who = nomenclature.Where(c => c.production != null && c.breed != null && c.sort != null).ToArray();
+            var who = nomenclature.Where(c => c.production != null && c.production.type == Objects.Enumerations.wfTypeProduction.Stack && c.breed != null && c.sort != null).ToArray();
             if (who.Length == 0) return;
 
             // One header per distinct product, species and class. Its summed volume is used only
@@ -117,9 +117,9 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
         private static void DrawWhip2(DataObjects.Documents.wfNomenclature[] nomenclature, ref double Y)
         {
-            // Logs need product and species and a positive volume; quality class is not required
+            // Whips need product and species and a positive volume; quality class is not required
             // here.
-            DataObjects.Documents.wfNomenclature[] whip = nomenclature.Where(c => c.production != null && c.breed != null && c.volume > 0).ToArray();
+            DataObjects.Documents.wfNomenclature[] whip = nomenclature.Where(c => c.production != null && c.production.type == Objects.Enumerations.wfTypeProduction.Whip && c.breed != null && c.volume > 0).ToArray();
             if (whip.Length == 0) return;
 
             var groupWhip = whip.GroupBy(x => new { x.production, x.breed }).Select(grp => new
