@@ -183,7 +183,7 @@ namespace AppForestry.Tests
             var doc = new wfMoveOut
             {
                 nomenclature = new wfMoveOutNomenclature[0], docdate = DateTime.Now, pda_id = wfSystem.myPDA.id, person_id = -1,
-                subdivision_id = 101, store_id = 3, subdiv_to_id = -1, additional_doc_date = new DateTime(1900, 1, 1),
+                subdivision_id = 101, store_id = 3, subdiv_to_id = 103, additional_doc_date = new DateTime(1900, 1, 1),
                 ttn_doc_num = "", create_date = DateTime.Now, create_version = wfSystem.Version.ToString()
             };
             doc.id = wfSystem.myPDA.getNextDocNum(typeof(wfMoveOut));
@@ -241,7 +241,8 @@ namespace AppForestry.Tests
                 Ui.When<wfSalePrint_Choice>(f => Ui.Click(f, "btnRailway"));
                 doc.Print();
             });
-            Assert.Contains(doc.docnum, text);
+            Assert.Contains("ЗАЛІЗНИЧНИМ ТРАНСПОРТОМ", text);
+            Assert.Contains(doc.ttn.docnum, text);
             Assert.Contains("12345678", text);
             Assert.Contains("001000002", text);
             Assert.Contains(string.Format("{0:0.0000}", 0.29M + 0.233M + 4.5M), text);

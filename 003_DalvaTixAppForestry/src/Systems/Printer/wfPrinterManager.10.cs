@@ -19,10 +19,10 @@ namespace DalvaTix.AppForestry.Systems.Printer {
         /// <param name="sum"></param>
         private static void DrawStackSale(IEnumerable<wfNomenclature> nomenclature, string currencyName, ref double Y, ref decimal sum)
         {
-            // Only items whose raw barcode starts with "1" are treated as stacks; anything else is
+            // Only stack items are printed here; anything else is
             // left to the assortment and batch tables. With no stacks the whole section, including
             // its header and closing double rule, is skipped.
-            var stackArray = nomenclature.Where(p => p.str_number.StartsWith("1", StringComparison.Ordinal)).ToArray();
+            var stackArray = nomenclature.Where(p => p.production.type == wfTypeProduction.Stack).ToArray();
             if (stackArray.Length == 0) return;
 
             PrinterCe.FontSize = 7;

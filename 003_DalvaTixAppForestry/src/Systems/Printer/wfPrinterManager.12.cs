@@ -275,10 +275,10 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
                 
 
-                // The field is matched by its ToString text, not by reference. If no match is
+                // The field is matched by its id, not by reference. If no match is
                 // found, an exception is thrown before anything else is drawn on this page, after
                 // StartPage has already been called.
-                var ticketfield = journal.wood_ticket.woodticket_fields.FirstOrDefault(x => x.ToString() == journal.field.ToString());
+                var ticketfield = journal.wood_ticket.woodticket_fields.FirstOrDefault(x => x.field_id == journal.field_id);
                 if (ticketfield == null)
                     throw new Exception(string.Format("В ЛК {0} відсутня ділянка {1}", 
                             journal.wood_ticket.ToString(), journal.field.ToString()));

@@ -19,11 +19,11 @@ namespace DalvaTix.AppForestry.Systems.Printer
         /// </summary>
         static void DrawAssortment(wfNomenclature[] nomenclature, bool useDiameterGroups, bool outputTags, ref double Y)
         {
-            // Only consistent items are printed. Items sharing product, species, length, quality
+            // Only consistent assortment items that are no batch are printed. Items sharing product, species, length, quality
             // class and diameter label collapse into one row, so count is a number of items and
             // volume is their sum. A null sort or article is keyed as an empty string, so such
             // items group together and print a blank cell.
-            var vn = nomenclature.Where(nom => nom.isConsistent()).GroupBy(nom => new { nom.production, nom.breed, nom.length, name = nom.sort == null ? "" : nom.sort.name, article = nom.article == null ? "" : nom.article.name }).Select(grp => new
+            var vn = nomenclature.Where(nom => nom.isConsistent() && nom.production.type == Objects.Enumerations.wfTypeProduction.Assortment && !nom.IsBatch).GroupBy(nom => new { nom.production, nom.breed, nom.length, name = nom.sort == null ? "" : nom.sort.name, article = nom.article == null ? "" : nom.article.name }).Select(grp => new
             {
                 production = grp.Key.production,
                 breed = grp.Key.breed,
@@ -149,11 +149,11 @@ namespace DalvaTix.AppForestry.Systems.Printer
         }
 
         /// <summary>
-        /// Prints one block per consistent item, listing each of its batch lines by diameter.
+        /// Prints one block per consistent batch item, listing each of its batch lines by diameter.
         /// </summary>
         static void DrawBatch(wfNomenclature[] nomenclature, bool outputTags, ref double Y)
         {
-            var src = nomenclature.Where(nom => nom.isConsistent()).ToArray();
+            var src = nomenclature.Where(nom => nom.isConsistent() && nom.IsBatch).ToArray();
 
             if (src.Length == 0)
                 return;

@@ -14,10 +14,10 @@ namespace DalvaTix.AppForestry.Systems.Printer
         private static void DrawAssortmentSale(IEnumerable<wfNomenclature> nomenclature,
             string currencyName, bool useDiameterGroups, ref double Y, ref decimal sum)
         {
-            // Only rows that have an assortment are grouped, by product, species, length, class
+            // Only assortment rows that are no batch are grouped, by product, species, length, class
             // and diameter name, so identical lines add up to one printed row. Rows without an
             // assortment are left to DrawBatchSale.
-            var nomenclArray = (from nm in nomenclature where nm.assortment != null group nm by new {nm.production, nm.breed, nm.length, nm.sort_name, nm.d_name}
+            var nomenclArray = (from nm in nomenclature where nm.assortment != null && nm.assortment.type == Objects.Enumerations.wfTypeProduction.Assortment group nm by new {nm.production, nm.breed, nm.length, nm.sort_name, nm.d_name}
                 into g
                 select new
                 {
