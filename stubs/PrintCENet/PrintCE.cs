@@ -204,7 +204,16 @@ namespace PrintCENet
         {
             FontStyle style = (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0)
                 | (FontStrike ? FontStyle.Strikeout : 0) | (FontUnderline ? FontStyle.Underline : 0);
-            return new Font(FontName, (float)(FontSize * 25.4 / 72 * scale), style, GraphicsUnit.Pixel);
+            return new Font(Family(FontName), (float)(FontSize * 25.4 / 72 * scale), style, GraphicsUnit.Pixel);
+        }
+
+        // A font the machine lacks (the printer's Calibri) is drawn in a narrow face of about its width.
+        private static string Family(string name)
+        {
+            var installed = new System.Drawing.Text.InstalledFontCollection().Families;
+            if (installed.Any(f => f.Name == name))
+                return name;
+            return installed.Any(f => f.Name == "Nimbus Sans Narrow") ? "Nimbus Sans Narrow" : name;
         }
 
         private Pen CurrentPen()
