@@ -24,12 +24,14 @@ namespace AppForestry.Tests
         }
 
         /// <summary>The text of the pages printed while act ran.</summary>
+        private static string[] _pages;
+
         private static string Printout(Action act, int seconds = 60)
         {
             Directory.CreateDirectory(OutDir);
             var before = Directory.GetFiles(OutDir, "*.txt");
             Ui.Run(act, seconds);
-            var pages = Directory.GetFiles(OutDir, "*.txt").Except(before).OrderBy(f => f).ToArray();
+            var pages = _pages = Directory.GetFiles(OutDir, "*.txt").Except(before).OrderBy(f => f).ToArray();
             Assert.NotEmpty(pages);
             return string.Join("\n", pages.Select(File.ReadAllText));
         }
@@ -338,15 +340,18 @@ namespace AppForestry.Tests
                     Ui.Answer("OK");
                     Ui.Answer("Так");
                     Ui.Answer("OK");
-                    Ui.Field<Resco.UIElements.UIComboBox>(f, "uiDriverList").SelectedIndex = 2;
+                    Ui.Field<Resco.UIElements.UIComboBox>(f, "uiDriverList").SelectedIndex = 4;
                     Ui.Click(f, "btTestPrinter");
                     Ui.Click(f, "uiBack");
                 });
                 new wfPrinterOptions().ShowDialog();
             });
             Assert.Contains("Тестовий друк !!!", text);
-            Assert.Contains(wfPrinterManager.GetPrinterModels()[2] + " 00:11:22:33:44:55", text);
-            Assert.Contains("Zebra MZ 320", wfSystem.ReadOption<string>("wfPrinterManager\\" + wfPrinterManager.GetPrinterModels()[2], "00:11:22:33:44:55", ""));
+            Assert.Contains(wfPrinterManager.GetPrinterModels()[4] + " 00:11:22:33:44:55", text);
+            // The page is as wide as the driver's 48 mm paper at 203 dpi.
+            using (var png = System.Drawing.Image.FromFile(Path.ChangeExtension(_pages.Last(), ".png")))
+                Assert.Equal(383, png.Width);
+            Assert.Contains("<PaperWidth>48</PaperWidth>", wfSystem.ReadOption<string>("wfPrinterManager\\" + wfPrinterManager.GetPrinterModels()[4], "00:11:22:33:44:55", ""));
         }
     }
 }
