@@ -31,6 +31,9 @@ namespace AppForestry.Tests
                 Ui.Run(() =>
                 {
                     wfSystem.StartSplash = new DalvaTix.AppForestry.StartSplash();
+                    // As in Main, the licence check reads the device's serial first, on the UI thread, so the
+                    // scanner it creates delivers its decodes there.
+                    wfSystem.LicenseCheck();
                     Ui.When<InitDataForm>(f => f.Close());
                     wfSqlManager.InitDataStore();
                 });

@@ -1,0 +1,64 @@
+// The device chain: loopback scans through 002 -> 001 -> wfScannerManager into the program's forms, and the device serial.
+using System;
+using System.Text;
+using System.Windows.Forms;
+using DalvaTix.AppForestry.Inspector;
+using DalvaTix.AppForestry.Systems;
+using DalvaTix.AppForestry.Systems.Scanner;
+using Resco.UIElements;
+using Xunit;
+
+namespace AppForestry.Tests
+{
+    public class DeviceTests
+    {
+        [Fact]
+        public void AScannedLabelReachesTheScanningForm()
+        {
+            int?[] result = null;
+            Ui.Run(() =>
+            {
+                Ui.When<chkScanerForm>(f =>
+                {
+                    Scan.Send("1000123");
+                    var t = new Timer { Interval = 50 };
+                    t.Tick += (s, e) =>
+                    {
+                        if (Ui.Field<UILabel>(f, "l_Total").Text != "1") return;
+                        t.Stop();
+                        Ui.Click(f, "btnOK");
+                    };
+                    t.Start();
+                });
+                using (var f = new chkScanerForm()) { f.ShowDialog(); result = f.Result; }
+            }, 20);
+            Assert.Equal(new int?[] { 1000123 }, result);
+        }
+
+        [Fact]
+        public void SerialComesFromTheDeviceInThePm6Form()
+        {
+            string serial = null;
+            Ui.Run(() => serial = wfDeviceManager.GetSerial());
+            Assert.Equal("PM6-12345 6789", serial);
+        }
+
+        [Fact]
+        public void APdf417PayloadReachesTheTwoDimensionalHandler()
+        {
+            byte[] payload = Encoding.UTF8.GetBytes("<wfAccept>ЖТ-010К01-00011</wfAccept>");
+            string code = "A0001" + Convert.ToBase64String(payload);
+            byte[] result = null;
+            string lastData = null;
+            Ui.Run(() =>
+            {
+                Ui.When<ScanData>(f => Scan.Send("PDF417:" + code));
+                Ui.Answer("OK");
+                using (var f = new ScanData()) { f.ShowDialog(); result = f.Result; }
+                lastData = wfScannerManager.LastData;
+            }, 20);
+            Assert.Equal(payload, result);
+            Assert.Equal(code, lastData);
+        }
+    }
+}
