@@ -20,11 +20,12 @@ namespace AppForestry.Tests
             {
                 Ui.When<chkScanerForm>(f =>
                 {
-                    Scan.Send("1000123");
+                    // Two reads; a GS1-128 one comes with its "]C1" symbology prefix, which the scanner manager drops.
+                    Scan.Send("1000123\n]C11000124");
                     var t = new Timer { Interval = 50 };
                     t.Tick += (s, e) =>
                     {
-                        if (Ui.Field<UILabel>(f, "l_Total").Text != "1") return;
+                        if (Ui.Field<UILabel>(f, "l_Total").Text != "2") return;
                         t.Stop();
                         Ui.Click(f, "btnOK");
                     };
@@ -32,7 +33,7 @@ namespace AppForestry.Tests
                 });
                 using (var f = new chkScanerForm()) { f.ShowDialog(); result = f.Result; }
             }, 20);
-            Assert.Equal(new int?[] { 1000123 }, result);
+            Assert.Equal(new int?[] { 1000123, 1000124 }, result);
         }
 
         [Fact]
