@@ -135,8 +135,8 @@ namespace AppForestry.Tests
         [Fact]
         public void ImportingAPackageAgainUpdatesInsteadOfAddingRows()
         {
-            int labels = All<wfLabelRegistryChild>().Length, fields = All<wfWoodTicketField>().Length,
-                docnums = All<wfPDADocNum>().Length, users = All<wfPDAUser>().Length;
+            Func<string> counts = () => string.Join(", ", wfSqlManager.DataStore.Entities.Select(e => e.EntityName + " " + wfSqlManager.DataStore.ExecuteScalar("select count(*) from " + e.EntityName)));
+            string before = counts();
             object[] data;
             using (var s = File.OpenRead(Path.Combine(TestEnv.Repo, "stubs/ExchangeServer/data.xml")))
                 data = (object[])wfExchange.xmlSerializerImport.Deserialize(s);
@@ -144,13 +144,7 @@ namespace AppForestry.Tests
             foreach (wfDataObject o in data.OfType<wfDataObject>().OrderBy(o => o.LoadPriority)) o.Add();
 
             Assert.Equal("Склад Ушомир", wfSqlManager.DataStore.Select<wfStore>(3).name);
-            Assert.Equal(6, All<wfStore>().Length);
-            Assert.Equal(2, All<wfWoodTicket>().Length);
-            Assert.Equal(8, All<wfLabelRegistry>().Length);
-            Assert.Equal(labels, All<wfLabelRegistryChild>().Length);
-            Assert.Equal(fields, All<wfWoodTicketField>().Length);
-            Assert.Equal(docnums, All<wfPDADocNum>().Length);
-            Assert.Equal(users, All<wfPDAUser>().Length);
+            Assert.Equal(before, counts());
         }
 
         [Fact]
