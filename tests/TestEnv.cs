@@ -34,7 +34,13 @@ namespace AppForestry.Tests
                     // As in Main, the licence check reads the device's serial first, on the UI thread, so the
                     // scanner it creates delivers its decodes there.
                     wfSystem.LicenseCheck();
-                    Ui.When<InitDataForm>(f => f.Close());
+                    // A store without a device offers the SD card's backup first, when there is one.
+                    Ui.When(f => f is InitDataForm || Ui.Buttons(f).Any(b => b.Text == "Нi"), f =>
+                    {
+                        if (f is InitDataForm) { f.Close(); return; }
+                        Ui.When<InitDataForm>(i => i.Close());
+                        Ui.Buttons(f).First(b => b.Text == "Нi").PerformClick();
+                    });
                     wfSqlManager.InitDataStore();
                 });
                 object[] data;
