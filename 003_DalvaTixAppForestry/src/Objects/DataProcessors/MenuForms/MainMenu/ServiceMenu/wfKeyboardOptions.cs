@@ -131,7 +131,7 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu.Service
                 var asm = Assembly.GetExecutingAssembly();
                 var kbType = wfSystem.ReadOption("Keyboard", "Type", "WindowsCE");
                 var fileName = "Resco.KeyboardPro.Native.dll";
-                string path = Path.GetDirectoryName(asm.GetName().CodeBase);
+                string path = Path.GetDirectoryName(asm.Location);
 
                 var asmName = asm.GetName().Name;
                 // Resource name is built from the assembly name, the saved type and the file name,
