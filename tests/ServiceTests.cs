@@ -45,14 +45,25 @@ namespace AppForestry.Tests
             });
         }
 
-        /// <summary>Taps an option row of a list of options as a finger does.</summary>
+        /// <summary>Taps the element at the point as a finger does.</summary>
+        private static void Tap(UIElement el, Point p)
+        {
+            typeof(UIElement).GetMethod("ClickAt", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(el, new object[] { p });
+        }
+
+        private static void Tap(object form, string box)
+        {
+            Tap(Ui.Field<UIElement>(form, box), Point.Empty);
+        }
+
+        /// <summary>Taps an option row of a list of options.</summary>
         private static void Tap(object form, string view, string item)
         {
             var v = Ui.Field<UIOptionView>(form, view);
             var opt = Ui.Field<OptionLabel>(form, item);
             var rows = (IEnumerable)typeof(UIOptionView).GetField("_rows", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(v);
-            var r = rows.Cast<object>().Select(o => (System.Collections.Generic.KeyValuePair<object, Rectangle>)o).First(kv => kv.Key == opt).Value;
-            typeof(UIElement).GetMethod("ClickAt", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, new object[] { new Point(r.X + r.Width / 2, r.Y + r.Height / 2) });
+            var r = rows.Cast<System.Collections.Generic.KeyValuePair<object, Rectangle>>().First(kv => kv.Key == opt).Value;
+            Tap(v, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
         }
 
         /// <summary>Ends the option store as the program's exit does and opens it again from its files.</summary>
@@ -104,6 +115,102 @@ namespace AppForestry.Tests
                 wfDeviceManager.RestoreBrightness();
             }
             finally { Forget("SavePower", "GPS"); }
+        }
+        [Fact]
+        public void KeyboardTypeIsKeptAndItsLibraryCopiedBesideTheProgram()
+        {
+            string dll = Path.Combine(wfSystem.LocalPath, "Resco.KeyboardPro.Native.dll");
+            try
+            {
+                Service<wfKeyboardOptions>("uiKeyboard", f => { Tap(f, "uiOptionView", "optionPocketPC"); Ui.Click(f, "btnExit"); });
+                RestartOptionStore();
+                bool pocket = false, ce = true;
+                Service<wfKeyboardOptions>("uiKeyboard", f =>
+                {
+                    pocket = Ui.Field<OptionRadioBox>(f, "optionPocketPC").Checked;
+                    ce = Ui.Field<OptionRadioBox>(f, "optionWindowsCE").Checked;
+                    f.Close();
+                });
+                Assert.True(pocket);
+                Assert.False(ce);
+                wfErrLog.Clear();
+                wfKeyboardOptions.Init();
+                Assert.True(File.Exists(dll));
+                Assert.Empty(new wfErrLog().messages);
+            }
+            finally
+            {
+                Forget("Keyboard", "Type");
+                File.Delete(dll);
+                File.Delete(dll + ".del");
+            }
+        }
+
+        [Fact]
+        public void AdditionalOptionsShownByTheStoredSwitchAreKept()
+        {
+            wfApplicationParameter.SetValue(wfApplicationParameter.AddtionalOptionsEnum.AddtionalOptions, true);
+            Service<AddtionalOptionsForm>("uiAdditionalOptions", f =>
+            {
+                Tap(f, "uiOptionView", "optionTtnRailDlc");
+                Tap(f, "uiOptionView", "optionInventChangeProduction");
+                Ui.Click(f, "btnExit");
+            });
+            wfSqlManager.InitDataStore();
+            bool auto = true, rail = false, invent = false;
+            Service<AddtionalOptionsForm>("uiAdditionalOptions", f =>
+            {
+                auto = Ui.Field<OptionCheckBox>(f, "optionTtnAutoDlc").Checked;
+                rail = Ui.Field<OptionCheckBox>(f, "optionTtnRailDlc").Checked;
+                invent = Ui.Field<OptionCheckBox>(f, "optionInventChangeProduction").Checked;
+                f.Close();
+            });
+            Assert.False(auto);
+            Assert.True(rail);
+            Assert.True(invent);
+        }
+
+        [Fact]
+        public void PrinterSettingsScannedAndChosenAreKeptAndTheTestPagePrints()
+        {
+            string outDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
+            var before = Directory.Exists(outDir) ? Directory.GetFiles(outDir, "*.png") : new string[0];
+            byte[] address = wfPrinterManager.GetPrinterAddress();
+            try
+            {
+                Service<wfPrinterOptions>("uiPrinter", f =>
+                {
+                    var tb = Ui.Field<UITextBox>(f, "e_PrinterAddress");
+                    Scan.Send("00:12:F3:0A:BC:44");
+                    for (DateTime end = DateTime.Now.AddSeconds(10); tb.Text != "00:12:F3:0A:BC:44" && DateTime.Now < end; ) Application.DoEvents();
+                    Ui.Field<UIComboBox>(f, "uiDriverList").SelectedIndex = 1;
+                    Tap(f, "cbDrawFSC");
+                    Tap(f, "cbPrint2Dcode");
+                    Tap(f, "cbAskPrint2Dcode");
+                    Ui.Click(f, "btTestPrinter");
+                    Ui.Click(f, "uiBack");
+                });
+                RestartOptionStore();
+                string shown = null;
+                int model = -1;
+                bool[] boxes = null;
+                Service<wfPrinterOptions>("uiPrinter", f =>
+                {
+                    shown = Ui.Field<UITextBox>(f, "e_PrinterAddress").Text;
+                    model = Ui.Field<UIComboBox>(f, "uiDriverList").SelectedIndex;
+                    boxes = new[] { "cbDrawFSC", "cbDrawPEFC", "cbPrint2Dcode", "cbAskPrint2Dcode" }.Select(n => Ui.Field<UICheckBox>(f, n).Checked).ToArray();
+                    Ui.Click(f, "uiBack");
+                });
+                Assert.Equal("00:12:F3:0A:BC:44", shown);
+                Assert.Equal(1, model);
+                Assert.Equal(new[] { false, true, true, true }, boxes);
+                Assert.NotEmpty(Directory.GetFiles(outDir, "*.png").Except(before));
+            }
+            finally
+            {
+                Forget("wfPrinterManager", "printerModel", "print2Dcode", "askPrint2Dcode", "DrawFSC", "DrawPEFC");
+                wfPrinterManager.SetPrinterAddress(address);
+            }
         }
     }
 }
