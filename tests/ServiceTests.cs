@@ -66,6 +66,25 @@ namespace AppForestry.Tests
             Tap(v, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
         }
 
+        /// <summary>An acceptance of one log, filled as the acceptance forms leave it before posting.</summary>
+        private static wfAccept Accept(long label)
+        {
+            var doc = new wfAccept
+            {
+                type = wfTypeAccept.Other, docdate = DateTime.Now, pda_id = wfSystem.myPDA.id, subdivision_id = wfSystem.mySubDivision.id,
+                person_id = -1, store_id = 3, field_id = -1, wood_ticket_docnum = "", create_date = DateTime.Now,
+                create_version = wfSystem.Version.ToString(), id = wfSystem.myPDA.getNextDocNum(typeof(wfAccept))
+            };
+            doc.GenerateDocnum();
+            doc.nomenclature = new[] { new wfAcceptNomenclature { parent_id = doc.id, line_no = 1, number = label, breed_id = 2, production_id = 1, sort_id = 2, length = 4, diameter = 24, volume = 0.203m, status = wfProductionStatus.Standart } };
+            return doc;
+        }
+
+        private static string[] History()
+        {
+            return wfSqlManager.DataStore.Select<wfLabelHistory>().Select(h => string.Join(" ", h.doctype, h.docnum, h.parent_id, h.store_id, h.status)).OrderBy(h => h).ToArray();
+        }
+
         /// <summary>Ends the option store as the program's exit does and opens it again from its files.</summary>
         private static void RestartOptionStore()
         {
@@ -211,6 +230,80 @@ namespace AppForestry.Tests
                 Forget("wfPrinterManager", "printerModel", "print2Dcode", "askPrint2Dcode", "DrawFSC", "DrawPEFC");
                 wfPrinterManager.SetPrinterAddress(address);
             }
+        }
+        [Fact]
+        public void CheckDbRebuildsTheDeletedLabelHistoryFromPostedDocuments()
+        {
+            Ui.Run(() => Accept(1100401).Save(true));
+            var posted = History();
+            Assert.Contains("wfAccept", posted.Single());
+            wfSqlManager.DataStore.Delete<wfLabelHistory>();
+            Ui.Run(() =>
+            {
+                Ui.When<wfService>(s => { Ui.Click(s, "uiCheckDB"); s.Close(); });
+                using (var s = new wfService()) s.ShowDialog();
+            });
+            Assert.Equal(posted, History());
+        }
+
+        [Fact]
+        public void AdminCancelsPendingSendingAndTheErrorLogStartsAnew()
+        {
+            TestEnv.SignIn(-1, 101);
+            Ui.Run(() => Accept(1100402).Save(true));
+            Assert.NotEmpty(wfSqlManager.DataStore.Select<wfUpdateLog>());
+            wfErrLog.Write("before");
+            bool card = Directory.Exists(Card);
+            Directory.CreateDirectory(Card);
+            string xml = Path.Combine(Card, "Backup19990101-000000.xml");
+            File.WriteAllText(xml, "");
+            try
+            {
+                Service<wfAdminForm>("btnAdmin", f => { Ui.Click(f, "btnClearUpdateLog"); Ui.Click(f, "btnClose"); });
+                Assert.Empty(wfSqlManager.DataStore.Select<wfUpdateLog>());
+                Assert.False(File.Exists(xml));
+                var log = File.ReadAllLines(Path.Combine(wfSystem.LocalPath, "errlog.txt"));
+                Assert.Equal("Отмена регистрации изменений", log.Single().Split('|')[2].Split(';')[0]);
+            }
+            finally
+            {
+                File.Delete(xml);
+                if (!card && !Directory.EnumerateFileSystemEntries(Card).Any()) Directory.Delete(Card);
+            }
+        }
+
+        [Fact]
+        public void AdminSqlConsoleRunsTheStatementAsGiven()
+        {
+            TestEnv.SignIn(-1, 101);
+            string result = null;
+            Service<wfAdminForm>("btnAdmin", f =>
+            {
+                Ui.When<wfSqlForm>(q =>
+                {
+                    Ui.Field<UITextBox>(q, "tbCommand").Text = "UPDATE wf_Store SET name = 'Склад 3' WHERE id = 3";
+                    Ui.Click(q, "btnRun");
+                    result = Ui.Field<UILabel>(q, "l_Result").Text;
+                    Ui.Click(q, "btnClose");
+                });
+                Ui.Click(f, "btnSQL");
+                Ui.Click(f, "btnClose");
+            });
+            Assert.Equal("OK", result);
+            Assert.Equal("Склад 3", wfSqlManager.DataStore.Select<wfStore>(3).name);
+        }
+
+        [Fact]
+        public void AdminDeletesTheDatabaseFile()
+        {
+            TestEnv.SignIn(-1, 101);
+            Service<wfAdminForm>("btnAdmin", f =>
+            {
+                Ui.Answer("Так");
+                Ui.Answer("OK");
+                Ui.Click(f, "btnDropDatabase");
+            });
+            Assert.False(File.Exists(TestEnv.DbFile));
         }
     }
 }

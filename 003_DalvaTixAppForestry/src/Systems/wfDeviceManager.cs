@@ -136,6 +136,7 @@ namespace DalvaTix.AppForestry.Systems
         /// <summary>
         /// 	The SYSTEM_POWER_STATUS_EX structure contains information about the power status of the system.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
         private class SYSTEM_POWER_STATUS_EX
         {
             /// <summary>
