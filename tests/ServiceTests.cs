@@ -294,16 +294,22 @@ namespace AppForestry.Tests
         }
 
         [Fact]
-        public void AdminDeletesTheDatabaseFile()
+        public void AdminDeletesTheDatabaseFileAndTheProgramExits()
         {
             TestEnv.SignIn(-1, 101);
+            bool exits = false;
+            // The exit is answered as asked but kept from ending this run's forms.
+            FormClosingEventHandler keep = (o, e) => { if (e.CloseReason == CloseReason.ApplicationExitCall) { exits = true; e.Cancel = true; } };
             Service<wfAdminForm>("btnAdmin", f =>
             {
+                foreach (Form open in Application.OpenForms) open.FormClosing += keep;
                 Ui.Answer("Так");
                 Ui.Answer("OK");
                 Ui.Click(f, "btnDropDatabase");
+                Ui.Click(f, "btnClose");
             });
             Assert.False(File.Exists(TestEnv.DbFile));
+            Assert.True(exits);
         }
     }
 }
