@@ -311,5 +311,69 @@ namespace AppForestry.Tests
             Assert.False(File.Exists(TestEnv.DbFile));
             Assert.True(exits);
         }
+        [Fact]
+        public void PostingBacksUpToTheCardAndANewStoreIsRestoredFromIt()
+        {
+            bool card = Directory.Exists(Card);
+            Directory.CreateDirectory(Card);
+            var before = Directory.GetFiles(Card);
+            string[] made = new string[0];
+            try
+            {
+                var doc = Accept(1100403);
+                Ui.Run(() =>
+                {
+                    Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
+                    Ui.Answer("Cancel");
+                    using (var f = new wfDocumentFinalForm(doc)) f.ShowDialog();
+                });
+                made = Directory.GetFiles(Card).Except(before).ToArray();
+                Assert.Equal(new[] { ".sdf", ".xml" }, made.Select(Path.GetExtension).OrderBy(e => e));
+                wfSqlManager.DataStore.Dispose();
+                wfSqlManager.DataStore = null;
+                File.Delete(TestEnv.DbFile);
+                Ui.Run(() =>
+                {
+                    Ui.Answer("Так");
+                    wfSqlManager.InitDataStore();
+                });
+                Assert.NotNull(wfSystem.myPDA);
+                Assert.True(wfSqlManager.DataStore.Select<wfAccept>(doc.id).closed);
+            }
+            finally
+            {
+                foreach (var f in made) File.Delete(f);
+                if (!card && !Directory.EnumerateFileSystemEntries(Card).Any()) Directory.Delete(Card);
+            }
+        }
+
+        [Fact]
+        public void ExitAsksToPowerOffAndTheDeviceRecordsIt()
+        {
+            string log = Path.GetTempFileName();
+            int saved = dup(2), fd = open(log, 1, 0);
+            try
+            {
+                dup2(fd, 2);
+                Ui.Run(() =>
+                {
+                    Ui.Answer("Yes");
+                    typeof(wfSystem).Assembly.GetType("DalvaTix.AppForestry.wfProgram").GetMethod("AskPowerOff", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                });
+            }
+            finally
+            {
+                dup2(saved, 2);
+                close(fd);
+                close(saved);
+            }
+            Assert.Contains("SetSystemPowerState(null, 0x20000, 0x1000) recorded, not executed", File.ReadAllText(log));
+            File.Delete(log);
+        }
+
+        [DllImport("libc")] private static extern int dup(int fd);
+        [DllImport("libc")] private static extern int dup2(int fd, int fd2);
+        [DllImport("libc")] private static extern int open(string path, int flags, int mode);
+        [DllImport("libc")] private static extern int close(int fd);
     }
 }
