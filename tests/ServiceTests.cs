@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using DalvaTix.AppForestry;
 using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
@@ -99,6 +98,7 @@ namespace AppForestry.Tests
             }
         }
 
+        /// <summary>Leaves the options at their defaults for the tests that follow.</summary>
         private static void Forget(string section, params string[] keys)
         {
             using (var k = Registry.CurrentUser.OpenSubKey(@"Software\DalvaTix\AppForestry\" + section, true))
