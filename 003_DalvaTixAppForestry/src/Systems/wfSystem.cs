@@ -8,6 +8,7 @@ using System;
 using System.Configuration;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
@@ -18,6 +19,7 @@ using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Objects.Enumerations;
+using DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu.ServiceMenu;
 
 namespace DalvaTix.AppForestry.Systems
 {
@@ -63,6 +65,7 @@ namespace DalvaTix.AppForestry.Systems
                 if (ReadOption<string>("app.ws", "url", "") == "")
                     WriteOption<string>("app.ws", "url", ConfigurationManager.AppSettings["app.ws/url"] ?? "");
                 wfExchange.Init();
+                wfKeyboardOptions.Init();
                 return true;
             }
             catch (Exception exc)
@@ -116,11 +119,19 @@ namespace DalvaTix.AppForestry.Systems
             return write ? Registry.CurrentUser.CreateSubKey(path) : Registry.CurrentUser.OpenSubKey(path);
         }
 
+        /// <summary>
+        /// As in the device's registry, a key is found whatever the case of its letters.
+        /// </summary>
+        private static string ValueName(RegistryKey k, string key)
+        {
+            return k.GetValueNames().FirstOrDefault(n => string.Equals(n, key, StringComparison.OrdinalIgnoreCase)) ?? key;
+        }
+
         public static string ReadPlainOption(string section, string key, string defaultValue)
         {
             using (RegistryKey k = OpenSection(section, false))
             {
-                object v = k == null ? null : k.GetValue(key);
+                object v = k == null ? null : k.GetValue(ValueName(k, key));
                 return v == null ? defaultValue : v.ToString();
             }
         }
@@ -128,7 +139,7 @@ namespace DalvaTix.AppForestry.Systems
         public static void WritePlainOption(string section, string key, string value)
         {
             using (RegistryKey k = OpenSection(section, true))
-                k.SetValue(key, value ?? "");
+                k.SetValue(ValueName(k, key), value ?? "");
         }
 
         public static T ReadOption<T>(string section, string key, T defaultValue)
