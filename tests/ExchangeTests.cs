@@ -7,7 +7,10 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using DalvaTix.AppForestry.DataObjects;
+using DalvaTix.AppForestry.DataObjects.Catalogs;
+using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Exchange;
+using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using Xunit;
 
@@ -15,6 +18,62 @@ namespace AppForestry.Tests
 {
     public class ExchangeTests
     {
+        private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
+        private static string DataFile { get { return Path.Combine(TestEnv.Repo, "stubs/ExchangeServer/data.xml"); } }
+        private static string ServerState { get { return Path.Combine(Path.GetTempPath(), "appforestry-ws-" + Server.Port); } }
+
+        /// <summary>A posted "other receipts" acceptance of one log, as the acceptance wizard and its posting leave it.</summary>
+        private static wfAccept PostAcceptance(long label)
+        {
+            TestEnv.SignIn(1, 101);
+            var doc = new wfAccept
+            {
+                type = wfTypeAccept.Other, docdate = DateTime.Now, create_date = DateTime.Now, create_version = wfSystem.Version.ToString(),
+                pda_id = wfSystem.myPDA.id, subdivision_id = 101, store_id = 3, field_id = -1, person_id = -1, wood_ticket_docnum = "",
+                id = wfSystem.myPDA.getNextDocNum(typeof(wfAccept)),
+                nomenclature = new[] { new wfAcceptNomenclature { number = label, production_id = 1, breed_id = 2, sort_id = 2, length = 4, diameter = 24, volume = 0.203m } }
+            };
+            doc.GenerateDocnum();
+            doc.Save(true);
+            return doc;
+        }
+
+        [Fact]
+        public void FirstLoadFillsAnEmptyStoreAndRestoresTheCardBackup()
+        {
+            TestEnv.FreshStore();
+            wfAccept doc = PostAcceptance(1100001);
+            Directory.CreateDirectory(wfBackupManager.SDPath);
+            wfBackupManager.WriteXML(doc);
+            wfSqlManager.DataStore.Dispose();
+            wfSqlManager.DataStore = null;
+            File.Delete(TestEnv.DbFile);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Ui.When<InitDataForm>(f => Ui.Click(f, "bt_InitData"));
+                    Ui.Answer("OK");
+                    wfSqlManager.InitDataStore();
+                }, 120);
+            }
+            finally
+            {
+                foreach (string f in Directory.GetFiles(wfBackupManager.SDPath, "Backup*.xml")) File.Delete(f);
+            }
+            Assert.Equal("PM6-12345 6789", wfSystem.myPDA.serial);
+            var types = typeof(wfPDA).Assembly.GetTypes();
+            foreach (var g in XElement.Load(DataFile).Elements().GroupBy(e => ((string)e.Attribute(Xsi + "type"))).Where(g => g.Key != "wfLabelRegistry"))
+                Assert.Equal(g.Key + " " + g.Count(), g.Key + " " + wfSqlManager.DataStore.Count(types.First(t => t.Name == g.Key)));
+            // Label registries come only for the plots of the device's own forestries.
+            Assert.NotNull(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000006L));
+            Assert.Null(wfSqlManager.DataStore.Select<wfLabelRegistry>(1500001L));
+            // The card's backup brought back the posted acceptance and its label, queued for the next exchange.
+            Assert.True(wfSqlManager.DataStore.Select<wfAccept>(doc.id).closed);
+            Assert.NotNull(wfSqlManager.DataStore.Select<wfLabelRegistry>(1100001L));
+            Assert.Contains(wfSqlManager.DataStore.Select<wfUpdateLog>(), u => u.class_name == "wfAccept" && u.int_id == doc.id);
+        }
+
         [Fact]
         public void ServerDataDeserialisesWithNoObjectOrFieldLost()
         {
