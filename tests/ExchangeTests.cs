@@ -10,6 +10,7 @@ using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Exchange;
+using DalvaTix.AppForestry.Objects.DataProcessors;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using Xunit;
@@ -38,12 +39,59 @@ namespace AppForestry.Tests
             return doc;
         }
 
+        /// <summary>Answers the next message box only when it says this.</summary>
+        private static void Expect(string text)
+        {
+            Ui.When(f => f.Controls.OfType<System.Windows.Forms.Label>().Any(l => l.Text == text), f => Ui.Buttons(f).First().PerformClick());
+        }
+
+        /// <summary>The exchange form's button, its report and the way back once the exchange has ended.</summary>
+        private static void Exchange()
+        {
+            Ui.When<ExchangeData>(f => Ui.Click(f, "uiDoExchange"));
+            Expect("Операцію обміну виконано успішно.");
+            Ui.When<ExchangeData>(f =>
+            {
+                while (ExchangeData.IsProcessing) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                Ui.Click(f, "uiBack");
+            });
+        }
+
+        private static XElement[] Uploaded()
+        {
+            return Directory.GetFiles(Path.Combine(ServerState, "PM6-12345_6789", "uploads"), "*.xml").SelectMany(f => XElement.Load(f).Elements()).ToArray();
+        }
+
+        [Fact]
+        public void ExchangeFromTheMenuUploadsAPostedAcceptanceAndImportsWhatTheServerQueued()
+        {
+            TestEnv.FreshStore();
+            wfAccept doc = PostAcceptance(1100002);
+            // The background uploader keeps out of this exchange, as after a failed link.
+            wfExchangeService.GetInstance().LastBadConnection = DateTime.Now;
+            // The company queues a label registry for this device.
+            string sid = wfExchange.ws_app.auth(wfDeviceManager.GetSerial(), "1", "admin", "").session_id;
+            Assert.Equal("0", wfExchange.ws_app.request_label_data(sid, 1500002, 102, 1).Result_Code);
+            Ui.Run(() =>
+            {
+                Ui.When<wfMainMenu>(m => Ui.Click(m, "uiExchange"));
+                Exchange();
+                Ui.When<wfMainMenu>(m => m.Close());
+                using (var menu = new wfMainMenu()) menu.ShowDialog();
+            }, 150);
+            Assert.Contains(Uploaded(), e => (string)e.Attribute(Xsi + "type") == "wfAccept" && (string)e.Element("docnum") == doc.docnum);
+            Assert.Empty(wfSqlManager.DataStore.Select<wfUpdateLog>());
+            Assert.Equal(1, wfSqlManager.DataStore.Select<wfLabelRegistry>(1500002L).labels.Length);
+            Assert.Empty(XElement.Load(Path.Combine(ServerState, "PM6-12345_6789", "queue.xml")).Elements());
+        }
+
         [Fact]
         public void FirstLoadFillsAnEmptyStoreAndRestoresTheCardBackup()
         {
             TestEnv.FreshStore();
             wfAccept doc = PostAcceptance(1100001);
             Directory.CreateDirectory(wfBackupManager.SDPath);
+            var before = Directory.GetFiles(wfBackupManager.SDPath, "Backup*.xml");
             wfBackupManager.WriteXML(doc);
             wfSqlManager.DataStore.Dispose();
             wfSqlManager.DataStore = null;
@@ -52,14 +100,15 @@ namespace AppForestry.Tests
             {
                 Ui.Run(() =>
                 {
+                    TestEnv.NoCardRestore();
                     Ui.When<InitDataForm>(f => Ui.Click(f, "bt_InitData"));
-                    Ui.Answer("OK");
+                    Expect("Завантаження виконано ...");
                     wfSqlManager.InitDataStore();
                 }, 120);
             }
             finally
             {
-                foreach (string f in Directory.GetFiles(wfBackupManager.SDPath, "Backup*.xml")) File.Delete(f);
+                foreach (string f in Directory.GetFiles(wfBackupManager.SDPath, "Backup*.xml").Except(before)) File.Delete(f);
             }
             Assert.Equal("PM6-12345 6789", wfSystem.myPDA.serial);
             var types = typeof(wfPDA).Assembly.GetTypes();
