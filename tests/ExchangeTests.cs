@@ -69,7 +69,8 @@ namespace AppForestry.Tests
             wfAccept doc = PostAcceptance(1100002);
             // The background uploader keeps out of this exchange, as after a failed link.
             wfExchangeService.GetInstance().LastBadConnection = DateTime.Now;
-            // The company queues a label registry for this device.
+            // The company queues a label registry for this device that it does not hold yet.
+            wfSqlManager.DataStore.Select<wfLabelRegistry>(1500002L).Delete();
             string sid = wfExchange.ws_app.auth(wfDeviceManager.GetSerial(), "1", "admin", "").session_id;
             Assert.Equal("0", wfExchange.ws_app.request_label_data(sid, 1500002, 102, 1).Result_Code);
             Ui.Run(() =>
@@ -155,6 +156,26 @@ namespace AppForestry.Tests
                 lost.AddRange(Leaves(orig[i]).Except(Leaves(back[i])).Select(l => i + ":" + l));
             Assert.Empty(lost);
             Assert.Equal(orig.Length, data.OfType<wfDataObject>().Count());
+        }
+
+        [Fact]
+        public void UnknownLabelIsFetchedOnDemand()
+        {
+            TestEnv.FreshStore();
+            TestEnv.SignIn(1, 101);
+            // As after the first load: the other forestry's labels are not on the device.
+            wfSqlManager.DataStore.Select<wfLabelRegistry>(1500001L).Delete();
+            wfLabelRegistry label = null;
+            bool asked = false;
+            Ui.Run(() =>
+            {
+                Ui.Answer("Так");
+                Exchange();
+                label = wfLabelRegistry.FindLabel(1500001, out asked);
+            }, 150);
+            Assert.True(asked);
+            Assert.Equal("ЛК-2", label.wood_ticket_docnum);
+            Assert.Equal("ЖТ-010К01-00002", label.labels.Single().docnum);
         }
 
         private static IEnumerable<string> Leaves(XElement e)
