@@ -10,6 +10,7 @@ using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Exchange;
+using DalvaTix.AppForestry.Inspector;
 using DalvaTix.AppForestry.Objects.DataProcessors;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
@@ -101,7 +102,11 @@ namespace AppForestry.Tests
             {
                 Ui.Run(() =>
                 {
-                    TestEnv.NoCardRestore();
+                    // A database copy on the card (another run's) is not restored into the new store.
+                    Ui.When(f => f is InitDataForm || Ui.Buttons(f).Any(b => b.Text == "Нi"), f =>
+                    {
+                        if (!(f is InitDataForm)) Ui.Buttons(f).First(b => b.Text == "Нi").PerformClick();
+                    });
                     Ui.When<InitDataForm>(f => Ui.Click(f, "bt_InitData"));
                     Expect("Завантаження виконано ...");
                     wfSqlManager.InitDataStore();
@@ -176,6 +181,34 @@ namespace AppForestry.Tests
             Assert.True(asked);
             Assert.Equal("ЛК-2", label.wood_ticket_docnum);
             Assert.Equal("ЖТ-010К01-00002", label.labels.Single().docnum);
+        }
+
+        [Fact]
+        public void InspectorCheckReturnsTheServersDataForScannedLabels()
+        {
+            TestEnv.FreshStore();
+            TestEnv.SignIn(3, 101, wfApplicationType.Inspector);
+            Ui.Run(() =>
+            {
+                Ui.When<chkMainMenu>(m => Ui.Click(m, "uiOperations"));
+                Ui.When<chkScanerForm>(f =>
+                {
+                    for (int i = 0; i < 60 && System.Windows.Forms.Form.ActiveForm != f; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                    Console.WriteLine("DBG active=" + (System.Windows.Forms.Form.ActiveForm == f));
+                    try { Scan.Send("1000004"); } catch (Exception e) { Console.WriteLine("DBG " + e.Message); throw; }
+                    Scan.Send("1999999");
+                    for (int i = 0; i < 100 && Ui.Field<Resco.UIElements.UILabel>(f, "l_Total").Text != "2"; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<chkTableForm>(f => f.Close());
+                Ui.When<chkMainMenu>(m => m.Close());
+                using (var menu = new chkMainMenu()) menu.ShowDialog();
+            });
+            chkResultsTable[] lines = wfSqlManager.DataStore.Select<chkResults>().Single().labels.OrderBy(l => l.line_no).ToArray();
+            Assert.Equal(new[] { 1000004, 1999999 }, lines.Select(l => l.label_id));
+            Assert.Equal("Дуб", lines[0].breed_name);
+            Assert.Equal(0.338m, lines[0].volume);
+            Assert.Equal(chkStatus.Unknown, lines[1].success);
         }
 
         private static IEnumerable<string> Leaves(XElement e)

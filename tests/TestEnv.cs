@@ -31,7 +31,6 @@ namespace AppForestry.Tests
                 Ui.Run(() =>
                 {
                     wfSystem.StartSplash = new DalvaTix.AppForestry.StartSplash();
-                    NoCardRestore();
                     Ui.When<InitDataForm>(f => f.Close());
                     wfSqlManager.InitDataStore();
                 });
@@ -48,13 +47,6 @@ namespace AppForestry.Tests
             wfSqlManager.InitDataStore();
             // As after a successful exchange: the main menu does not remind of one.
             ExchangeManager.GetInstance().UpdateData();
-        }
-
-        /// <summary>A database copy left on the SD card is not restored into a new store.</summary>
-        public static void NoCardRestore()
-        {
-            string err;
-            if (wfBackupManager.CheckBackup(out err)) Ui.Answer("Нi");
         }
 
         /// <summary>Signs in as the sign-in form leaves the session: user, forestry, mode.</summary>
