@@ -193,9 +193,7 @@ namespace AppForestry.Tests
                 Ui.When<chkMainMenu>(m => Ui.Click(m, "uiOperations"));
                 Ui.When<chkScanerForm>(f =>
                 {
-                    for (int i = 0; i < 60 && System.Windows.Forms.Form.ActiveForm != f; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-                    Console.WriteLine("DBG active=" + (System.Windows.Forms.Form.ActiveForm == f));
-                    try { Scan.Send("1000004"); } catch (Exception e) { Console.WriteLine("DBG " + e.Message); throw; }
+                    Scan.Send("1000004");
                     Scan.Send("1999999");
                     for (int i = 0; i < 100 && Ui.Field<Resco.UIElements.UILabel>(f, "l_Total").Text != "2"; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                     Ui.Click(f, "btnOK");
