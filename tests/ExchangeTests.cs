@@ -209,6 +209,27 @@ namespace AppForestry.Tests
             Assert.Equal(chkStatus.Unknown, lines[1].success);
         }
 
+        [Fact]
+        public void DatabaseUploadReachesTheServer()
+        {
+            TestEnv.FreshStore();
+            TestEnv.SignIn(1, 101);
+            // A session in which no exchange has run yet.
+            wfExchange.LogOperation = null;
+            Ui.Run(() =>
+            {
+                Ui.When<wfDataLog>(f => Ui.Click(f, "uiDoExchange"));
+                Expect("Операцію виконано.");
+                Ui.When<wfDataLog>(f => f.Close());
+                using (var f = new wfDataLog()) f.ShowDialog();
+            }, 90);
+            string upload = Directory.GetFiles(Path.Combine(ServerState, "PM6-12345_6789", "log"), "*-10.zip").Single();
+            var zip = new Resco.IO.Zip.ZipArchive(new MemoryStream(File.ReadAllBytes(upload)));
+            string users = zip.GetFiles("", "*.xml").Single(n => n.EndsWith("wfUser0.xml"));
+            using (var s = zip.OpenFile(users, Resco.IO.Zip.ZipFileMode.Read, "123"))
+                Assert.Equal(4, XElement.Load(s).Elements().Count());
+        }
+
         private static IEnumerable<string> Leaves(XElement e)
         {
             return e.Descendants().Where(d => !d.HasElements && d.Value != "")

@@ -130,6 +130,7 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
             // and is lost with this call.
             File.Delete(sZipFile);
             LogOperation("Спроба підключитися до серверу.");
+            wfExchange.LogOperation = LogOperation;
             if (wfExchange.RemoteConnect())
             {
                 LogOperation("Підключення уcпішне.");
