@@ -230,6 +230,38 @@ namespace AppForestry.Tests
                 Assert.Equal(4, XElement.Load(s).Elements().Count());
         }
 
+        [Fact]
+        public void MainMenuStartsTheBackgroundUploaderThatSendsAPostedAcceptance()
+        {
+            TestEnv.FreshStore();
+            wfAccept doc = PostAcceptance(1100003);
+            var service = wfExchangeService.GetInstance();
+            service.LastBadConnection = DateTime.MinValue;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Ui.When<wfMainMenu>(m =>
+                    {
+                        for (int i = 0; i < 120 && (service.IsProcessing || wfSqlManager.DataStore.Select<wfUpdateLog>().Length > 0); i++)
+                        {
+                            System.Windows.Forms.Application.DoEvents();
+                            System.Threading.Thread.Sleep(500);
+                        }
+                        m.Close();
+                    });
+                    using (var menu = new wfMainMenu()) menu.ShowDialog();
+                }, 90);
+            }
+            finally
+            {
+                // The uploader stays quiet for the rest of the run.
+                service.LastBadConnection = DateTime.Now;
+            }
+            Assert.Empty(wfSqlManager.DataStore.Select<wfUpdateLog>());
+            Assert.Contains(Uploaded(), e => (string)e.Attribute(Xsi + "type") == "wfAccept" && (string)e.Element("docnum") == doc.docnum);
+        }
+
         private static IEnumerable<string> Leaves(XElement e)
         {
             return e.Descendants().Where(d => !d.HasElements && d.Value != "")
