@@ -1,5 +1,5 @@
-// The exchange jobs against the stand-in exchange server: first load, exchange, labels on demand,
-// the Inspector's check, the database upload, the printer driver and the background uploader.
+// The exchange jobs against the stand-in exchange server: its data, the first load, the exchange,
+// labels on demand, the Inspector's check, the database upload and the background uploader.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,9 +53,16 @@ namespace AppForestry.Tests
             Expect("Операцію обміну виконано успішно.");
             Ui.When<ExchangeData>(f =>
             {
-                while (ExchangeData.IsProcessing) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                Wait(() => !ExchangeData.IsProcessing, 30);
                 Ui.Click(f, "uiBack");
             });
+        }
+
+        /// <summary>Lets the UI run until done holds, for at most the given seconds.</summary>
+        private static void Wait(Func<bool> done, int seconds)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(50))
+                System.Windows.Forms.Application.DoEvents();
         }
 
         private static XElement[] Uploaded()
@@ -133,7 +140,7 @@ namespace AppForestry.Tests
         public void ServerDataDeserialisesWithNoObjectOrFieldLost()
         {
             TestEnv.FreshStore();
-            string file = Path.Combine(TestEnv.Repo, "stubs/ExchangeServer/data.xml");
+            string file = DataFile;
             var lost = new List<string>();
             XmlElementEventHandler onElement = (s, e) => lost.Add(e.ObjectBeingDeserialized.GetType().Name + "." + e.Element.Name);
             // Mono reports the xsi:type it has just used as unknown too.
@@ -195,7 +202,7 @@ namespace AppForestry.Tests
                 {
                     Scan.Send("1000004");
                     Scan.Send("1999999");
-                    for (int i = 0; i < 100 && Ui.Field<Resco.UIElements.UILabel>(f, "l_Total").Text != "2"; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                    Wait(() => Ui.Field<Resco.UIElements.UILabel>(f, "l_Total").Text == "2", 5);
                     Ui.Click(f, "btnOK");
                 });
                 Ui.When<chkTableForm>(f => f.Close());
@@ -243,11 +250,7 @@ namespace AppForestry.Tests
                 {
                     Ui.When<wfMainMenu>(m =>
                     {
-                        for (int i = 0; i < 120 && (service.IsProcessing || wfSqlManager.DataStore.Select<wfUpdateLog>().Length > 0); i++)
-                        {
-                            System.Windows.Forms.Application.DoEvents();
-                            System.Threading.Thread.Sleep(500);
-                        }
+                        Wait(() => !service.IsProcessing && wfSqlManager.DataStore.Select<wfUpdateLog>().Length == 0, 60);
                         m.Close();
                     });
                     using (var menu = new wfMainMenu()) menu.ShowDialog();
