@@ -2,7 +2,10 @@
 // registers, driven from the timber main menu on the seeded store with scanned labels.
 using System;
 using System.Collections;
+using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
@@ -14,20 +17,40 @@ using Xunit;
 
 namespace AppForestry.Tests
 {
-    public class MoveSaleJobsTests
+    public class MoveSaleJobsTests : IDisposable
     {
+        private readonly DateTime _start = DateTime.Now.AddSeconds(-1);
+
         public MoveSaleJobsTests()
         {
             TestEnv.FreshStore();
             TestEnv.SignIn(1, 101);
         }
 
+        /// <summary>
+        /// Posting copies the store to the SD card, which is one folder for every run on this
+        /// machine: a copy left there would make the next fresh store offer to restore it.
+        /// </summary>
+        public void Dispose()
+        {
+            if (!Directory.Exists("/Storage Card")) return;
+            foreach (var f in Directory.GetFiles("/Storage Card", "AppForestry*.sdf").Concat(Directory.GetFiles("/Storage Card", "Backup*.xml")))
+                if (File.GetLastWriteTime(f) >= _start) File.Delete(f);
+        }
+
         /// <summary>Taps the list row whose item matches, as a finger does.</summary>
         private static void Pick(Form f, string list, Func<object, bool> match)
         {
             var view = Ui.Field<UIListView>(f, list);
-            var items = ((IEnumerable)view.DataSource).Cast<object>().ToList();
-            view.Select(items.FindIndex(o => match(o)), true);
+            int i = ((IEnumerable)view.DataSource).Cast<object>().ToList().FindIndex(o => match(o));
+            Call(view, "ShowRow", i);
+            var r = (Rectangle)Call(view, "RowRect", i);
+            Call(view, "ClickAt", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+        }
+
+        private static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
         /// <summary>Opens the main menu, taps ОПЕРАЦІЇ and the operation's button.</summary>
@@ -102,6 +125,43 @@ namespace AppForestry.Tests
             var last = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L).history.OrderByDescending(h => h.reg_datetime).First();
             Assert.Equal("wfMove", last.doctype);
             Assert.Equal(3, last.store_id);
+        }
+
+        [Fact]
+        public void ShipOutToTheLowerStoreAddsTheNewCarrierCarAndDriver()
+        {
+            Menu(() =>
+            {
+                Operation("btnMoveOut");
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+                Ui.When<wfMoveOutForm>(f => Scan.Send("1000002"));
+                Ui.Answer("Додати ОДНУ бирку");
+                Ui.When(f => f is wfMoveOutForm && Ui.Field<wfMoveOut>(f, "_theDoc").nomenclature.Length == 1, f => Ui.Click(f, "btnOK"));
+                Ui.When<wfMoveOutStore_Choice>(f => Ui.Click(f, "btnStoreLow"));
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 4));
+                Ui.When<wfTTNForm>(f =>
+                {
+                    Ui.Field<UITextBox>(f, "tb_Carrier").Text = "ФОП Гнатюк";
+                    Ui.Field<UITextBox>(f, "tb_CarNumber").Text = "ВМ5555АА";
+                    Ui.Field<UITextBox>(f, "tb_TrailerNumber").Text = "ВМ0101ХТ";
+                    Ui.Field<UITextBox>(f, "tb_Driver").Text = "Гнатюк І.В.";
+                    Ui.Field<UITextBox>(f, "tb_License").Text = "ВМА000111";
+                    Ui.Click(f, "tb_TrailerType");
+                });
+                Ui.When<wfTrailerType_Choice>(f => Ui.Click(f, "uiButton2"));
+                Ui.When<wfTTNForm>(f => Ui.Click(f, "btnOK"));
+                Post();
+            });
+            wfMoveOut doc = wfSqlManager.DataStore.Select<wfMoveOut>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(4, doc.destination_id);
+            Assert.Equal((int)wfTrailerType.Semitrailer, doc.ttn.trailer_type);
+            wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
+            Assert.Equal("ФОП Гнатюк", car.carrier.name);
+            Assert.Equal("ВМ0101ХТ", car.trailers.Single().trailer_number);
+            wfDriver driver = wfSqlManager.DataStore.Select<wfDriver>().Single(d => d.name == "Гнатюк І.В.");
+            Assert.Equal(car.id, driver.cars.Single().car_guid);
+            Assert.Equal(driver.id, doc.ttn.guid_driver);
         }
     }
 }

@@ -84,7 +84,7 @@ namespace AppForestry.Tests
             // form's Activated and Deactivate (the scanner subscriptions) run as on the device.
             if (Form.ActiveForm == null && top != _active)
             {
-                if (_active != null && !_active.IsDisposed) Raise(_active, "OnDeactivate");
+                if (_active != null) Raise(_active, "OnDeactivate");
                 _active = top;
                 if (top != null) Raise(top, "OnActivated");
             }
