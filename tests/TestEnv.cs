@@ -31,7 +31,16 @@ namespace AppForestry.Tests
                 Ui.Run(() =>
                 {
                     wfSystem.StartSplash = new DalvaTix.AppForestry.StartSplash();
-                    Ui.When<InitDataForm>(f => f.Close());
+                    // As in Main, the licence check reads the device's serial first, on the UI thread, so the
+                    // scanner it creates delivers its decodes there.
+                    wfSystem.LicenseCheck();
+                    // A store without a device offers the SD card's backup first, when there is one.
+                    Ui.When(f => f is InitDataForm || Ui.Buttons(f).Any(b => b.Text == "Нi"), f =>
+                    {
+                        if (f is InitDataForm) { f.Close(); return; }
+                        Ui.When<InitDataForm>(i => i.Close());
+                        Ui.Buttons(f).First(b => b.Text == "Нi").PerformClick();
+                    });
                     wfSqlManager.InitDataStore();
                 });
                 object[] data;

@@ -44,6 +44,8 @@ namespace AppForestry.Tests
                 try { body(); }
                 catch (Exception e) { error = e; }
                 _timer.Stop();
+                if (_active != null) Raise(_active, "OnDeactivate");
+                _active = null;
                 if (error == null && _stuck != null) error = new TimeoutException(_stuck);
                 if (error == null && Steps.Count > 0) error = new InvalidOperationException(Steps.Count + " expected forms never opened");
                 Steps.Clear();
@@ -74,19 +76,19 @@ namespace AppForestry.Tests
         {
             Application.DoEvents();
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+            // Xvfb runs no window manager, so Mono never activates a window: the top form is
+            // activated (and the one it covers or that closed deactivated) as the device's shell does.
+            if (top != _active)
+            {
+                if (_active != null) Raise(_active, "OnDeactivate");
+                _active = top;
+                if (top != null) Raise(top, "OnActivated");
+            }
             if (DateTime.Now > _deadline)
             {
                 _stuck = "stuck at " + (top == null ? "no form" : top.GetType().Name + " " + top.Text);
                 foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Close();
                 return;
-            }
-            // Xvfb runs no window manager, so Mono activates no form: do what one would, so that a
-            // form's Activated and Deactivate (the scanner subscriptions) run as on the device.
-            if (Form.ActiveForm == null && top != _active)
-            {
-                if (_active != null) Raise(_active, "OnDeactivate");
-                _active = top;
-                if (top != null) Raise(top, "OnActivated");
             }
             if (top == null || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
             var step = Steps.Dequeue();
@@ -95,9 +97,9 @@ namespace AppForestry.Tests
             top.BeginInvoke(new Action(() => step.Item2(top)));
         }
 
-        private static void Raise(Form f, string handler)
+        private static void Raise(Form form, string method)
         {
-            typeof(Form).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { EventArgs.Empty });
+            typeof(Form).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { EventArgs.Empty });
         }
 
         public static IEnumerable<Button> Buttons(Control c)
