@@ -53,6 +53,15 @@ namespace AppForestry.Tests
             return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
+        /// <summary>Makes the grid row of that item the active one and taps the button.</summary>
+        private static void Row(Form f, Func<object, bool> match, string button)
+        {
+            var grid = Ui.Field<Resco.Controls.SmartGrid.SmartGrid>(f, "smartGrid");
+            for (int i = 0; i < grid.Rows.Count; i++)
+                if (!grid.Rows[i].IsHeader && grid.Rows[i].Data != null && match(grid.Rows[i].Data)) { grid.ActiveRowIndex = i; break; }
+            Ui.Click(f, button);
+        }
+
         /// <summary>Opens the main menu, taps ОПЕРАЦІЇ and the operation's button.</summary>
         private static void Operation(string button)
         {
@@ -162,6 +171,52 @@ namespace AppForestry.Tests
             wfDriver driver = wfSqlManager.DataStore.Select<wfDriver>().Single(d => d.name == "Гнатюк І.В.");
             Assert.Equal(car.id, driver.cars.Single().car_guid);
             Assert.Equal(driver.id, doc.ttn.guid_driver);
+        }
+    
+        [Fact]
+        public void SellUnderTheContractAtAPriceWithAWaybillFromTheCatalogues()
+        {
+            string gps = Path.GetTempFileName();
+            File.WriteAllText(gps, "50.9512;28.6405\n");
+            Environment.SetEnvironmentVariable("GPS_SOURCE", gps);
+            Menu(() =>
+            {
+                Operation("btnSale");
+                Ui.Answer("Внутрішній ринок");
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+                Ui.When<wfContractTypeChoice>(f => Ui.Click(f, "uiButton2"));
+                Ui.When<wfContractLegalChoice>(f => Row(f, p => ((wfPartner)p).id == 1, "btnOK"));
+                Ui.When<wfContractChoice>(f => Row(f, c => ((wfContract)c).id == 1, "btnOK"));
+                Ui.When<wfContractSubjectsChoice>(f => Row(f, c => true, "btnOK"));
+                Ui.When<wfContractSubject>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfContractSaleForm>(f => Scan.Send("1000009"));
+                Ui.Answer("Додати ОДНУ бирку");
+                Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 1, f => Row(f, n => n is wfSaleNomenclature, "btnPrice"));
+                Ui.When<wfPriceForm>(f => { Ui.Field<UITextBox>(f, "tbPrice").Text = "2500"; Ui.Click(f, "btnOK"); });
+                Ui.When<wfContractSaleForm>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfSalePrint_Choice>(f => Ui.Click(f, "btnTTN"));
+                Ui.When<wfTTNForm>(f => Ui.Click(f, "btnCarrier"));
+                Ui.When<wfGuidCatalog_Choice>(f => Pick(f, "uiListView1", c => true));
+                Ui.When<wfTTNForm>(f => Ui.Click(f, "btnDriver"));
+                Ui.When<wfGuidCatalog_Choice>(f => Pick(f, "uiListView1", c => true));
+                Ui.When<wfTTNForm>(f => { Ui.Field<UITextBox>(f, "tb_CarNumber").Text = "АА7777КК"; Ui.Click(f, "btnGPS"); });
+                Ui.When(f => f is wfGetLocationForm && ((wfGetLocationForm)f).Result != null && ((wfGetLocationForm)f).Result.IsValid, f => Ui.Click(f, "btnExit"));
+                Ui.When<wfTTNForm>(f => Ui.Click(f, "btnOK"));
+                Post();
+            });
+            wfSale sale = wfSqlManager.DataStore.Select<wfSale>().Single();
+            Assert.True(sale.closed);
+            Assert.Equal(1, sale.contract_id);
+            wfSaleNomenclature line = sale.nomenclature.Single();
+            Assert.Equal(2500m, line.price);
+            Assert.Equal(2500m * line.volume, line.total_cost);
+            Assert.Equal("ТОВ «Автоліс»", sale.ttn.carrier);
+            Assert.Equal("ВХА123456", sale.ttn.driver_license);
+            Assert.StartsWith("50.95", sale.ttn.coord);
+            Assert.Equal(sale.ttn.coord, sale.coord);
+            // The catalogue driver now drives the new car.
+            wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
+            Assert.Equal(car.id, wfSqlManager.DataStore.Select<wfDriver>().Single().cars.Single().car_guid);
         }
     }
 }

@@ -231,7 +231,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             // one step, or two from the buyer screen, since step 4 is skipped for legal entities.
             int step = 1;
             int? id_market = null;
-            string[] markets = new string[] { TypeContractExtension.DescriptionInternalMarket(), TypeContractExtension.DescriptionExternalMarket() };
+            string[] markets = new string[] { TypeContractExtension.DescriptionExternalMarket(), TypeContractExtension.DescriptionInternalMarket() };
 
             wfContractType contract_type = wfContractType.Unknown;
 
