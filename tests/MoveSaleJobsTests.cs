@@ -218,5 +218,18 @@ namespace AppForestry.Tests
             wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
             Assert.Equal(car.id, wfSqlManager.DataStore.Select<wfDriver>().Single().cars.Single().car_guid);
         }
+    
+        [Fact]
+        public void TheSaleTakesOnlyEnLogsOfItsStoreThatFitTheContract()
+        {
+            var sale = new wfSale { docdate = DateTime.Now, store_id = 2, IsStrictContract = true, nomenclature = new wfSaleNomenclature[0] };
+            sale.contractProductionService = new ContractProductionService(true, wfSqlManager.DataStore.Select<wfContract>(1), "45/2024-1", new BreedService());
+            string err;
+            Assert.False(sale.CheckLabel(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L), out err));
+            Assert.Equal("Вид продукції або порода не ДСТУ EN !!!", err);
+            Assert.True(sale.CheckLabel(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000009L), out err));
+            sale.store_id = 3;
+            Assert.False(sale.CheckLabel(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000009L), out err));
+        }
     }
 }
