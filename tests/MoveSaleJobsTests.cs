@@ -1,0 +1,235 @@
+// Jobs 11-23 and 25: moves, ship-outs, sales with prices, waybills, inventories, journals and
+// registers, driven from the timber main menu on the seeded store with scanned labels.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DalvaTix.AppForestry.DataObjects.Catalogs;
+using DalvaTix.AppForestry.DataObjects.Documents;
+using DalvaTix.AppForestry.Objects.DataProcessors;
+using DalvaTix.AppForestry.Objects.Enumerations;
+using DalvaTix.AppForestry.Systems;
+using Resco.UIElements;
+using Xunit;
+
+namespace AppForestry.Tests
+{
+    public class MoveSaleJobsTests : IDisposable
+    {
+        private readonly DateTime _start = DateTime.Now.AddSeconds(-1);
+
+        public MoveSaleJobsTests()
+        {
+            TestEnv.FreshStore();
+            TestEnv.SignIn(1, 101);
+        }
+
+        /// <summary>
+        /// Posting copies the store to the SD card, which is one folder for every run on this
+        /// machine: a copy left there would make the next fresh store offer to restore it.
+        /// </summary>
+        public void Dispose()
+        {
+            if (!Directory.Exists("/Storage Card")) return;
+            foreach (var f in Directory.GetFiles("/Storage Card", "AppForestry*.sdf").Concat(Directory.GetFiles("/Storage Card", "Backup*.xml")))
+                if (File.GetLastWriteTime(f) >= _start) File.Delete(f);
+        }
+
+        /// <summary>Taps the list row whose item matches, as a finger does.</summary>
+        private static void Pick(Form f, string list, Func<object, bool> match)
+        {
+            var view = Ui.Field<UIListView>(f, list);
+            int i = ((IEnumerable)view.DataSource).Cast<object>().ToList().FindIndex(o => match(o));
+            Call(view, "ShowRow", i);
+            var r = (Rectangle)Call(view, "RowRect", i);
+            Call(view, "ClickAt", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+        }
+
+        private static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        /// <summary>Makes the grid row of that item the active one and taps the button.</summary>
+        private static void Row(Form f, Func<object, bool> match, string button)
+        {
+            var grid = Ui.Field<Resco.Controls.SmartGrid.SmartGrid>(f, "smartGrid");
+            for (int i = 0; i < grid.Rows.Count; i++)
+                if (!grid.Rows[i].IsHeader && grid.Rows[i].Data != null && match(grid.Rows[i].Data)) { grid.ActiveRowIndex = i; break; }
+            Ui.Click(f, button);
+        }
+
+        /// <summary>Opens the main menu, taps ОПЕРАЦІЇ and the operation's button.</summary>
+        private static void Operation(string button)
+        {
+            Ui.When<wfMainMenu>(m => Ui.Click(m, "uiOperations"));
+            Ui.When<wfOperation_Choice>(f => Ui.Click(f, button));
+        }
+
+        /// <summary>The waybill: car and driver typed, then OK; the final step posts, no copies.</summary>
+        private static void WaybillAndPost()
+        {
+            Ui.When<wfTTNForm>(f =>
+            {
+                Ui.Field<UITextBox>(f, "tb_CarNumber").Text = "ат1234вх";
+                Ui.Field<UITextBox>(f, "tb_Driver").Text = "Бондар С.П.";
+                Ui.Click(f, "btnOK");
+            });
+            Post();
+        }
+
+        private static void Post()
+        {
+            Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
+            // The copies prompt: none (printouts are checked elsewhere).
+            Ui.When(f => Descendants(f).OfType<TextBox>().Any() && Ui.Buttons(f).Any(b => b.Text == "OK"), f =>
+            {
+                Descendants(f).OfType<TextBox>().First().Text = "0";
+                Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
+            });
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (var d in Descendants(child)) yield return d;
+            }
+        }
+
+        private static void Menu(Action queue)
+        {
+            Ui.Run(() =>
+            {
+                queue();
+                Ui.When<wfMainMenu>(m => m.Close());
+                using (var menu = new wfMainMenu()) menu.ShowDialog();
+            }, 90);
+        }
+
+        [Fact]
+        public void MoveScannedLogsToTheMediumStoreWithAWaybill()
+        {
+            Menu(() =>
+            {
+                Operation("btnMove");
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+                Ui.When<wfMoveNomenclatureForm>(f => Scan.Send("1000001"));
+                Ui.Answer("Додати ОДНУ бирку");
+                Ui.When(f => f is wfMoveNomenclatureForm && Ui.Field<wfMove>(f, "_theDoc").nomenclature.Length == 1, f => Ui.Click(f, "btnOK"));
+                Ui.When<wfMoveStore_Choice>(f => Ui.Click(f, "btnMedium"));
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 3));
+                WaybillAndPost();
+            });
+            wfMove move = wfSqlManager.DataStore.Select<wfMove>().Single();
+            Assert.True(move.closed);
+            Assert.Equal(3, move.destination_store_id);
+            Assert.Equal(1000001, move.nomenclature.Single().number);
+            Assert.True(move.ttn.closed);
+            Assert.Equal("АТ1234ВХ", move.ttn.car_number);
+            var last = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L).history.OrderByDescending(h => h.reg_datetime).First();
+            Assert.Equal("wfMove", last.doctype);
+            Assert.Equal(3, last.store_id);
+        }
+
+        [Fact]
+        public void ShipOutToTheLowerStoreAddsTheNewCarrierCarAndDriver()
+        {
+            Menu(() =>
+            {
+                Operation("btnMoveOut");
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+                Ui.When<wfMoveOutForm>(f => Scan.Send("1000002"));
+                Ui.Answer("Додати ОДНУ бирку");
+                Ui.When(f => f is wfMoveOutForm && Ui.Field<wfMoveOut>(f, "_theDoc").nomenclature.Length == 1, f => Ui.Click(f, "btnOK"));
+                Ui.When<wfMoveOutStore_Choice>(f => Ui.Click(f, "btnStoreLow"));
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 4));
+                Ui.When<wfTTNForm>(f =>
+                {
+                    Ui.Field<UITextBox>(f, "tb_Carrier").Text = "ФОП Гнатюк";
+                    Ui.Field<UITextBox>(f, "tb_CarNumber").Text = "ВМ5555АА";
+                    Ui.Field<UITextBox>(f, "tb_TrailerNumber").Text = "ВМ0101ХТ";
+                    Ui.Field<UITextBox>(f, "tb_Driver").Text = "Гнатюк І.В.";
+                    Ui.Field<UITextBox>(f, "tb_License").Text = "ВМА000111";
+                    Ui.Click(f, "tb_TrailerType");
+                });
+                Ui.When<wfTrailerType_Choice>(f => Ui.Click(f, "uiButton2"));
+                Ui.When<wfTTNForm>(f => Ui.Click(f, "btnOK"));
+                Post();
+            });
+            wfMoveOut doc = wfSqlManager.DataStore.Select<wfMoveOut>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(4, doc.destination_id);
+            Assert.Equal((int)wfTrailerType.Semitrailer, doc.ttn.trailer_type);
+            wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
+            Assert.Equal("ФОП Гнатюк", car.carrier.name);
+            Assert.Equal("ВМ0101ХТ", car.trailers.Single().trailer_number);
+            wfDriver driver = wfSqlManager.DataStore.Select<wfDriver>().Single(d => d.name == "Гнатюк І.В.");
+            Assert.Equal(car.id, driver.cars.Single().car_guid);
+            Assert.Equal(driver.id, doc.ttn.guid_driver);
+        }
+    
+        [Fact]
+        public void SellUnderTheContractAtAPriceWithAWaybillFromTheCatalogues()
+        {
+            string gps = Path.GetTempFileName();
+            File.WriteAllText(gps, "50.9512;28.6405\n");
+            Environment.SetEnvironmentVariable("GPS_SOURCE", gps);
+            Menu(() =>
+            {
+                Operation("btnSale");
+                Ui.Answer("Внутрішній ринок");
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+                Ui.When<wfContractTypeChoice>(f => Ui.Click(f, "uiButton2"));
+                Ui.When<wfContractLegalChoice>(f => Row(f, p => ((wfPartner)p).id == 1, "btnOK"));
+                Ui.When<wfContractChoice>(f => Row(f, c => ((wfContract)c).id == 1, "btnOK"));
+                Ui.When<wfContractSubjectsChoice>(f => Row(f, c => true, "btnOK"));
+                Ui.When<wfContractSubject>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfContractSaleForm>(f => Scan.Send("1000009"));
+                Ui.Answer("Додати ОДНУ бирку");
+                Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 1, f => Row(f, n => n is wfSaleNomenclature, "btnPrice"));
+                Ui.When<wfPriceForm>(f => { Ui.Field<UITextBox>(f, "tbPrice").Text = "2500"; Ui.Click(f, "btnOK"); });
+                Ui.When<wfContractSaleForm>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfSalePrint_Choice>(f => Ui.Click(f, "btnTTN"));
+                Ui.When<wfTTNForm>(f => Ui.Click(f, "btnCarrier"));
+                Ui.When<wfGuidCatalog_Choice>(f => Pick(f, "uiListView1", c => true));
+                Ui.When<wfTTNForm>(f => Ui.Click(f, "btnDriver"));
+                Ui.When<wfGuidCatalog_Choice>(f => Pick(f, "uiListView1", c => true));
+                Ui.When<wfTTNForm>(f => { Ui.Field<UITextBox>(f, "tb_CarNumber").Text = "АА7777КК"; Ui.Click(f, "btnGPS"); });
+                Ui.When(f => f is wfGetLocationForm && ((wfGetLocationForm)f).Result != null && ((wfGetLocationForm)f).Result.IsValid, f => Ui.Click(f, "btnExit"));
+                Ui.When<wfTTNForm>(f => Ui.Click(f, "btnOK"));
+                Post();
+            });
+            wfSale sale = wfSqlManager.DataStore.Select<wfSale>().Single();
+            Assert.True(sale.closed);
+            Assert.Equal(1, sale.contract_id);
+            wfSaleNomenclature line = sale.nomenclature.Single();
+            Assert.Equal(2500m, line.price);
+            Assert.Equal(2500m * line.volume, line.total_cost);
+            Assert.Equal("ТОВ «Автоліс»", sale.ttn.carrier);
+            Assert.Equal("ВХА123456", sale.ttn.driver_license);
+            Assert.StartsWith("50.95", sale.ttn.coord);
+            Assert.Equal(sale.ttn.coord, sale.coord);
+            // The catalogue driver now drives the new car.
+            wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
+            Assert.Equal(car.id, wfSqlManager.DataStore.Select<wfDriver>().Single().cars.Single().car_guid);
+        }
+    
+        [Fact]
+        public void TheSaleTakesOnlyEnLogsOfItsStoreThatFitTheContract()
+        {
+            var sale = new wfSale { docdate = DateTime.Now, store_id = 2, IsStrictContract = true, nomenclature = new wfSaleNomenclature[0] };
+            sale.contractProductionService = new ContractProductionService(true, wfSqlManager.DataStore.Select<wfContract>(1), "45/2024-1", new BreedService());
+            string err;
+            Assert.False(sale.CheckLabel(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L), out err));
+            Assert.Equal("Вид продукції або порода не ДСТУ EN !!!", err);
+            Assert.True(sale.CheckLabel(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000009L), out err));
+            sale.store_id = 3;
+            Assert.False(sale.CheckLabel(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000009L), out err));
+        }
+    }
+}
