@@ -22,6 +22,7 @@ namespace AppForestry.Tests
         /// <summary>A store holding the server's first-load data, fresh for each test.</summary>
         public static void FreshStore()
         {
+            StopUploader();
             if (wfSqlManager.DataStore != null) { wfSqlManager.DataStore.Dispose(); wfSqlManager.DataStore = null; }
             if (_template == null)
             {
@@ -56,6 +57,21 @@ namespace AppForestry.Tests
             wfSqlManager.InitDataStore();
             // As after a successful exchange: the main menu does not remind of one.
             ExchangeManager.GetInstance().UpdateData();
+        }
+
+        /// <summary>
+        /// The background uploader a main menu started keeps reading the store on its timer; it is
+        /// stopped while the store is replaced, as a new start of the program would have it.
+        /// </summary>
+        private static void StopUploader()
+        {
+            var svc = wfExchangeService.GetInstance();
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            var timer = (System.Threading.Timer)typeof(wfExchangeService).GetField("checkTimer", flags).GetValue(svc);
+            if (timer != null) timer.Dispose();
+            typeof(wfExchangeService).GetField("checkTimer", flags).SetValue(svc, null);
+            typeof(wfExchangeService).GetField("isInitialized", flags).SetValue(svc, false);
+            while (svc.IsProcessing) System.Threading.Thread.Sleep(100);
         }
 
         /// <summary>Signs in as the sign-in form leaves the session: user, forestry, mode.</summary>
