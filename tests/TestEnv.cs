@@ -31,7 +31,13 @@ namespace AppForestry.Tests
                 Ui.Run(() =>
                 {
                     wfSystem.StartSplash = new DalvaTix.AppForestry.StartSplash();
-                    Ui.When<InitDataForm>(f => f.Close());
+                    // A database copy that a posting left on the SD card is not restored.
+                    Ui.When(f => f is InitDataForm || Ui.Buttons(f).Any(b => b.Text == "Нi"), f =>
+                    {
+                        if (f is InitDataForm) { f.Close(); return; }
+                        Ui.When<InitDataForm>(i => i.Close());
+                        Ui.Buttons(f).First(b => b.Text == "Нi").PerformClick();
+                    });
                     wfSqlManager.InitDataStore();
                 });
                 object[] data;

@@ -17,6 +17,7 @@ namespace AppForestry.Tests
         private static System.Windows.Forms.Timer _timer;
         private static DateTime _deadline;
         private static string _stuck;
+        private static Form _active;
 
         static Ui()
         {
@@ -79,11 +80,24 @@ namespace AppForestry.Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Close();
                 return;
             }
+            // Xvfb runs no window manager, so Mono activates no form: do what one would, so that a
+            // form's Activated and Deactivate (the scanner subscriptions) run as on the device.
+            if (Form.ActiveForm == null && top != _active)
+            {
+                if (_active != null) Raise(_active, "OnDeactivate");
+                _active = top;
+                if (top != null) Raise(top, "OnActivated");
+            }
             if (top == null || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
             var step = Steps.Dequeue();
             // Posted, not run here: Mono fires no timer again while its Tick handler runs, and the
             // action may open further modal forms.
             top.BeginInvoke(new Action(() => step.Item2(top)));
+        }
+
+        private static void Raise(Form f, string handler)
+        {
+            typeof(Form).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { EventArgs.Empty });
         }
 
         public static IEnumerable<Button> Buttons(Control c)

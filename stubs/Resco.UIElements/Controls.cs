@@ -36,7 +36,8 @@ namespace Resco.UIElements
         public Color ImageTransparentColor { get; set; }
         public Thickness TextPadding { get { return _textPadding; } set { _textPadding = value; Invalidate(); } }
         public UIStateStyle PressedBackground { get { return _pressed ?? (_pressed = new UIStateStyle()); } }
-        public Size DesiredSize { get { return LayoutSize(); } }
+        // The size the content needs (text, padding, image), also when the label is not auto-sized.
+        public Size DesiredSize { get { var m = MeasureContent(); return new Size(m.Width + Padding.Left + Padding.Right, m.Height + Padding.Top + Padding.Bottom); } }
 
         internal virtual TextImageRelation Relation { get { return TextImageRelation.Overlay; } }
 

@@ -1,0 +1,149 @@
+// Timber acceptance from the timber menu, the Appraiser's tree marking, the Planting accounting and
+// the tag stock view, driven through the program's forms on seeded data with scanned labels.
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DalvaTix.AppForestry;
+using DalvaTix.AppForestry.DataObjects.Catalogs;
+using DalvaTix.AppForestry.DataObjects.Documents;
+using DalvaTix.AppForestry.Objects.DataProcessors;
+using DalvaTix.AppForestry.Objects.Enumerations;
+using DalvaTix.AppForestry.Systems;
+using Resco.UIElements;
+using Xunit;
+
+namespace AppForestry.Tests
+{
+    public class AcceptJobsTests : IDisposable
+    {
+        private readonly DateTime _start = DateTime.Now.AddSeconds(-1);
+
+        public AcceptJobsTests()
+        {
+            TestEnv.FreshStore();
+            TestEnv.SignIn(1, 101);
+        }
+
+        /// <summary>Posting copies the database and the document to the SD card, shared on this machine.</summary>
+        public void Dispose()
+        {
+            if (!Directory.Exists("/Storage Card")) return;
+            foreach (var f in Directory.GetFiles("/Storage Card", "AppForestry*.sdf").Concat(Directory.GetFiles("/Storage Card", "Backup*.xml")))
+                if (File.GetLastWriteTime(f) >= _start) File.Delete(f);
+        }
+
+        /// <summary>Taps row <paramref name="index"/> of a list element as a finger does.</summary>
+        internal static void TapRow(object form, string list, int index)
+        {
+            var lv = Ui.Field<UIListView>(form, list);
+            // Lists may be filled in the background and are laid out when painted.
+            var tops = typeof(UIListView).GetField("_tops", BindingFlags.Instance | BindingFlags.NonPublic);
+            for (DateTime end = DateTime.Now.AddSeconds(10); ((int[])tops.GetValue(lv)).Length <= index + 1 && DateTime.Now < end; )
+                Application.DoEvents();
+            var r = (Rectangle)typeof(UIListView).GetMethod("RowRect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lv, new object[] { index });
+            typeof(UIListView).GetMethod("ClickAt", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lv, new object[] { new Point(r.X + r.Width / 2, r.Y + r.Height / 2) });
+        }
+
+        /// <summary>Taps the row whose text is <paramref name="text"/>.</summary>
+        internal static void TapRow(object form, string list, string text)
+        {
+            var lv = Ui.Field<UIListView>(form, list);
+            for (DateTime end = DateTime.Now.AddSeconds(10); lv.DataSource == null && DateTime.Now < end; )
+                Application.DoEvents();
+            var items = ((System.Collections.IEnumerable)lv.DataSource).Cast<object>().ToList();
+            int i = items.FindIndex(o => o.ToString() == text || o is wfCatalog && ((wfCatalog)o).name == text);
+            if (i < 0) throw new ArgumentException(text + " is not among " + string.Join(", ", items));
+            TapRow(form, list, i);
+        }
+
+        /// <summary>Scans a label and waits until the form in front has taken it.</summary>
+        internal static void ScanInto(string label, Func<bool> taken)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            // The scanner starts listening when the first scanning form is activated.
+            for (bool sent = false; !sent; )
+                try { Scan.Send(label); sent = true; }
+                catch (System.Net.Sockets.SocketException) { if (DateTime.Now > end) throw; Application.DoEvents(); }
+            while (!taken() && DateTime.Now < end) Application.DoEvents();
+        }
+
+        /// <summary>Answers the copies prompt with a count.</summary>
+        internal static void Copies(int n)
+        {
+            Ui.When(f => Inputs(f).Any(), f =>
+            {
+                Inputs(f).First().Text = n.ToString();
+                Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
+            });
+        }
+
+        private static System.Collections.Generic.IEnumerable<TextBox> Inputs(Control c)
+        {
+            return c.Controls.OfType<TextBox>().Concat(c.Controls.Cast<Control>().SelectMany(Inputs));
+        }
+
+        private static void Open(Form menu)
+        {
+            using (menu) menu.ShowDialog();
+        }
+
+        /// <summary>
+        /// Queues the line form's answers for one assortment log: the tag is scanned, breed,
+        /// production and sort picked, length and diameter typed, the line saved and the form left.
+        /// </summary>
+        private static void Log(string label, string breed, string production, int sortIndex, string length, string diameter)
+        {
+            Ui.When<wfAcceptLineForm>(f =>
+            {
+                var scan = Ui.Field<UITextBox>(f, "tb_Scan");
+                ScanInto(label, () => scan.Text == label);
+                Ui.Click(f, "tb_Breed");
+                Ui.Click(f, "tb_Production");
+                var panel = Ui.Field<wfAssortmentPanel>(f, "assortmentPanel");
+                if (sortIndex >= 0) Ui.Click(panel, "tb_Sort");
+                Ui.Field<UITextBox>(panel, "tb_Length").Text = length;
+                Ui.Field<UITextBox>(panel, "tb_Diameter").Text = diameter;
+                Ui.Click(f, "btnSave");
+                Ui.Click(f, "btnOK");
+            });
+            Ui.When<wfBreed_Choice>(b => TapRow(b, "uiListView", breed.Split('/')[0]));
+            Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", breed.Split('/')[1]));
+            Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", production));
+            if (sortIndex >= 0) Ui.When<wfSort_Choice>(c => TapRow(c, "uiLeftList", sortIndex));
+        }
+
+        [Fact]
+        public void AcceptAtTheCuttingAreaPerLog()
+        {
+            Ui.Run(() =>
+            {
+                Ui.When<wfMainMenu>(m => { Ui.Click(m, "uiOperations"); m.Close(); });
+                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnAccept"));
+                Ui.When<wfTypeAccept_Choice>(f => Ui.Click(f, "btnCuttingArea"));
+                Ui.When<wfAcceptStore_Choice>(f => Ui.Click(f, "btnWood"));
+                Ui.When<wfWoodTicket_Choice>(f => TapRow(f, "uiListView1", 0));
+                Ui.When<wfWorkContract_Choice>(f => TapRow(f, "uiListView1", 0));
+                Ui.When<wfGeneralTypeAccept_Choice>(f => Ui.Click(f, "btnUsual"));
+                Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
+                Log("1100001", "Сосна/Сосна звичайна", "Пиловник", 0, "4", "24");
+                Ui.When<wfAcceptForm>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
+                Copies(0);
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.True(doc.closed);
+            var line = doc.nomenclature.Single();
+            Assert.Equal(1100001, line.number);
+            Assert.Equal(0.203m, line.volume);
+            var reg = wfSqlManager.DataStore.Select<wfLabelRegistry>(1100001L);
+            Assert.Equal("ЛК-1", reg.wood_ticket_docnum);
+            Assert.Equal(6, reg.labels.Single().breed_id);
+            Assert.Equal(doc.docnum, reg.history.Single().docnum);
+            Assert.Equal(doc.journal_num, wfSqlManager.DataStore.Select<wfJournal_Accept_CuttingArea>().Single().docnum);
+        }
+    }
+}
