@@ -115,23 +115,41 @@ namespace AppForestry.Tests
             if (sortIndex >= 0) Ui.When<wfSort_Choice>(c => TapRow(c, "uiLeftList", sortIndex));
         }
 
+        /// <summary>Queues the timber menu's way into an acceptance of that kind.</summary>
+        private static void Accept(string kind)
+        {
+            Ui.When<wfMainMenu>(m => { Ui.Click(m, "uiOperations"); m.Close(); });
+            Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnAccept"));
+            Ui.When<wfTypeAccept_Choice>(f => Ui.Click(f, kind));
+        }
+
+        /// <summary>... at the cutting area: франко-ЛIС store, felling ticket, brigade, per log or batch.</summary>
+        private static void CuttingArea(string general)
+        {
+            Accept("btnCuttingArea");
+            Ui.When<wfAcceptStore_Choice>(f => Ui.Click(f, "btnWood"));
+            Ui.When<wfWoodTicket_Choice>(f => TapRow(f, "uiListView1", 0));
+            Ui.When<wfWorkContract_Choice>(f => TapRow(f, "uiListView1", 0));
+            Ui.When<wfGeneralTypeAccept_Choice>(f => Ui.Click(f, general));
+        }
+
+        /// <summary>The document form's OK, the final step's posting, no printout.</summary>
+        private static void Post<TForm>() where TForm : Form
+        {
+            Ui.When<TForm>(f => Ui.Click(f, "btnOK"));
+            Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
+            Copies(0);
+        }
+
         [Fact]
         public void AcceptAtTheCuttingAreaPerLog()
         {
             Ui.Run(() =>
             {
-                Ui.When<wfMainMenu>(m => { Ui.Click(m, "uiOperations"); m.Close(); });
-                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnAccept"));
-                Ui.When<wfTypeAccept_Choice>(f => Ui.Click(f, "btnCuttingArea"));
-                Ui.When<wfAcceptStore_Choice>(f => Ui.Click(f, "btnWood"));
-                Ui.When<wfWoodTicket_Choice>(f => TapRow(f, "uiListView1", 0));
-                Ui.When<wfWorkContract_Choice>(f => TapRow(f, "uiListView1", 0));
-                Ui.When<wfGeneralTypeAccept_Choice>(f => Ui.Click(f, "btnUsual"));
+                CuttingArea("btnUsual");
                 Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
                 Log("1100001", "Сосна/Сосна звичайна", "Пиловник", 0, "4", "24");
-                Ui.When<wfAcceptForm>(f => Ui.Click(f, "btnOK"));
-                Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
-                Copies(0);
+                Post<wfAcceptForm>();
                 Open(new wfMainMenu());
             });
             var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
@@ -144,6 +162,49 @@ namespace AppForestry.Tests
             Assert.Equal(6, reg.labels.Single().breed_id);
             Assert.Equal(doc.docnum, reg.history.Single().docnum);
             Assert.Equal(doc.journal_num, wfSqlManager.DataStore.Select<wfJournal_Accept_CuttingArea>().Single().docnum);
+        }
+    
+
+        [Fact]
+        public void AcceptABatchAtTheCuttingArea()
+        {
+            Ui.Run(() =>
+            {
+                CuttingArea("btnBatch");
+                Ui.When<wfAcceptBatchForm>(f =>
+                {
+                    var tag = Ui.Field<UITextBox>(f, "tb_WoodLabel");
+                    ScanInto("1100002", () => tag.Text == "1100002");
+                    Ui.Click(f, "tb_Production");
+                    Ui.Click(f, "tb_Breed");
+                    Ui.Click(f, "tb_Sort");
+                    Ui.Field<UITextBox>(f, "tb_Length").Text = "4";
+                    Ui.Click(f, "btnForward");
+                });
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Круглі лісоматеріали (партія)"));
+                Ui.When<wfBreed_Choice>(b => TapRow(b, "uiListView", "Дуб"));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Дуб звичайний"));
+                Ui.When<wfSort_Choice>(c => TapRow(c, "uiLeftList", 1));
+                Ui.When<wfAcceptBatchLineForm>(f =>
+                {
+                    foreach (var d in new[] { "16", "16", "20" })
+                    {
+                        Ui.Field<UITextBox>(f, "tb_CurrentDiameter").Text = d;
+                        Ui.Click(f, "btnAdd");
+                    }
+                    Ui.Click(f, "btnForward");
+                });
+                Post<wfAcceptForm>();
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.True(doc.closed && doc.IsBatchAccept);
+            var line = doc.nomenclature.Single();
+            Assert.Equal(1100002, line.number);
+            Assert.Equal("C", line.sort.name);
+            Assert.Equal(0.286m, line.volume);
+            Assert.Equal(new[] { 2, 1 }, line.batch.OrderBy(b => b.Diameter).Select(b => b.Quantity));
+            Assert.NotNull(wfSqlManager.DataStore.Select<wfLabelRegistry>(1100002L));
         }
     }
 }
