@@ -137,6 +137,11 @@ namespace AppForestry.Tests
         private static void Post<TForm>() where TForm : Form
         {
             Ui.When<TForm>(f => Ui.Click(f, "btnOK"));
+            Final();
+        }
+
+        private static void Final()
+        {
             Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
             Copies(0);
         }
@@ -205,6 +210,38 @@ namespace AppForestry.Tests
             Assert.Equal(0.286m, line.volume);
             Assert.Equal(new[] { 2, 1 }, line.batch.OrderBy(b => b.Diameter).Select(b => b.Quantity));
             Assert.NotNull(wfSqlManager.DataStore.Select<wfLabelRegistry>(1100002L));
+        }
+    
+
+        [Fact]
+        public void AcceptAtTheLowerStoreByOneTagOfTheIncomingSpecification()
+        {
+            TestEnv.SignIn(1, 103);
+            Ui.Run(() =>
+            {
+                Accept("btnStockRoom");
+                Ui.When<wfAcceptStoreForm2>(f => Ui.Click(f, "btnLow"));
+                Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", 0));
+                Ui.When<wfStockRoomAcceptForm>(f =>
+                {
+                    var scan = Ui.Field<UITextBox>(f, "tb_Scan");
+                    ScanInto("1000007", () => scan.Text == "1000007");
+                    // A second tag of the filled document selects its row, which is flagged.
+                    ScanInto("1000008", () => scan.Text == "1000008");
+                    Ui.Click(f, "btnViolation");
+                    Ui.Click(f, "btnOK");
+                });
+                Final();
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(4, doc.store_id);
+            Assert.Equal(new long[] { 1000007, 1000008 }, doc.nomenclature.Select(n => n.number).OrderBy(n => n));
+            var violated = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000008L);
+            Assert.Equal(wfProductionStatus.Violation, violated.labels.OrderByDescending(c => c.reg_datetime).First().status);
+            var h = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000007L).labelhistory;
+            Assert.Equal(new object[] { "wfAccept", 4, doc.docnum }, new object[] { h.doctype, h.store_id, h.docnum });
         }
     }
 }
