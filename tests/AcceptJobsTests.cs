@@ -243,5 +243,47 @@ namespace AppForestry.Tests
             var h = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000007L).labelhistory;
             Assert.Equal(new object[] { "wfAccept", 4, doc.docnum }, new object[] { h.doctype, h.store_id, h.docnum });
         }
+    
+
+        [Fact]
+        public void AcceptAfterCrossCuttingNoMoreThanTheSawnVolume()
+        {
+            Ui.Run(() =>
+            {
+                Accept("btnSaw");
+                Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", "Проміжний склад Ушомир"));
+                Ui.When<wfSawAcceptForm>(f =>
+                {
+                    var scan = Ui.Field<UITextBox>(f, "tb_Scan");
+                    ScanInto("1000009", () => scan.Text == "1000009");
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<wfTypePartner_Choice>(f => Ui.Click(f, "btnOwnTeam"));
+                Ui.When<wfWorkContract_Choice>(f => TapRow(f, "uiListView1", 0));
+                Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
+                Log("1100003", "Сосна/Сосна звичайна", "Пиловник", 0, "6", "28");
+                // 0.414 out of the 0.304 sawn is refused; the log is deleted and a shorter one taken.
+                Ui.When<wfAcceptForm>(f =>
+                {
+                    Ui.Click(f, "btnOK");
+                    Ui.Field<Resco.Controls.SmartGrid.SmartGrid>(f, "smartGrid1").ActiveRowIndex = 0;
+                    Ui.Click(f, "btnDel");
+                    Ui.Click(f, "btnAdd");
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.Answer("OK");
+                Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
+                Log("1100004", "Сосна/Сосна звичайна", "Пиловник", 0, "4", "24");
+                Final();
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(0.203m, doc.nomenclature.Where(n => n.status == wfProductionStatus.Standart).Sum(n => n.volume));
+            Assert.Null(wfSqlManager.DataStore.Select<wfLabelRegistry>(1100003L));
+            var sawn = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000009L);
+            Assert.Equal(wfProductionStatus.Saw, sawn.labels.OrderByDescending(c => c.reg_datetime).First().status);
+            Assert.Equal("ЛК-1", wfSqlManager.DataStore.Select<wfLabelRegistry>(1100004L).wood_ticket_docnum);
+        }
     }
 }
