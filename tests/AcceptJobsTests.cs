@@ -285,5 +285,92 @@ namespace AppForestry.Tests
             Assert.Equal(wfProductionStatus.Saw, sawn.labels.OrderByDescending(c => c.reg_datetime).First().status);
             Assert.Equal("ЛК-1", wfSqlManager.DataStore.Select<wfLabelRegistry>(1100004L).wood_ticket_docnum);
         }
+    
+
+        /// <summary>... from violators: reception point, production type, one log.</summary>
+        private static void Violator(string label)
+        {
+            Accept("btnViolator");
+            Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", "Проміжний склад Ушомир"));
+            Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
+            Log(label, "Дуб/Дуб звичайний", "Балансова деревина", -1, "4", "20");
+        }
+
+        [Fact]
+        public void AcceptFromViolators()
+        {
+            Ui.Run(() =>
+            {
+                Violator("1100005");
+                Post<wfAcceptForm>();
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(wfTypeAccept.Violator, doc.type);
+            var h = wfSqlManager.DataStore.Select<wfLabelRegistry>(1100005L).labelhistory;
+            Assert.Equal(new object[] { 3, doc.docnum }, new object[] { h.store_id, h.docnum });
+            Assert.Empty(wfSqlManager.DataStore.Select<wfJournal_Accept_CuttingArea>());
+        }
+
+        [Fact]
+        public void AcceptOtherReceiptsAsABatch()
+        {
+            Ui.Run(() =>
+            {
+                Accept("btnOther");
+                Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", "Проміжний склад Ушомир"));
+                Ui.When<wfGeneralTypeAccept_Choice>(f => Ui.Click(f, "btnBatch"));
+                Ui.When<wfAcceptBatchForm>(f =>
+                {
+                    var tag = Ui.Field<UITextBox>(f, "tb_WoodLabel");
+                    ScanInto("1100006", () => tag.Text == "1100006");
+                    Ui.Click(f, "tb_Production");
+                    Ui.Click(f, "tb_Breed");
+                    Ui.Click(f, "tb_Sort");
+                    Ui.Field<UITextBox>(f, "tb_Length").Text = "2";
+                    Ui.Click(f, "btnForward");
+                });
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Круглі лісоматеріали (партія)"));
+                Ui.When<wfBreed_Choice>(b => TapRow(b, "uiListView", "Дуб"));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Дуб звичайний"));
+                Ui.When<wfSort_Choice>(c => TapRow(c, "uiRightList", 1));
+                Ui.When<wfAcceptBatchLineForm>(f =>
+                {
+                    Ui.Field<UITextBox>(f, "tb_CurrentDiameter").Text = "20";
+                    Ui.Click(f, "btnAdd");
+                    Ui.Click(f, "btnForward");
+                });
+                Post<wfAcceptForm>();
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(wfTypeAccept.Other, doc.type);
+            Assert.Equal("D", doc.nomenclature.Single().sort.name);
+            Assert.Equal(3, wfSqlManager.DataStore.Select<wfLabelRegistry>(1100006L).labelhistory.store_id);
+        }
+
+        [Fact]
+        public void PostingATagRegisteredMeanwhileIsRefusedAndTheDocumentStaysOpen()
+        {
+            Ui.Run(() =>
+            {
+                Violator("1100007");
+                Ui.When<wfAcceptForm>(f =>
+                {
+                    // Another document takes the tag before this one is posted.
+                    wfSqlManager.DataStore.Insert(new wfLabelRegistry { id = 1100007 });
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
+                Ui.Answer("OK");
+                Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnBack"));
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.False(doc.closed);
+            Assert.Empty(wfSqlManager.DataStore.Select<wfLabelHistory>("parent_id", 1100007L));
+        }
     }
 }

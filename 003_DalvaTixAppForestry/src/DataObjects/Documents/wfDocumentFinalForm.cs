@@ -35,7 +35,13 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 return;
             }
             Application.DoEvents();
-            _theDoc.Save(true);
+            // A refused posting is told and the document stays open, as the journals' posting does.
+            try { _theDoc.Save(true); }
+            catch (Exception ex)
+            {
+                MessageBoxEx.Show(string.Format("Не вдалося провести документ № {0}.\n", _theDoc.docnum) + ex.GetBaseException().Message);
+                return;
+            }
             // The backups are kept on the SD card; without a card the posting still stands.
             try { wfBackupManager.WriteXML(_theDoc); }
             catch (Exception ex) { wfErrLog.Write(ex, "WriteXML"); }
