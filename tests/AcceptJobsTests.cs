@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DalvaTix.AppForestry;
+using DalvaTix.AppForestry.Appraiser;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Objects.DataProcessors;
@@ -371,6 +372,52 @@ namespace AppForestry.Tests
             var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
             Assert.False(doc.closed);
             Assert.Empty(wfSqlManager.DataStore.Select<wfLabelHistory>("parent_id", 1100007L));
+        }
+    
+
+        [Fact]
+        public void AppraiserMarksTreesAndPostsThemToTheTreeTagRegistry()
+        {
+            TestEnv.SignIn(2, 102, wfApplicationType.Appraiser);
+            Ui.Run(() =>
+            {
+                Ui.When<aprMainMenu>(m => { Ui.Click(m, "uiOperations"); m.Close(); });
+                Ui.When<aprTMHeadForm>(f =>
+                {
+                    Ui.Field<UITextBox>(f, "tb_year1").Text = "2024";
+                    Ui.Field<UITextBox>(f, "tb_year2").Text = "2025";
+                    Ui.Click(f, "tb_CutType");
+                    Ui.Click(f, "tb_Quarter");
+                    Ui.Click(f, "tb_Field");
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Суцільна рубка"));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", 0));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", 0));
+                Ui.When<aprTMLineForm>(f =>
+                {
+                    var tag = Ui.Field<UITextBox>(f, "tb_number");
+                    ScanInto("2000001", () => tag.Text == "2000001");
+                    Ui.Click(f, "tb_breed");
+                    Ui.Field<UITextBox>(f, "tb_diameter").Text = "32";
+                    Ui.Click(f, "tb_height_class");
+                    Ui.Click(f, "tb_quality");
+                    Ui.Click(f, "btnSave");
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<wfBreed_Choice>(b => TapRow(b, "uiListView", "Сосна"));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Сосна звичайна"));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "II розряд висот"));
+                Ui.When<aprQualityChoice>(q => Ui.Click(q, "btn1"));
+                Ui.When<aprTMTableForm>(f => Ui.Click(f, "btnOK"));
+                Final();
+                Open(new aprMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<aprTreeMarking>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(2, doc.field_id);
+            var reg = wfSqlManager.DataStore.Select<aprLabelRegistry>(2000001);
+            Assert.Equal(new object[] { 6, 32m, 2 }, new object[] { reg.breed_id, reg.diameter, reg.height_class_id });
         }
     }
 }
