@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DalvaTix.AppForestry;
 using DalvaTix.AppForestry.Appraiser;
+using DalvaTix.AppForestry.Planting;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Objects.DataProcessors;
@@ -418,6 +419,43 @@ namespace AppForestry.Tests
             Assert.Equal(2, doc.field_id);
             var reg = wfSqlManager.DataStore.Select<aprLabelRegistry>(2000001);
             Assert.Equal(new object[] { 6, 32m, 2 }, new object[] { reg.breed_id, reg.diameter, reg.height_class_id });
+        }
+    
+
+        [Fact]
+        public void PlantingAccountingIsPostedFromThePlantingMenu()
+        {
+            TestEnv.SignIn(1, 101, wfApplicationType.Planting);
+            wfSystem.mySubDivision = wfSqlManager.DataStore.Select<pmSubdivision>(201);
+            Ui.Run(() =>
+            {
+                Ui.When<pmMainMenu>(m => { Ui.Click(m, "uiOperations"); m.Close(); });
+                Ui.When<pmOperationMenu>(f => Ui.Click(f, "btnAccounting"));
+                Ui.When<pmHeadForm>(f =>
+                {
+                    Ui.Field<UITextBox>(f, "tb_Quarter").Text = "3";
+                    Ui.Field<UITextBox>(f, "tb_Field").Text = "2";
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<pmLineForm>(f =>
+                {
+                    var tag = Ui.Field<UITextBox>(f, "tb_Label");
+                    ScanInto("3000001", () => tag.Text == "3000001");
+                    Ui.Click(f, "tb_Breed");
+                    Ui.Field<UITextBox>(f, "tb_Height").Text = "25";
+                    Ui.Field<UITextBox>(f, "tb_Age").Text = "2";
+                    Ui.Click(f, "btnSave");
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Сосна звичайна"));
+                Ui.When<pmTableForm>(f => Ui.Click(f, "btnOK"));
+                Open(new pmMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<pmTreeMarking>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(3, doc.quarter);
+            var line = doc.nomenclature.Single();
+            Assert.Equal(new object[] { 3000001, 1 }, new object[] { line.label_id, line.breed_id });
         }
     }
 }

@@ -70,7 +70,7 @@ namespace DalvaTix.AppForestry.Planting
                         // back or jumps it. Leaving the loop at 0 means the wizard was abandoned,
                         // and at 5 means the table was confirmed.
                         var NumPage = 1;
-                        for (NumPage = 1; 0 < NumPage && NumPage < 5; NumPage++)
+                        for (NumPage = 1; 0 < NumPage && NumPage < 5; )
                         {
                             switch (NumPage)
                             {
