@@ -457,5 +457,34 @@ namespace AppForestry.Tests
             var line = doc.nomenclature.Single();
             Assert.Equal(new object[] { 3000001, 1 }, new object[] { line.label_id, line.breed_id });
         }
+    
+
+        [Fact]
+        public void TagStockListsTheDevicesRangesAndFindsAUsedTag()
+        {
+            wfSqlManager.DataStore.Insert(new wfLabelRegistry { id = 1100002 });
+            System.Data.DataView page = null;
+            int row = -1;
+            Ui.Run(() =>
+            {
+                Ui.When<wfMainMenu>(m => { Ui.Click(m, "uiJournal"); m.Close(); });
+                Ui.When<wfJournalMenu>(j => { Ui.Click(j, "btnLabel"); j.Close(); });
+                Ui.When<wfLabelAssignmentForm>(f =>
+                {
+                    Ui.Click(f, "btnDown");
+                    Ui.Field<UITextBox>(f, "tbSearch").Text = "1100002";
+                    typeof(wfLabelAssignmentForm).GetMethod("tbSearch_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, new KeyEventArgs(Keys.Enter) });
+                    var grid = Ui.Field<Resco.Controls.SmartGrid.SmartGrid>(f, "smartGrid1");
+                    page = (System.Data.DataView)grid.DataSource;
+                    row = grid.ActiveRowIndex;
+                    f.Close();
+                });
+                Open(new wfMainMenu());
+            });
+            Assert.Equal(100, page.Count);
+            Assert.Equal(1, row);
+            Assert.Equal(new object[] { 1100001L, "" }, new[] { page[0]["number"], page[0]["status"] });
+            Assert.Equal(new object[] { 1100002L, "використана" }, new[] { page[1]["number"], page[1]["status"] });
+        }
     }
 }
