@@ -161,9 +161,9 @@ namespace AppForestry.Tests
             ttn.GenerateDocnum();
             ttn.Save(true);
 
-            var carrier = All<wfCarrier>().Single();
+            var carrier = All<wfCarrier>().Single(c => c.name == "ТОВ «Автотранс»");
             var car = All<wfCar>().Single();
-            var driver = All<wfDriver>().Single();
+            var driver = All<wfDriver>().Single(d => d.name == "Іваненко П.С.");
             Assert.Equal("32345678", carrier.okpo);
             Assert.Equal(carrier.id, car.carrier_id);
             Assert.Equal("АМ5678ХХ", car.trailers.Single().trailer_number);

@@ -236,7 +236,7 @@ namespace AppForestry.Tests
         {
             Ui.Run(() => Accept(1100401).Save(true));
             var posted = History();
-            Assert.Contains("wfAccept", posted.Single());
+            Assert.Contains(posted, h => h.StartsWith("wfAccept") && h.Contains(" 1100401 "));
             wfSqlManager.DataStore.Delete<wfLabelHistory>();
             Ui.Run(() =>
             {
