@@ -148,7 +148,7 @@ namespace AppForestry.Tests
             Copies(0);
         }
 
-        [Fact(Skip = "Hangs or fails when run after the other UI tests in one process; passes alone")]
+        [Fact]
         public void AcceptAtTheCuttingAreaPerLog()
         {
             Ui.Run(() =>
@@ -247,7 +247,7 @@ namespace AppForestry.Tests
         }
     
 
-        [Fact(Skip = "Hangs or fails when run after the other UI tests in one process; passes alone")]
+        [Fact]
         public void AcceptAfterCrossCuttingNoMoreThanTheSawnVolume()
         {
             Ui.Run(() =>
@@ -298,7 +298,7 @@ namespace AppForestry.Tests
             Log(label, "Дуб/Дуб звичайний", "Балансова деревина", -1, "4", "20");
         }
 
-        [Fact(Skip = "Hangs or fails when run after the other UI tests in one process; passes alone")]
+        [Fact]
         public void AcceptFromViolators()
         {
             Ui.Run(() =>
@@ -353,7 +353,7 @@ namespace AppForestry.Tests
             Assert.Equal(3, wfSqlManager.DataStore.Select<wfLabelRegistry>(1100006L).labelhistory.store_id);
         }
 
-        [Fact(Skip = "Hangs or fails when run after the other UI tests in one process; passes alone")]
+        [Fact]
         public void PostingATagRegisteredMeanwhileIsRefusedAndTheDocumentStaysOpen()
         {
             Ui.Run(() =>

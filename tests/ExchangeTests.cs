@@ -94,7 +94,7 @@ namespace AppForestry.Tests
             Assert.Empty(XElement.Load(Path.Combine(ServerState, "PM6-12345_6789", "queue.xml")).Elements());
         }
 
-        [Fact(Skip = "Hangs or fails when run after the other UI tests in one process; passes alone")]
+        [Fact]
         public void FirstLoadFillsAnEmptyStoreAndRestoresTheCardBackup()
         {
             TestEnv.FreshStore();

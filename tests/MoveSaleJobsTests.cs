@@ -136,7 +136,7 @@ namespace AppForestry.Tests
             Assert.Equal(3, last.store_id);
         }
 
-        [Fact(Skip = "Hangs or fails when run after the other UI tests in one process; passes alone")]
+        [Fact]
         public void ShipOutToTheLowerStoreAddsTheNewCarrierCarAndDriver()
         {
             Menu(() =>
@@ -173,7 +173,7 @@ namespace AppForestry.Tests
             Assert.Equal(driver.id, doc.ttn.guid_driver);
         }
     
-        [Fact(Skip = "Hangs or fails when run after the other UI tests in one process; passes alone")]
+        [Fact]
         public void SellUnderTheContractAtAPriceWithAWaybillFromTheCatalogues()
         {
             string gps = Path.GetTempFileName();

@@ -189,7 +189,7 @@ namespace AppForestry.Tests
             Assert.True(invent);
         }
 
-        [Fact(Skip = "Hangs or fails when run after the other UI tests in one process; passes alone")]
+        [Fact]
         public void PrinterSettingsScannedAndChosenAreKeptAndTheTestPagePrints()
         {
             string outDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
