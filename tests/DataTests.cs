@@ -32,7 +32,7 @@ namespace AppForestry.Tests
         }
 
         /// <summary>A cutting-area acceptance as wfAccept.CreateDoc and the line form leave it, not yet posted.</summary>
-        private static wfAccept NewCuttingArea(params long[] labels)
+        internal static wfAccept NewCuttingArea(params long[] labels)
         {
             var doc = new wfAccept
             {

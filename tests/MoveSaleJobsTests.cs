@@ -14,6 +14,7 @@ using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
 using Resco.UIElements;
 using Xunit;
+using static AppForestry.Tests.Steps;
 
 namespace AppForestry.Tests
 {
@@ -27,46 +28,9 @@ namespace AppForestry.Tests
             TestEnv.SignIn(1, 101);
         }
 
-        /// <summary>
-        /// Posting copies the store to the SD card, which is one folder for every run on this
-        /// machine: a copy left there would make the next fresh store offer to restore it.
-        /// </summary>
         public void Dispose()
         {
-            if (!Directory.Exists("/Storage Card")) return;
-            foreach (var f in Directory.GetFiles("/Storage Card", "AppForestry*.sdf").Concat(Directory.GetFiles("/Storage Card", "Backup*.xml")))
-                if (File.GetLastWriteTime(f) >= _start) File.Delete(f);
-        }
-
-        /// <summary>Taps the list row whose item matches, as a finger does.</summary>
-        private static void Pick(Form f, string list, Func<object, bool> match)
-        {
-            var view = Ui.Field<UIListView>(f, list);
-            int i = ((IEnumerable)view.DataSource).Cast<object>().ToList().FindIndex(o => match(o));
-            Call(view, "ShowRow", i);
-            var r = (Rectangle)Call(view, "RowRect", i);
-            Call(view, "ClickAt", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
-        }
-
-        private static object Call(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
-        }
-
-        /// <summary>Makes the grid row of that item the active one and taps the button.</summary>
-        private static void Row(Form f, Func<object, bool> match, string button)
-        {
-            var grid = Ui.Field<Resco.Controls.SmartGrid.SmartGrid>(f, "smartGrid");
-            for (int i = 0; i < grid.Rows.Count; i++)
-                if (!grid.Rows[i].IsHeader && grid.Rows[i].Data != null && match(grid.Rows[i].Data)) { grid.ActiveRowIndex = i; break; }
-            Ui.Click(f, button);
-        }
-
-        /// <summary>Opens the main menu, taps ОПЕРАЦІЇ and the operation's button.</summary>
-        private static void Operation(string button)
-        {
-            Ui.When<wfMainMenu>(m => Ui.Click(m, "uiOperations"));
-            Ui.When<wfOperation_Choice>(f => Ui.Click(f, button));
+            CleanSdCard(_start);
         }
 
         /// <summary>The waybill: car and driver typed, then OK; the final step posts, no copies.</summary>
@@ -79,36 +43,6 @@ namespace AppForestry.Tests
                 Ui.Click(f, "btnOK");
             });
             Post();
-        }
-
-        private static void Post()
-        {
-            Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
-            // The copies prompt: none (printouts are checked elsewhere).
-            Ui.When(f => Descendants(f).OfType<TextBox>().Any() && Ui.Buttons(f).Any(b => b.Text == "OK"), f =>
-            {
-                Descendants(f).OfType<TextBox>().First().Text = "0";
-                Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
-            });
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c)
-        {
-            foreach (Control child in c.Controls)
-            {
-                yield return child;
-                foreach (var d in Descendants(child)) yield return d;
-            }
-        }
-
-        private static void Menu(Action queue)
-        {
-            Ui.Run(() =>
-            {
-                queue();
-                Ui.When<wfMainMenu>(m => m.Close());
-                using (var menu = new wfMainMenu()) menu.ShowDialog();
-            }, 90);
         }
 
         [Fact]

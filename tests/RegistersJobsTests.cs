@@ -1,0 +1,143 @@
+// Jobs 16, 18, 20-22 and 25: the inventories, the daily journal and the registers, driven from the
+// timber main menu on the seeded store with scanned labels.
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DalvaTix.AppForestry.DataObjects;
+using DalvaTix.AppForestry.DataObjects.Catalogs;
+using DalvaTix.AppForestry.DataObjects.Documents;
+using DalvaTix.AppForestry.Exchange;
+using DalvaTix.AppForestry.Objects.DataProcessors;
+using DalvaTix.AppForestry.Objects.Enumerations;
+using DalvaTix.AppForestry.Systems;
+using Resco.Controls.SmartGrid;
+using Xunit;
+using static AppForestry.Tests.Steps;
+
+namespace AppForestry.Tests
+{
+    public class RegistersJobsTests : IDisposable
+    {
+        private readonly DateTime _start = DateTime.Now.AddSeconds(-1);
+
+        public RegistersJobsTests()
+        {
+            TestEnv.FreshStore();
+            TestEnv.SignIn(1, 101);
+        }
+
+        public void Dispose()
+        {
+            CleanSdCard(_start);
+        }
+
+        /// <summary>Taps the first data row of the grid, as a finger does.</summary>
+        private static void TapFirstRow(Form f, string grid)
+        {
+            var g = Ui.Field<SmartGrid>(f, grid);
+            var area = (Rectangle)typeof(SmartGrid).GetProperty("DataArea", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g);
+            Call(g, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, area.Left + 5, area.Top + 3, 0));
+        }
+
+        private static void Registers(string button)
+        {
+            Ui.When<wfMainMenu>(m => Ui.Click(m, "uiJournal"));
+            Ui.When<wfJournalMenu>(f => Ui.Click(f, button));
+        }
+
+        [Fact]
+        public void TheBalanceCheckIsRefusedAndCreatesNothing()
+        {
+            Menu(() =>
+            {
+                Operation("btnInvent");
+                Ui.When<wfTypeInvent_Chioce>(f => Ui.Click(f, "btnBalanceInvent"));
+                Ui.Answer("OK");
+                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnCancel"));
+            });
+            Assert.Empty(wfSqlManager.DataStore.Select<wfInvent>());
+        }
+
+        [Fact]
+        public void ChangeTheQualityOfAScannedLog()
+        {
+            Menu(() =>
+            {
+                Operation("btnInvent");
+                Ui.When<wfTypeInvent_Chioce>(f => Ui.Click(f, "btnQualityChange"));
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+                Ui.When<wfInventForm>(f => Scan.Send("1000001"));
+                Ui.Answer("Додати ОДНУ бирку");
+                Ui.When(f => f is wfInventForm && Ui.Field<wfInvent>(f, "_theDoc").nomenclature.Length == 1, f => TapFirstRow(f, "smartGrid"));
+                Ui.When<wfInventLabelForm>(f => { Ui.Field<wfNomenclature>(f, "_docLine").diameter = 36; Ui.Click(f, "btnOK"); });
+                Ui.When<wfInventForm>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfInventPeopleForm>(f => Ui.Click(f, "btnOK"));
+                Post();
+            });
+            wfInvent doc = wfSqlManager.DataStore.Select<wfInvent>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(wfTypeInvent.QualityChange, doc.type);
+            var line = doc.nomenclature.Single();
+            Assert.True(line.changed);
+            Assert.Equal(36, line.diameter);
+            var last = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L).labels.OrderByDescending(l => l.reg_datetime).First();
+            Assert.Equal(36, last.diameter);
+        }
+
+        [Fact]
+        public void PostTheDailyJournalOfTheCuttingArea()
+        {
+            DataTests.NewCuttingArea(1100001).Save(true);
+            Menu(() =>
+            {
+                Registers("btnJournal");
+                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnAccept"));
+                Ui.When<wfTypeAccept_Choice>(f => Ui.Click(f, "btnCuttingArea"));
+                Ui.When<wfListJournal>(f => Row(f, j => true, "btnPrint", "smartGrid1"));
+                NoCopies();
+                Ui.When<wfListJournal>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<wfJournalMenu>(f => Ui.Click(f, "btnCancel"));
+            });
+            var journal = wfSqlManager.DataStore.Select<wfJournal_Accept_CuttingArea>().Single();
+            Assert.True(journal.closed);
+            Assert.Equal(1100001, journal.content.Single().wood_acceptance_certificate.nomenclature.Single().number);
+        }
+
+        [Fact]
+        public void DeleteAnUnpostedDocumentAndResendAPostedOne()
+        {
+            wfAccept open = DataTests.NewCuttingArea(1100001);
+            wfAccept posted = DataTests.NewCuttingArea(1100002);
+            posted.Save(true);
+            wfSqlManager.DataStore.Delete(typeof(wfUpdateLog));
+            Menu(() =>
+            {
+                Registers("btnDoc");
+                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnNonClosed"));
+                Ui.When<wfDocList>(f => Row(f, d => ((wfOperation)d).id == open.id, "btnPrint", "smartGrid1"));
+                Ui.Answer("Так");
+                Ui.When<wfDocList>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnAccept"));
+                Ui.When<wfTypeAccept_Choice>(f => Ui.Click(f, "btnCuttingArea"));
+                Ui.When<wfWoodTicket_Choice2>(f => { Pick(f, "uiListView1", t => ((wfWoodTicketField)t).field_id == 1); Ui.Click(f, "btnNext"); });
+                Ui.When<wfDocList>(f =>
+                {
+                    Row(f, d => ((wfOperation)d).id == posted.id, null, "smartGrid1");
+                    var menu = Ui.Field<ContextMenu>(f, "contextMenu1");
+                    Call(menu, "OnPopup", EventArgs.Empty);
+                    menu.MenuItems.Cast<MenuItem>().Single(i => i.Text == "Вiдправити в 1С").PerformClick();
+                    Ui.Click(f, "btnCancel");
+                });
+                Ui.When<wfWoodTicket_Choice2>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<wfJournalMenu>(f => Ui.Click(f, "btnCancel"));
+            });
+            Assert.Null(wfSqlManager.DataStore.Select<wfAccept>(open.id));
+            var queue = wfSqlManager.DataStore.Select<wfUpdateLog>();
+            Assert.Contains(queue, u => u.class_name == "wfAccept" && u.int_id == posted.id);
+            Assert.Contains(queue, u => u.class_name == "wfLabelRegistry" && u.int_id == 1100002);
+        }
+    }
+}

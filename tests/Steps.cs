@@ -1,0 +1,98 @@
+// Test helper: steps through the timber main menu's forms as a finger does (rows, lists, the final post).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DalvaTix.AppForestry.DataObjects.Documents;
+using DalvaTix.AppForestry.Objects.DataProcessors;
+using DalvaTix.AppForestry.Objects.Enumerations;
+using Resco.UIElements;
+
+namespace AppForestry.Tests
+{
+    public static class Steps
+    {
+        /// <summary>
+        /// Posting copies the store to the SD card, which is one folder for every run on this
+        /// machine: a copy left there would make the next fresh store offer to restore it.
+        /// </summary>
+        public static void CleanSdCard(DateTime start)
+        {
+            if (!Directory.Exists("/Storage Card")) return;
+            foreach (var f in Directory.GetFiles("/Storage Card", "AppForestry*.sdf").Concat(Directory.GetFiles("/Storage Card", "Backup*.xml")))
+                if (File.GetLastWriteTime(f) >= start) File.Delete(f);
+        }
+
+        /// <summary>Taps the list row whose item matches, as a finger does.</summary>
+        public static void Pick(Form f, string list, Func<object, bool> match)
+        {
+            var view = Ui.Field<UIListView>(f, list);
+            int i = ((IEnumerable)view.DataSource).Cast<object>().ToList().FindIndex(o => match(o));
+            Call(view, "ShowRow", i);
+            var r = (Rectangle)Call(view, "RowRect", i);
+            Call(view, "ClickAt", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+        }
+
+        public static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        /// <summary>Makes the grid row of that item the active one and taps the button.</summary>
+        public static void Row(Form f, Func<object, bool> match, string button, string grid = "smartGrid")
+        {
+            var g = Ui.Field<Resco.Controls.SmartGrid.SmartGrid>(f, grid);
+            for (int i = 0; i < g.Rows.Count; i++)
+                if (!g.Rows[i].IsHeader && g.Rows[i].Data != null && match(g.Rows[i].Data)) { g.ActiveRowIndex = i; break; }
+            if (button != null) Ui.Click(f, button);
+        }
+
+        /// <summary>Opens the main menu, taps ОПЕРАЦІЇ and the operation's button.</summary>
+        public static void Operation(string button)
+        {
+            Ui.When<wfMainMenu>(m => Ui.Click(m, "uiOperations"));
+            Ui.When<wfOperation_Choice>(f => Ui.Click(f, button));
+        }
+
+        /// <summary>The final step posts, no copies.</summary>
+        public static void Post()
+        {
+            Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
+            NoCopies();
+        }
+
+        /// <summary>The copies prompt: none (printouts are checked elsewhere).</summary>
+        public static void NoCopies()
+        {
+            Ui.When(f => Descendants(f).OfType<TextBox>().Any() && Ui.Buttons(f).Any(b => b.Text == "OK"), f =>
+            {
+                Descendants(f).OfType<TextBox>().First().Text = "0";
+                Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
+            });
+        }
+
+        public static IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (var d in Descendants(child)) yield return d;
+            }
+        }
+
+        /// <summary>Shows the main menu with the queued steps, then closes it.</summary>
+        public static void Menu(Action queue)
+        {
+            Ui.Run(() =>
+            {
+                queue();
+                Ui.When<wfMainMenu>(m => m.Close());
+                using (var menu = new wfMainMenu()) menu.ShowDialog();
+            }, 90);
+        }
+    }
+}
