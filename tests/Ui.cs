@@ -18,6 +18,7 @@ namespace AppForestry.Tests
         private static DateTime _deadline;
         private static string _stuck;
         private static Form _active;
+        private static int _used;
 
         static Ui()
         {
@@ -35,6 +36,7 @@ namespace AppForestry.Tests
             {
                 _deadline = DateTime.Now.AddSeconds(seconds);
                 _stuck = null;
+                _used = 0;
                 if (_timer == null)
                 {
                     _timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -86,12 +88,13 @@ namespace AppForestry.Tests
             }
             if (DateTime.Now > _deadline)
             {
-                _stuck = "stuck at " + (top == null ? "no form" : top.GetType().Name + " " + top.Text);
+                _stuck = "stuck at " + (top == null ? "no form" : top.GetType().Name + " " + top.Text) + " after " + _used + " steps, " + Steps.Count + " left";
                 foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Close();
                 return;
             }
             if (top == null || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
             var step = Steps.Dequeue();
+            _used++;
             // Posted, not run here: Mono fires no timer again while its Tick handler runs, and the
             // action may open further modal forms.
             top.BeginInvoke(new Action(() => step.Item2(top)));

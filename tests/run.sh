@@ -1,20 +1,22 @@
 #!/usr/bin/env bash
 # Builds the solution and runs the xunit tests under Mono and Xvfb, each test in a process of its
 # own (the program keeps its session, windows and timers in statics), with the registry, home and
-# device folders of the run kept in a temporary folder. Ends with the summed xunit summary line.
+# device folders of each test kept in a temporary folder. Ends with the summed xunit summary line.
 set -uo pipefail
 cd "$(dirname "$0")/.."
 dotnet build AppForestry.sln -c Release -nologo -v q || exit 1
 runner=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3" -name xunit.console.exe -path '*net48*' | head -1)
 tmp=$(mktemp -d)
-export HOME=$tmp MONO_REGISTRY_PATH=$tmp/registry MONO_IOMAP=all PRINT_OUT_DIR=$tmp/print APP_WS_STATE=$tmp/ws
+export MONO_IOMAP=all
 methods=$(awk '/public class [A-Za-z]+Tests/ { match($0, /class [A-Za-z]+/); cls = substr($0, RSTART + 6, RLENGTH - 6) }
   /\[Fact/ { fact = 1; next }
   fact && /public [a-z ]*[A-Za-z]+ [A-Za-z_0-9]+\(/ { match($0, /[A-Za-z_0-9]+\(/); print "AppForestry.Tests." cls "." substr($0, RSTART, RLENGTH - 1); fact = 0 }' tests/*Tests.cs)
 [ $# -gt 0 ] && methods=$(grep -E "$1" <<<"$methods")
 total=0 failed=0 skipped=0 rc=0
 for m in $methods; do
-  out=$(timeout 600 xvfb-run -a mono "$runner" tests/bin/Release/Tests.dll -nologo -parallel none -noshadow -method "$m" 2>&1)
+  export HOME=$tmp/$m; export MONO_REGISTRY_PATH=$HOME/registry PRINT_OUT_DIR=$HOME/print APP_WS_STATE=$HOME/ws
+  mkdir -p "$HOME"
+  out=$(xvfb-run -a timeout -k 10 300 mono "$runner" tests/bin/Release/Tests.dll -nologo -parallel none -noshadow -method "$m" 2>&1)
   code=$?
   echo "$out" | grep -vE '^ALSA lib|^===|Tests  Total:|Discover|Starting:|Finished:'
   line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' <<<"$out" | tail -1)

@@ -403,10 +403,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                     }
                     break;
                 case "tb_Production":
-                    // Products with the EN flag are offered when there are any.
+                    // Products of the line's type are offered, as the inventory's line form does.
                     var all = wfSqlManager.DataStore.Select<wfProduction>("type", _typeProd);
-                    var lst = all.Where(p => p.FlagEN).ToArray();
-                    using (var frm = new wfCatalogChoice(lst.Length > 0 ? lst : all, "ВИБІР ПРОДУКЦІЇ"))
+                    using (var frm = new wfCatalogChoice(all, "ВИБІР ПРОДУКЦІЇ"))
                     {
                         if (frm.ShowDialog() == DialogResult.OK && frm.Result is wfProduction)
                         {
