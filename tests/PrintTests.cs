@@ -113,7 +113,7 @@ namespace AppForestry.Tests
             ttn.driver_license = "ВХА123456";
         }
 
-        private static wfMove Move()
+        internal static wfMove Move()
         {
             var doc = new wfMove
             {
@@ -284,8 +284,8 @@ namespace AppForestry.Tests
             Assert.Contains(string.Format("{0:0.0000}", 0.54M), text);
         }
 
-        [Fact]
-        public void TreeMarkingStatement()
+        /// <summary>A posted tree marking of two trees by the appraiser, who is signed in.</summary>
+        internal static aprTreeMarking TreeMarking()
         {
             TestEnv.SignIn(2, 102, wfApplicationType.Appraiser);
             var doc = new aprTreeMarking
@@ -304,6 +304,13 @@ namespace AppForestry.Tests
             };
             foreach (var l in doc.labels) l.Save();
             doc.Save(true);
+            return doc;
+        }
+
+        [Fact]
+        public void TreeMarkingStatement()
+        {
+            aprTreeMarking doc = TreeMarking();
             Assert.True(doc.closed);
             string text = Print(doc);
             Assert.Contains(doc.docnum, text);

@@ -1,4 +1,4 @@
-// Jobs 16, 18, 20-22 and 25: the inventories, the daily journal and the registers, driven from the
+// Jobs 16-18, 20-23, 25 and 28: the inventories, the daily journal and the registers, driven from the
 // timber main menu on the seeded store with scanned labels.
 using System;
 using System.Drawing;
@@ -47,6 +47,17 @@ namespace AppForestry.Tests
             Ui.When<wfJournalMenu>(f => Ui.Click(f, button));
         }
 
+        /// <summary>The inventory of that kind at the store of log 1000001, scanned and its row tapped.</summary>
+        private static void OpenTheScannedLog(string kind)
+        {
+            Operation("btnInvent");
+            Ui.When<wfTypeInvent_Chioce>(f => Ui.Click(f, kind));
+            Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+            Ui.When<wfInventForm>(f => Scan.Send("1000001"));
+            Ui.Answer("Додати ОДНУ бирку");
+            Ui.When(f => f is wfInventForm && Ui.Field<wfInvent>(f, "_theDoc").nomenclature.Length == 1, f => TapFirstRow(f, "smartGrid"));
+        }
+
         [Fact]
         public void TheBalanceCheckIsRefusedAndCreatesNothing()
         {
@@ -65,12 +76,7 @@ namespace AppForestry.Tests
         {
             Menu(() =>
             {
-                Operation("btnInvent");
-                Ui.When<wfTypeInvent_Chioce>(f => Ui.Click(f, "btnQualityChange"));
-                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
-                Ui.When<wfInventForm>(f => Scan.Send("1000001"));
-                Ui.Answer("Додати ОДНУ бирку");
-                Ui.When(f => f is wfInventForm && Ui.Field<wfInvent>(f, "_theDoc").nomenclature.Length == 1, f => TapFirstRow(f, "smartGrid"));
+                OpenTheScannedLog("btnQualityChange");
                 Ui.When<wfInventLabelForm>(f => { Ui.Field<wfNomenclature>(f, "_docLine").diameter = 36; Ui.Click(f, "btnOK"); });
                 Ui.When<wfInventForm>(f => Ui.Click(f, "btnOK"));
                 Ui.When<wfInventPeopleForm>(f => Ui.Click(f, "btnOK"));
@@ -84,6 +90,30 @@ namespace AppForestry.Tests
             Assert.Equal(36, line.diameter);
             var last = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L).labels.OrderByDescending(l => l.reg_datetime).First();
             Assert.Equal(36, last.diameter);
+        }
+
+        [Fact]
+        public void ReplaceTheTagOfAScannedLog()
+        {
+            Menu(() =>
+            {
+                OpenTheScannedLog("btnLabelExchange");
+                Ui.When<wfInventLabelForm>(f =>
+                {
+                    var scan = Ui.Field<Resco.UIElements.UITextBox>(f, "tb_Scan");
+                    AcceptJobsTests.ScanInto("1100050", () => scan.Text == "1100050");
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<wfInventForm>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfInventPeopleForm>(f => Ui.Click(f, "btnOK"));
+                Post();
+            });
+            wfInvent doc = wfSqlManager.DataStore.Select<wfInvent>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(new[] { 1100050L, 1000001L }, doc.nomenclature.Select(n => new[] { n.number, n.old_label }).Single());
+            var old = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L).labels.OrderByDescending(l => l.reg_datetime).First();
+            Assert.Equal(wfProductionStatus.NumberChange, old.status);
+            Assert.Equal(1000001L, wfSqlManager.DataStore.Select<wfLabelRegistry>(1100050L).parent_id);
         }
 
         [Fact]
@@ -103,6 +133,56 @@ namespace AppForestry.Tests
             var journal = wfSqlManager.DataStore.Select<wfJournal_Accept_CuttingArea>().Single();
             Assert.True(journal.closed);
             Assert.Equal(1100001, journal.content.Single().wood_acceptance_certificate.nomenclature.Single().number);
+        }
+
+        [Fact]
+        public void TheWaybillRegisterPrintsAPostedWaybillAndShowsTheMoveItWasIssuedFor()
+        {
+            wfMove move = PrintTests.Move();
+            string outDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
+            System.IO.Directory.CreateDirectory(outDir);
+            var before = System.IO.Directory.GetFiles(outDir, "*.txt");
+            string shown = null;
+            Menu(() =>
+            {
+                Registers("btnTTN");
+                Ui.When<wfDocList>(f => Row(f, d => d is wfTTN && ((wfTTN)d).docnum == move.ttn.docnum, "btnPrint", "smartGrid1"));
+                AcceptJobsTests.Copies(1);
+                Ui.When<wfDocList>(f => Row(f, d => d is wfTTN && ((wfTTN)d).docnum == move.ttn.docnum, "btnShow", "smartGrid1"));
+                Ui.When<wfShowNomenclature>(f => { shown = Ui.Field<Resco.UIElements.UILabel>(f, "l_Count").Text; f.Close(); });
+                Ui.When<wfDocList>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<wfJournalMenu>(f => Ui.Click(f, "btnCancel"));
+            });
+            Assert.Equal("3", shown);
+            string text = string.Join("\n", System.IO.Directory.GetFiles(outDir, "*.txt").Except(before).Select(System.IO.File.ReadAllText));
+            Assert.Contains("ТОВАРНО-ТРАНСПОРТНА НАКЛАДНА (ЛІС)", text);
+            Assert.Contains(move.ttn.docnum.Substring(3), text);
+        }
+
+        [Fact]
+        public void TheAppraisersRegisterShowsAPostedTreeMarkingReadOnly()
+        {
+            var doc = PrintTests.TreeMarking();
+            int rows = -1;
+            bool editable = true;
+            Ui.Run(() =>
+            {
+                Ui.When<DalvaTix.AppForestry.Appraiser.aprMainMenu>(m => Ui.Click(m, "uiJournal"));
+                Ui.Answer("СПЕЦИФІКАЦЇЇ");
+                Ui.When<wfDocList>(f => Row(f, d => ((wfOperation)d).id == doc.id, "btnShow", "smartGrid1"));
+                Ui.When<DalvaTix.AppForestry.Appraiser.aprTMTableForm>(f =>
+                {
+                    var grid = Ui.Field<SmartGrid>(f, "smartGrid1");
+                    rows = Enumerable.Range(0, grid.Rows.Count).Count(i => !grid.Rows[i].IsHeader);
+                    editable = Ui.Field<DalvaTix.AppForestry.wfResco.wfUIButton>(f, "btnAdd").Enabled;
+                    f.Close();
+                });
+                Ui.When<wfDocList>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<DalvaTix.AppForestry.Appraiser.aprMainMenu>(m => m.Close());
+                using (var menu = new DalvaTix.AppForestry.Appraiser.aprMainMenu()) menu.ShowDialog();
+            });
+            Assert.Equal(2, rows);
+            Assert.False(editable);
         }
 
         [Fact]
