@@ -2,6 +2,8 @@
 # Builds the solution and runs the xunit tests under Mono and Xvfb, each test in a process of its
 # own (the program keeps its session, windows and timers in statics), with the registry, home and
 # device folders of each test kept in a temporary folder. Ends with the summed xunit summary line.
+# No test AppDomain: the program's background uploader may still hold a message box on a pool
+# thread when a test ends, and unloading a domain waits for that thread forever.
 set -uo pipefail
 cd "$(dirname "$0")/.."
 dotnet build AppForestry.sln -c Release -nologo -v q || exit 1
@@ -16,7 +18,7 @@ total=0 failed=0 skipped=0 rc=0
 for m in $methods; do
   export HOME=$tmp/$m; export MONO_REGISTRY_PATH=$HOME/registry PRINT_OUT_DIR=$HOME/print APP_WS_STATE=$HOME/ws
   mkdir -p "$HOME"
-  out=$(xvfb-run -a timeout -k 10 300 mono "$runner" tests/bin/Release/Tests.dll -nologo -parallel none -noshadow -method "$m" 2>&1)
+  out=$(xvfb-run -a timeout -k 10 300 mono "$runner" tests/bin/Release/Tests.dll -nologo -parallel none -noshadow -appdomains denied -method "$m" 2>&1)
   code=$?
   echo "$out" | grep -vE '^ALSA lib|^===|Tests  Total:|Discover|Starting:|Finished:'
   line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' <<<"$out" | tail -1)
