@@ -29,12 +29,9 @@ namespace AppForestry.Tests
             TestEnv.SignIn(1, 101);
         }
 
-        /// <summary>Posting copies the database and the document to the SD card, shared on this machine.</summary>
         public void Dispose()
         {
-            if (!Directory.Exists("/Storage Card")) return;
-            foreach (var f in Directory.GetFiles("/Storage Card", "AppForestry*.sdf").Concat(Directory.GetFiles("/Storage Card", "Backup*.xml")))
-                if (File.GetLastWriteTime(f) >= _start) File.Delete(f);
+            Steps.CleanSdCard(_start);
         }
 
         /// <summary>Taps row <paramref name="index"/> of a list element as a finger does.</summary>
@@ -72,21 +69,6 @@ namespace AppForestry.Tests
             while (!taken() && DateTime.Now < end) Application.DoEvents();
         }
 
-        /// <summary>Answers the copies prompt with a count.</summary>
-        internal static void Copies(int n)
-        {
-            Ui.When(f => Inputs(f).Any(), f =>
-            {
-                Inputs(f).First().Text = n.ToString();
-                Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
-            });
-        }
-
-        private static System.Collections.Generic.IEnumerable<TextBox> Inputs(Control c)
-        {
-            return c.Controls.OfType<TextBox>().Concat(c.Controls.Cast<Control>().SelectMany(Inputs));
-        }
-
         private static void Open(Form menu)
         {
             using (menu) menu.ShowDialog();
@@ -117,6 +99,38 @@ namespace AppForestry.Tests
             if (sortIndex >= 0) Ui.When<wfSort_Choice>(c => TapRow(c, "uiLeftList", sortIndex));
         }
 
+        /// <summary>
+        /// Queues the batch forms' answers for a tagged oak batch: tag scanned, the batch production,
+        /// breed and the second quality class of that sort list picked, length typed, then one
+        /// count per diameter given.
+        /// </summary>
+        private static void Batch(string label, string length, string sortList, params string[] diameters)
+        {
+            Ui.When<wfAcceptBatchForm>(f =>
+            {
+                var tag = Ui.Field<UITextBox>(f, "tb_WoodLabel");
+                ScanInto(label, () => tag.Text == label);
+                Ui.Click(f, "tb_Production");
+                Ui.Click(f, "tb_Breed");
+                Ui.Click(f, "tb_Sort");
+                Ui.Field<UITextBox>(f, "tb_Length").Text = length;
+                Ui.Click(f, "btnForward");
+            });
+            Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Круглі лісоматеріали (партія)"));
+            Ui.When<wfBreed_Choice>(b => TapRow(b, "uiListView", "Дуб"));
+            Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Дуб звичайний"));
+            Ui.When<wfSort_Choice>(c => TapRow(c, sortList, 1));
+            Ui.When<wfAcceptBatchLineForm>(f =>
+            {
+                foreach (var d in diameters)
+                {
+                    Ui.Field<UITextBox>(f, "tb_CurrentDiameter").Text = d;
+                    Ui.Click(f, "btnAdd");
+                }
+                Ui.Click(f, "btnForward");
+            });
+        }
+
         /// <summary>Queues the timber menu's way into an acceptance of that kind.</summary>
         private static void Accept(string kind)
         {
@@ -139,13 +153,7 @@ namespace AppForestry.Tests
         private static void Post<TForm>() where TForm : Form
         {
             Ui.When<TForm>(f => Ui.Click(f, "btnOK"));
-            Final();
-        }
-
-        private static void Final()
-        {
-            Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
-            Copies(0);
+            Steps.Post();
         }
 
         [Fact]
@@ -178,29 +186,7 @@ namespace AppForestry.Tests
             Ui.Run(() =>
             {
                 CuttingArea("btnBatch");
-                Ui.When<wfAcceptBatchForm>(f =>
-                {
-                    var tag = Ui.Field<UITextBox>(f, "tb_WoodLabel");
-                    ScanInto("1100002", () => tag.Text == "1100002");
-                    Ui.Click(f, "tb_Production");
-                    Ui.Click(f, "tb_Breed");
-                    Ui.Click(f, "tb_Sort");
-                    Ui.Field<UITextBox>(f, "tb_Length").Text = "4";
-                    Ui.Click(f, "btnForward");
-                });
-                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Круглі лісоматеріали (партія)"));
-                Ui.When<wfBreed_Choice>(b => TapRow(b, "uiListView", "Дуб"));
-                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Дуб звичайний"));
-                Ui.When<wfSort_Choice>(c => TapRow(c, "uiLeftList", 1));
-                Ui.When<wfAcceptBatchLineForm>(f =>
-                {
-                    foreach (var d in new[] { "16", "16", "20" })
-                    {
-                        Ui.Field<UITextBox>(f, "tb_CurrentDiameter").Text = d;
-                        Ui.Click(f, "btnAdd");
-                    }
-                    Ui.Click(f, "btnForward");
-                });
+                Batch("1100002", "4", "uiLeftList", "16", "16", "20");
                 Post<wfAcceptForm>();
                 Open(new wfMainMenu());
             });
@@ -233,7 +219,7 @@ namespace AppForestry.Tests
                     Ui.Click(f, "btnViolation");
                     Ui.Click(f, "btnOK");
                 });
-                Final();
+                Steps.Post();
                 Open(new wfMainMenu());
             });
             var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
@@ -276,7 +262,7 @@ namespace AppForestry.Tests
                 Ui.Answer("OK");
                 Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
                 Log("1100004", "Сосна/Сосна звичайна", "Пиловник", 0, "4", "24");
-                Final();
+                Steps.Post();
                 Open(new wfMainMenu());
             });
             var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
@@ -323,26 +309,7 @@ namespace AppForestry.Tests
                 Accept("btnOther");
                 Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", "Проміжний склад Ушомир"));
                 Ui.When<wfGeneralTypeAccept_Choice>(f => Ui.Click(f, "btnBatch"));
-                Ui.When<wfAcceptBatchForm>(f =>
-                {
-                    var tag = Ui.Field<UITextBox>(f, "tb_WoodLabel");
-                    ScanInto("1100006", () => tag.Text == "1100006");
-                    Ui.Click(f, "tb_Production");
-                    Ui.Click(f, "tb_Breed");
-                    Ui.Click(f, "tb_Sort");
-                    Ui.Field<UITextBox>(f, "tb_Length").Text = "2";
-                    Ui.Click(f, "btnForward");
-                });
-                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Круглі лісоматеріали (партія)"));
-                Ui.When<wfBreed_Choice>(b => TapRow(b, "uiListView", "Дуб"));
-                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Дуб звичайний"));
-                Ui.When<wfSort_Choice>(c => TapRow(c, "uiRightList", 1));
-                Ui.When<wfAcceptBatchLineForm>(f =>
-                {
-                    Ui.Field<UITextBox>(f, "tb_CurrentDiameter").Text = "20";
-                    Ui.Click(f, "btnAdd");
-                    Ui.Click(f, "btnForward");
-                });
+                Batch("1100006", "2", "uiRightList", "20");
                 Post<wfAcceptForm>();
                 Open(new wfMainMenu());
             });
@@ -411,7 +378,7 @@ namespace AppForestry.Tests
                 Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "II розряд висот"));
                 Ui.When<aprQualityChoice>(q => Ui.Click(q, "btn1"));
                 Ui.When<aprTMTableForm>(f => Ui.Click(f, "btnOK"));
-                Final();
+                Steps.Post();
                 Open(new aprMainMenu());
             });
             var doc = wfSqlManager.DataStore.Select<aprTreeMarking>().Single();

@@ -28,14 +28,7 @@ namespace AppForestry.Tests
         private static wfAccept PostAcceptance(long label)
         {
             TestEnv.SignIn(1, 101);
-            var doc = new wfAccept
-            {
-                type = wfTypeAccept.Other, docdate = DateTime.Now, create_date = DateTime.Now, create_version = wfSystem.Version.ToString(),
-                pda_id = wfSystem.myPDA.id, subdivision_id = 101, store_id = 3, field_id = -1, person_id = -1, wood_ticket_docnum = "",
-                id = wfSystem.myPDA.getNextDocNum(typeof(wfAccept)),
-                nomenclature = new[] { new wfAcceptNomenclature { number = label, production_id = 1, breed_id = 2, sort_id = 2, length = 4, diameter = 24, volume = 0.203m } }
-            };
-            doc.GenerateDocnum();
+            wfAccept doc = Steps.OtherReceipt(label);
             doc.Save(true);
             return doc;
         }

@@ -37,15 +37,11 @@ namespace AppForestry.Tests
         }
 
         /// <summary>Prints a posted document as the register does: copies asked, then doc.Print().</summary>
-        private static string Print(wfOperation doc, string copies = "1")
+        private static string Print(wfOperation doc)
         {
             return Printout(() =>
             {
-                Ui.When(f => Ui.Buttons(f).Any(b => b.Text == "OK"), f =>
-                {
-                    f.Controls.OfType<System.Windows.Forms.TextBox>().First().Text = copies;
-                    Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
-                });
+                Steps.Copies(1);
                 wfPrinterManager.AskPrintCount(doc);
                 doc.Print();
             });

@@ -126,7 +126,7 @@ namespace AppForestry.Tests
                 Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnAccept"));
                 Ui.When<wfTypeAccept_Choice>(f => Ui.Click(f, "btnCuttingArea"));
                 Ui.When<wfListJournal>(f => Row(f, j => true, "btnPrint", "smartGrid1"));
-                NoCopies();
+                Copies(0);
                 Ui.When<wfListJournal>(f => Ui.Click(f, "btnCancel"));
                 Ui.When<wfJournalMenu>(f => Ui.Click(f, "btnCancel"));
             });
@@ -147,7 +147,7 @@ namespace AppForestry.Tests
             {
                 Registers("btnTTN");
                 Ui.When<wfDocList>(f => Row(f, d => d is wfTTN && ((wfTTN)d).docnum == move.ttn.docnum, "btnPrint", "smartGrid1"));
-                AcceptJobsTests.Copies(1);
+                Copies(1);
                 Ui.When<wfDocList>(f => Row(f, d => d is wfTTN && ((wfTTN)d).docnum == move.ttn.docnum, "btnShow", "smartGrid1"));
                 Ui.When<wfShowNomenclature>(f => { shown = Ui.Field<Resco.UIElements.UILabel>(f, "l_Count").Text; f.Close(); });
                 Ui.When<wfDocList>(f => Ui.Click(f, "btnCancel"));

@@ -65,20 +65,6 @@ namespace AppForestry.Tests
             Tap(v, new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
         }
 
-        /// <summary>An acceptance of one log, filled as the acceptance forms leave it before posting.</summary>
-        private static wfAccept Accept(long label)
-        {
-            var doc = new wfAccept
-            {
-                type = wfTypeAccept.Other, docdate = DateTime.Now, pda_id = wfSystem.myPDA.id, subdivision_id = wfSystem.mySubDivision.id,
-                person_id = -1, store_id = 3, field_id = -1, wood_ticket_docnum = "", create_date = DateTime.Now,
-                create_version = wfSystem.Version.ToString(), id = wfSystem.myPDA.getNextDocNum(typeof(wfAccept))
-            };
-            doc.GenerateDocnum();
-            doc.nomenclature = new[] { new wfAcceptNomenclature { parent_id = doc.id, line_no = 1, number = label, breed_id = 2, production_id = 1, sort_id = 2, length = 4, diameter = 24, volume = 0.203m, status = wfProductionStatus.Standart } };
-            return doc;
-        }
-
         private static string[] History()
         {
             return wfSqlManager.DataStore.Select<wfLabelHistory>().Select(h => string.Join(" ", h.doctype, h.docnum, h.parent_id, h.store_id, h.status)).OrderBy(h => h).ToArray();
@@ -234,7 +220,7 @@ namespace AppForestry.Tests
         [Fact]
         public void CheckDbRebuildsTheDeletedLabelHistoryFromPostedDocuments()
         {
-            Ui.Run(() => Accept(1100401).Save(true));
+            Ui.Run(() => Steps.OtherReceipt(1100401).Save(true));
             var posted = History();
             Assert.Contains(posted, h => h.StartsWith("wfAccept") && h.Contains(" 1100401 "));
             wfSqlManager.DataStore.Delete<wfLabelHistory>();
@@ -250,7 +236,7 @@ namespace AppForestry.Tests
         public void AdminCancelsPendingSendingAndTheErrorLogStartsAnew()
         {
             TestEnv.SignIn(-1, 101);
-            Ui.Run(() => Accept(1100402).Save(true));
+            Ui.Run(() => Steps.OtherReceipt(1100402).Save(true));
             Assert.NotEmpty(wfSqlManager.DataStore.Select<wfUpdateLog>());
             wfErrLog.Write("before");
             bool card = Directory.Exists(Card);
@@ -320,7 +306,7 @@ namespace AppForestry.Tests
             string[] made = new string[0];
             try
             {
-                var doc = Accept(1100403);
+                var doc = Steps.OtherReceipt(1100403);
                 Ui.Run(() =>
                 {
                     Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));

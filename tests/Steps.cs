@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using DalvaTix.AppForestry.DataObjects.Documents;
 using DalvaTix.AppForestry.Objects.DataProcessors;
 using DalvaTix.AppForestry.Objects.Enumerations;
+using DalvaTix.AppForestry.Systems;
 using Resco.UIElements;
 
 namespace AppForestry.Tests
@@ -62,15 +63,15 @@ namespace AppForestry.Tests
         public static void Post()
         {
             Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
-            NoCopies();
+            Copies(0);
         }
 
-        /// <summary>The copies prompt: none (printouts are checked elsewhere).</summary>
-        public static void NoCopies()
+        /// <summary>Answers the copies prompt with a count (none where printouts are checked elsewhere).</summary>
+        public static void Copies(int n)
         {
             Ui.When(f => Descendants(f).OfType<TextBox>().Any() && Ui.Buttons(f).Any(b => b.Text == "OK"), f =>
             {
-                Descendants(f).OfType<TextBox>().First().Text = "0";
+                Descendants(f).OfType<TextBox>().First().Text = n.ToString();
                 Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
             });
         }
@@ -82,6 +83,20 @@ namespace AppForestry.Tests
                 yield return child;
                 foreach (var d in Descendants(child)) yield return d;
             }
+        }
+
+        /// <summary>An "other receipts" acceptance of one log, filled as the acceptance forms leave it before posting.</summary>
+        public static wfAccept OtherReceipt(long label)
+        {
+            var doc = new wfAccept
+            {
+                type = wfTypeAccept.Other, docdate = DateTime.Now, pda_id = wfSystem.myPDA.id, subdivision_id = wfSystem.mySubDivision.id,
+                person_id = -1, store_id = 3, field_id = -1, wood_ticket_docnum = "", create_date = DateTime.Now,
+                create_version = wfSystem.Version.ToString(), id = wfSystem.myPDA.getNextDocNum(typeof(wfAccept))
+            };
+            doc.GenerateDocnum();
+            doc.nomenclature = new[] { new wfAcceptNomenclature { parent_id = doc.id, line_no = 1, number = label, breed_id = 2, production_id = 1, sort_id = 2, length = 4, diameter = 24, volume = 0.203m, status = wfProductionStatus.Standart } };
+            return doc;
         }
 
         /// <summary>Shows the main menu with the queued steps, then closes it.</summary>
