@@ -280,23 +280,25 @@ namespace AppForestry.Tests
         }
 
         [Fact]
-        public void AdminDeletesTheDatabaseFileAndTheProgramExits()
+        public void AdminDeletesTheDatabaseFileAndTheProgramEnds()
         {
-            TestEnv.SignIn(-1, 101);
-            bool exits = false;
-            // The exit is answered as asked but kept from ending this run's forms.
-            FormClosingEventHandler keep = (o, e) => { if (e.CloseReason == CloseReason.ApplicationExitCall) { exits = true; e.Cancel = true; } };
-            Service<wfAdminForm>("btnAdmin", f =>
+            Ui.Run(() =>
             {
-                foreach (Form open in Application.OpenForms) open.FormClosing += keep;
-                Ui.Answer("Так");
-                Ui.Answer("OK");
-                Ui.Click(f, "btnDropDatabase");
-                Ui.Click(f, "btnClose");
+                Ui.When<LoginForm>(f =>
+                {
+                    Ui.Field<UITextBox>(f, "e_User").DataContext = wfSqlManager.DataStore.Select<wfUser>(-1);
+                    Ui.Field<UITextBox>(f, "e_password").Text = "1";
+                    Ui.Click(f, "uiButton_Login");
+                });
+                Ui.When<wfMainMenu>(m => Ui.Click(m, "uiService"));
+                Ui.When<wfService>(s => Ui.Click(s, "btnAdmin"));
+                Ui.When<wfAdminForm>(f => { Ui.Answer("Так"); Ui.Answer("OK"); Ui.Click(f, "btnDropDatabase"); });
+                // The program's main loop, as wfProgram.Main runs it: the exit from the dialogs above it ends it.
+                Application.Run(new LoginForm());
             });
             Assert.False(File.Exists(TestEnv.DbFile));
-            Assert.True(exits);
         }
+
         [Fact]
         public void PostingBacksUpToTheCardAndANewStoreIsRestoredFromIt()
         {

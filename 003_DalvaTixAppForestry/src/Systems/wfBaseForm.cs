@@ -5,6 +5,7 @@
  */
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Resco.UIElements;
 using Resco.UIElements.Controls;
@@ -44,6 +45,28 @@ namespace DalvaTix.AppForestry.Systems
             Controls.Add(uiMainPanelControl);
             uiMainPanelControl.ResumeElementLayout();
             ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Mono's Application.Exit destroys the forms of the dialogs still open and posts one quit
+        /// message, so the loops of those dialogs wait for ever for quit messages of their own. The
+        /// exit hides the dialogs instead, and comes again once their loops have ended.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            Form[] dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray();
+            if (e.Cancel || e.CloseReason != CloseReason.ApplicationExitCall || dialogs.Length == 0 || InvokeRequired) return;
+            e.Cancel = true;
+            foreach (Form f in dialogs) f.Hide();
+            Timer wait = new Timer { Interval = 50 };
+            wait.Tick += (s, a) =>
+            {
+                if (Application.OpenForms.Cast<Form>().Any(f => f.Modal)) return;
+                wait.Dispose();
+                Application.Exit();
+            };
+            wait.Start();
         }
 
         /// <summary>
