@@ -47,15 +47,20 @@ namespace AppForestry.Tests
             Ui.When<wfJournalMenu>(f => Ui.Click(f, button));
         }
 
-        /// <summary>The inventory of that kind at the store of log 1000001, scanned and its row tapped.</summary>
-        private static void OpenTheScannedLog(string kind)
+        /// <summary>A new inventory of that kind at the store of log 1000001, the label scanned into it as its one line, then the action on its list.</summary>
+        private static void ScanIntoInventory(string kind, string label, Action<Form> then)
         {
             Operation("btnInvent");
             Ui.When<wfTypeInvent_Chioce>(f => Ui.Click(f, kind));
             Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
-            Ui.When<wfInventForm>(f => Scan.Send("1000001"));
+            Ui.When<wfInventForm>(f => Scan.Send(label));
             Ui.Answer("Додати ОДНУ бирку");
-            Ui.When(f => f is wfInventForm && Ui.Field<wfInvent>(f, "_theDoc").nomenclature.Length == 1, f => TapFirstRow(f, "smartGrid"));
+            Ui.When(f => f is wfInventForm && Ui.Field<wfInvent>(f, "_theDoc").nomenclature.Length == 1, then);
+        }
+
+        private static void OpenTheScannedLog(string kind)
+        {
+            ScanIntoInventory(kind, "1000001", f => TapFirstRow(f, "smartGrid"));
         }
 
         [Fact]
@@ -98,6 +103,7 @@ namespace AppForestry.Tests
             Menu(() =>
             {
                 OpenTheScannedLog("btnLabelExchange");
+                // The new tag's scan reaches the tag form alone: the list under it asks nothing.
                 Ui.When<wfInventLabelForm>(f =>
                 {
                     var scan = Ui.Field<Resco.UIElements.UITextBox>(f, "tb_Scan");
@@ -107,8 +113,10 @@ namespace AppForestry.Tests
                 Ui.When<wfInventForm>(f => Ui.Click(f, "btnOK"));
                 Ui.When<wfInventPeopleForm>(f => Ui.Click(f, "btnOK"));
                 Post();
+                // A scan into the next document reaches its form alone, not the posted one's closed form.
+                ScanIntoInventory("btnQualityChange", "1000002", f => Ui.Click(f, "btnCancel"));
             });
-            wfInvent doc = wfSqlManager.DataStore.Select<wfInvent>().Single();
+            wfInvent doc = wfSqlManager.DataStore.Select<wfInvent>().Single(d => d.type == wfTypeInvent.LabelExchange);
             Assert.True(doc.closed);
             Assert.Equal(new[] { 1100050L, 1000001L }, doc.nomenclature.Select(n => new[] { n.number, n.old_label }).Single());
             var old = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L).labels.OrderByDescending(l => l.reg_datetime).First();

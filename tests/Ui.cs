@@ -17,7 +17,6 @@ namespace AppForestry.Tests
         private static System.Windows.Forms.Timer _timer;
         private static DateTime _deadline;
         private static string _stuck;
-        private static Form _active;
         private static int _used;
 
         static Ui()
@@ -46,8 +45,6 @@ namespace AppForestry.Tests
                 try { body(); }
                 catch (Exception e) { error = e; }
                 _timer.Stop();
-                if (_active != null) Raise(_active, "OnDeactivate");
-                _active = null;
                 if (error == null && _stuck != null) error = new TimeoutException(_stuck);
                 if (error == null && Steps.Count > 0) error = new InvalidOperationException(Steps.Count + " expected forms never opened");
                 Steps.Clear();
@@ -78,14 +75,6 @@ namespace AppForestry.Tests
         {
             Application.DoEvents();
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            // Xvfb runs no window manager, so Mono never activates a window: the top form is
-            // activated (and the one it covers or that closed deactivated) as the device's shell does.
-            if (top != _active)
-            {
-                if (_active != null) Raise(_active, "OnDeactivate");
-                _active = top;
-                if (top != null) Raise(top, "OnActivated");
-            }
             if (DateTime.Now > _deadline)
             {
                 _stuck = "stuck at " + (top == null ? "no form" : top.GetType().Name + " " + top.Text) + " after " + _used + " steps, " + Steps.Count + " left";
@@ -98,11 +87,6 @@ namespace AppForestry.Tests
             // Posted, not run here: Mono fires no timer again while its Tick handler runs, and the
             // action may open further modal forms.
             top.BeginInvoke(new Action(() => step.Item2(top)));
-        }
-
-        private static void Raise(Form form, string method)
-        {
-            typeof(Form).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { EventArgs.Empty });
         }
 
         public static IEnumerable<Button> Buttons(Control c)

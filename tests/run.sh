@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
-# Builds the solution and runs the xunit tests under Mono and Xvfb, each test in a process of its
-# own (the program keeps its session, windows and timers in statics), with the registry, home and
-# device folders of each test kept in a temporary folder. Ends with the summed xunit summary line.
+# Builds the solution and runs the xunit tests under Mono, Xvfb and openbox, each test in a process
+# of its own (the program keeps its session, windows and timers in statics), with the registry,
+# home and device folders of each test kept in a temporary folder. Ends with the summed xunit
+# summary line.
 # No test AppDomain: the program's background uploader may still hold a message box on a pool
 # thread when a test ends, and unloading a domain waits for that thread forever.
 set -uo pipefail
@@ -18,7 +19,9 @@ total=0 failed=0 skipped=0 rc=0
 for m in $methods; do
   export HOME=$tmp/$m; export MONO_REGISTRY_PATH=$HOME/registry PRINT_OUT_DIR=$HOME/print APP_WS_STATE=$HOME/ws
   mkdir -p "$HOME"
-  out=$(xvfb-run -a timeout -k 10 300 mono "$runner" tests/bin/Release/Tests.dll -nologo -parallel none -noshadow -appdomains denied -method "$m" 2>&1)
+  # Under a window manager, as on the device's shell, Mono activates the window in front.
+  out=$(xvfb-run -a sh -c 'openbox --startup "touch $HOME/wm" >/dev/null 2>&1 & until [ -e "$HOME/wm" ] || ! kill -0 $!; do sleep 0.1; done; exec "$@"' sh \
+    timeout -k 10 300 mono "$runner" tests/bin/Release/Tests.dll -nologo -parallel none -noshadow -appdomains denied -method "$m" 2>&1)
   code=$?
   echo "$out" | grep -vE '^ALSA lib|^===|Tests  Total:|Discover|Starting:|Finished:'
   line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' <<<"$out" | tail -1)

@@ -1,9 +1,11 @@
 // Stand-in for Resco.UIElements.Controls: the WinForms controls that host an element tree, lay it
-// out, paint it, hit-test taps, keep the focused element, route keys to it and scroll by dragging.
+// out, paint it, hit-test taps, keep the focused element, route keys to it and scroll by dragging;
+// they also end their form's activation when it is covered or closed, as the device's shell does.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Resco.UIElements.Controls
@@ -47,6 +49,33 @@ namespace Resco.UIElements.Controls
                 UIElement.BringIntoView(e);
             }
             Invalidate();
+        }
+
+        // The device's shell deactivates a form when a modal form covers it (and disables it) or when
+        // it closes. Mono under X drops the window manager's word to a disabled window and to a
+        // closed one, so the form's activation is ended here; Mono raises Deactivate, and Activated
+        // again when the window manager hands the form back.
+        static readonly PropertyInfo FormActive = typeof(Form).GetProperty("IsActive", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Form form = FindForm();
+            if (form == null || FormActive == null) return;
+            form.EnabledChanged -= FormCovered; form.EnabledChanged += FormCovered;
+            form.VisibleChanged -= FormCovered; form.VisibleChanged += FormCovered;
+            form.Closed -= Deactivate; form.Closed += Deactivate;
+        }
+
+        static void FormCovered(object sender, EventArgs e)
+        {
+            var form = (Form)sender;
+            if (!form.Enabled || !form.Visible) Deactivate(form, e);
+        }
+
+        static void Deactivate(object sender, EventArgs e)
+        {
+            FormActive.SetValue(sender, false, null);
         }
 
         internal void InvalidateElements() { if (!_painting && !IsDisposed) Invalidate(); }
