@@ -151,28 +151,60 @@ namespace AppForestry.Tests
             }
         }
 
-        [Fact]
-        public void AdditionalOptionsShownByTheStoredSwitchAreKept()
+        /// <summary>Waits, answering the screen, until the condition holds.</summary>
+        private static bool WaitFor(Func<bool> condition)
         {
-            wfApplicationParameter.SetValue(wfApplicationParameter.AddtionalOptionsEnum.AddtionalOptions, true);
-            Service<AddtionalOptionsForm>("uiAdditionalOptions", f =>
+            for (DateTime end = DateTime.Now.AddSeconds(10); !condition() && DateTime.Now < end; ) Application.DoEvents();
+            return condition();
+        }
+
+        /// <summary>Types the keys one by one on the form in front, as its keyboard does.</summary>
+        private static void Type(Form form, string keys)
+        {
+            Assert.True(WaitFor(() => Form.ActiveForm == form));
+            foreach (char c in keys)
             {
-                Tap(f, "uiOptionView", "optionTtnRailDlc");
-                Tap(f, "uiOptionView", "optionInventChangeProduction");
-                Ui.Click(f, "btnExit");
+                SendKeys.SendWait(c.ToString());
+                DateTime next = DateTime.Now.AddMilliseconds(100);
+                WaitFor(() => DateTime.Now > next);
+            }
+        }
+
+        [Fact]
+        public void TheDailyCodeTypedOnTheServiceScreenShowsTheAdditionalOptionsThatKeepTheirSwitches()
+        {
+            bool afterWrongDigit = true, shown = false, hidden = false;
+            Ui.Run(() =>
+            {
+                Ui.When<wfService>(s =>
+                {
+                    string code = Ui.Field<string>(s, "_secretCode");
+                    var button = Ui.Field<UIElement>(s, "uiAdditionalOptions");
+                    Type(s, code.Substring(0, 2) + (code[2] == '9' ? '0' : (char)(code[2] + 1)) + code.Substring(2));
+                    afterWrongDigit = button.Visible;
+                    Type(s, code);
+                    shown = WaitFor(() => button.Visible);
+                    Ui.Click(s, "uiAdditionalOptions");
+                    Type(s, code);
+                    hidden = WaitFor(() => !button.Visible);
+                    s.Close();
+                });
+                Ui.When<AddtionalOptionsForm>(f =>
+                {
+                    Tap(f, "uiOptionView", "optionTtnRailDlc");
+                    Tap(f, "uiOptionView", "optionInventChangeProduction");
+                    Ui.Click(f, "btnExit");
+                });
+                using (var s = new wfService()) s.ShowDialog();
             });
+            Assert.False(afterWrongDigit);
+            Assert.True(shown);
+            Assert.True(hidden);
             wfSqlManager.InitDataStore();
-            bool auto = true, rail = false, invent = false;
-            Service<AddtionalOptionsForm>("uiAdditionalOptions", f =>
-            {
-                auto = Ui.Field<OptionCheckBox>(f, "optionTtnAutoDlc").Checked;
-                rail = Ui.Field<OptionCheckBox>(f, "optionTtnRailDlc").Checked;
-                invent = Ui.Field<OptionCheckBox>(f, "optionInventChangeProduction").Checked;
-                f.Close();
-            });
-            Assert.False(auto);
-            Assert.True(rail);
-            Assert.True(invent);
+            Assert.False(wfApplicationParameter.GetValue<bool>(wfApplicationParameter.AddtionalOptionsEnum.AddtionalOptions));
+            Assert.False(wfApplicationParameter.GetValue<bool>(wfApplicationParameter.AddtionalOptionsEnum.TtnAutoDlc));
+            Assert.True(wfApplicationParameter.GetValue<bool>(wfApplicationParameter.AddtionalOptionsEnum.TtnRailDlc));
+            Assert.True(wfApplicationParameter.GetValue<bool>(wfApplicationParameter.AddtionalOptionsEnum.InventChangeProduction));
         }
 
         [Fact]

@@ -1,7 +1,8 @@
 /*
  * The common PDA form: a 240x294 client area filled by one element panel control, with a caption
  * label across the top and a content panel under it; the derived designers fill both and add
- * their buttons along the bottom of the panel control.
+ * their buttons along the bottom of the panel control. The form sees the keys typed on its
+ * controls before they do.
  */
 using System;
 using System.Drawing;
@@ -40,6 +41,7 @@ namespace DalvaTix.AppForestry.Systems
             ClientSize = new Size(240, 294);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = false;
+            KeyPreview = true;
             StartPosition = FormStartPosition.CenterScreen;
             Controls.Add(uiMainPanelControl);
             uiMainPanelControl.ResumeElementLayout();
