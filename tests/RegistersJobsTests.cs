@@ -186,6 +186,42 @@ namespace AppForestry.Tests
         }
 
         [Fact]
+        public void TheDocumentRegisterFindsTheDocumentsOfADateTypedOnTheKeypad()
+        {
+            wfAccept today = DataTests.NewCuttingArea(1100001);
+            today.Save(true);
+            wfAccept yesterday = DataTests.NewCuttingArea(1100002);
+            yesterday.Save(true);
+            yesterday.docdate = DateTime.Today.AddDays(-1);
+            yesterday.Save();
+            object[] found = null;
+            Menu(() =>
+            {
+                Registers("btnDoc");
+                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnAccept"));
+                Ui.When<wfTypeAccept_Choice>(f => Ui.Click(f, "btnCuttingArea"));
+                Ui.When<wfWoodTicket_Choice2>(f => { Pick(f, "uiListView1", t => ((wfWoodTicketField)t).field_id == 1); Ui.Click(f, "btnNext"); });
+                Ui.When<wfDocList>(f =>
+                {
+                    var host = Ui.Field<Control>(f, "uiElementPanelControl2");
+                    Call(host, "SetFocusedElement", Ui.Field<Resco.UIElements.UITextBox>(f, "tbSearch"));
+                    foreach (char c in DateTime.Today.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture))
+                    {
+                        Call(host, "OnKeyDown", new KeyEventArgs(c == '.' ? Keys.OemPeriod : Keys.D0 + (c - '0')));
+                        Call(host, "OnKeyPress", new KeyPressEventArgs(c));
+                    }
+                    Call(host, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    found = ((System.Collections.IEnumerable)Ui.Field<SmartGrid>(f, "smartGrid1").DataSource).Cast<object>().ToArray();
+                    Ui.Click(f, "btnCancel");
+                });
+                Ui.When<wfWoodTicket_Choice2>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<wfJournalMenu>(f => Ui.Click(f, "btnCancel"));
+            });
+            Assert.Equal(today.id, ((wfOperation)found.Single()).id);
+        }
+
+        [Fact]
         public void DeleteAnUnpostedDocumentAndResendAPostedOne()
         {
             wfAccept open = DataTests.NewCuttingArea(1100001);

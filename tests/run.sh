@@ -10,6 +10,7 @@ dotnet build AppForestry.sln -c Release -nologo -v q || exit 1
 runner=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3" -name xunit.console.exe -path '*net48*' | head -1)
 tmp=$(mktemp -d)
 export MONO_IOMAP=all
+export LANG=uk_UA.UTF-8
 methods=$(awk '/public class [A-Za-z]+Tests/ { match($0, /class [A-Za-z]+/); cls = substr($0, RSTART + 6, RLENGTH - 6) }
   /\[Fact/ { fact = 1; next }
   fact && /public [a-z ]*[A-Za-z]+ [A-Za-z_0-9]+\(/ { match($0, /[A-Za-z_0-9]+\(/); print "AppForestry.Tests." cls "." substr($0, RSTART, RLENGTH - 1); fact = 0 }' tests/*Tests.cs)
