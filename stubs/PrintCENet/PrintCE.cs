@@ -200,20 +200,20 @@ namespace PrintCENet
         }
 
         // Sizes are in world units (mm on a page); scale enlarges the font for precise measuring.
+        // Points are taken at the handheld screen's 96 dots an inch and drawn in the printer's dots.
         private Font CurrentFont(double scale = 1)
         {
             FontStyle style = (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0)
                 | (FontStrike ? FontStyle.Strikeout : 0) | (FontUnderline ? FontStyle.Underline : 0);
-            return new Font(Family(FontName), (float)(FontSize * 25.4 / 72 * scale), style, GraphicsUnit.Pixel);
+            return new Font(Family(FontName), (float)(FontSize * 25.4 / 72 * 96 / _info.Dpi * scale), style, GraphicsUnit.Pixel);
         }
 
-        // A font the machine lacks (the printer's Calibri) is drawn in a narrow face of about its width.
+        // A font the machine lacks (the printer's Calibri) is drawn in Carlito, which has Calibri's
+        // widths, else in a narrow face.
         private static string Family(string name)
         {
             var installed = new System.Drawing.Text.InstalledFontCollection().Families;
-            if (installed.Any(f => f.Name == name))
-                return name;
-            return installed.Any(f => f.Name == "Nimbus Sans Narrow") ? "Nimbus Sans Narrow" : name;
+            return new[] { name, "Carlito", "Nimbus Sans Narrow" }.FirstOrDefault(n => installed.Any(f => f.Name == n)) ?? name;
         }
 
         private Pen CurrentPen()
@@ -234,9 +234,10 @@ namespace PrintCENet
         }
 
         // Draws one line of text with its top left corner at (x, y) mm, turned by FontAngle degrees.
+        // It is drawn in the font it was measured in, ten times larger at a tenth of the scale.
         private void TextAt(string text, double x, double y)
         {
-            Font font = CurrentFont();
+            Font font = CurrentFont(10);
             Color color = TextColor;
             int angle = FontAngle;
             _text.Add(text);
@@ -246,16 +247,19 @@ namespace PrintCENet
                 GraphicsState state = g.Save();
                 g.TranslateTransform((float)x, (float)y);
                 g.RotateTransform(-angle);
+                g.ScaleTransform(0.1f, 0.1f);
                 using (var brush = new SolidBrush(color))
                     g.DrawString(text, font, brush, 0, 0, StringFormat.GenericTypographic);
                 g.Restore(state);
             });
         }
 
+        // A string that would run past an edge of the page is moved in to end there.
         private double AlignedLeft(string text, double x, TextHorAlign align)
         {
             double width = WidthMm(text);
-            return align == TextHorAlign.Center ? x - width / 2 : align == TextHorAlign.Right ? x - width : x;
+            double left = align == TextHorAlign.Center ? x - width / 2 : align == TextHorAlign.Right ? x - width : x;
+            return Math.Max(0, Math.Min(left, Mm(PageWidth) - width));
         }
 
         /// <summary>Draws one line aligned on x and returns its height.</summary>
