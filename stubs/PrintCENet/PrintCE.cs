@@ -200,12 +200,11 @@ namespace PrintCENet
         }
 
         // Sizes are in world units (mm on a page); scale enlarges the font for precise measuring.
-        // Points are taken at the handheld screen's 96 dots an inch and drawn in the printer's dots.
         private Font CurrentFont(double scale = 1)
         {
             FontStyle style = (FontBold ? FontStyle.Bold : 0) | (FontItalic ? FontStyle.Italic : 0)
                 | (FontStrike ? FontStyle.Strikeout : 0) | (FontUnderline ? FontStyle.Underline : 0);
-            return new Font(Family(FontName), (float)(FontSize * 25.4 / 72 * 96 / _info.Dpi * scale), style, GraphicsUnit.Pixel);
+            return new Font(Family(FontName), (float)(FontSize * 25.4 / 72 * scale), style, GraphicsUnit.Pixel);
         }
 
         // A font the machine lacks (the printer's Calibri) is drawn in Carlito, which has Calibri's
