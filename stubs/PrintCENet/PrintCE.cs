@@ -226,14 +226,21 @@ namespace PrintCENet
                 return font.GetHeight(_measure) / 10 * FontLineHeightKoef;
         }
 
+        // The printer's face is narrower than Calibri at the same height: the print code's columns
+        // (ЕО-1's "Діаметр" centred at a quarter of the page beside "Кл.Як." ending at three eighths)
+        // fit only at about three fifths of Calibri's width, while its line steps (the tree-marking
+        // statement's barcode beside three lines) are Calibri's.
+        private const float Narrow = 0.6f;
+
         private double WidthMm(string text)
         {
             using (Font font = CurrentFont(10))
-                return _measure.MeasureString(text ?? "", font, PointF.Empty, StringFormat.GenericTypographic).Width / 10;
+                return _measure.MeasureString(text ?? "", font, PointF.Empty, StringFormat.GenericTypographic).Width / 10 * Narrow;
         }
 
         // Draws one line of text with its top left corner at (x, y) mm, turned by FontAngle degrees.
-        // It is drawn in the font it was measured in, ten times larger at a tenth of the scale.
+        // It is drawn in the font it was measured in, ten times larger at a tenth of the scale, narrowed
+        // (as outlines: the text renderer here does not narrow the letters' advances).
         private void TextAt(string text, double x, double y)
         {
             Font font = CurrentFont(10);
@@ -246,9 +253,13 @@ namespace PrintCENet
                 GraphicsState state = g.Save();
                 g.TranslateTransform((float)x, (float)y);
                 g.RotateTransform(-angle);
-                g.ScaleTransform(0.1f, 0.1f);
+                g.ScaleTransform(0.1f * Narrow, 0.1f);
                 using (var brush = new SolidBrush(color))
-                    g.DrawString(text, font, brush, 0, 0, StringFormat.GenericTypographic);
+                using (var path = new GraphicsPath())
+                {
+                    path.AddString(text, font.FontFamily, (int)font.Style, font.Size, PointF.Empty, StringFormat.GenericTypographic);
+                    g.FillPath(brush, path);
+                }
                 g.Restore(state);
             });
         }
