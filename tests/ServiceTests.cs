@@ -165,7 +165,7 @@ namespace AppForestry.Tests
             foreach (char c in keys)
             {
                 SendKeys.SendWait(c.ToString());
-                DateTime next = DateTime.Now.AddMilliseconds(100);
+                DateTime next = DateTime.Now.AddMilliseconds(300);
                 WaitFor(() => DateTime.Now > next);
             }
         }
