@@ -70,7 +70,8 @@ namespace Resco.UIElements.Controls
         static void FormInFront(object sender, EventArgs e)
         {
             var form = (Form)sender;
-            FormActive.SetValue(form, form.Visible && form.Enabled, null);
+            // A message box another thread shows disables this form from that thread.
+            if (!form.InvokeRequired) FormActive.SetValue(form, form.Visible && form.Enabled, null);
         }
 
         static void FormClosed(object sender, EventArgs e)
