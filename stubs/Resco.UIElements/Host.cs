@@ -1,6 +1,6 @@
 // Stand-in for Resco.UIElements.Controls: the WinForms controls that host an element tree, lay it
 // out, paint it, hit-test taps, keep the focused element, route keys to it and scroll by dragging;
-// they also keep their form's activation as the device's shell does.
+// they also end their form's activation when it is covered or closed, as the device's shell does.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -51,10 +51,10 @@ namespace Resco.UIElements.Controls
             Invalidate();
         }
 
-        // The device's shell activates a form when it is shown and when the modal form covering it
-        // (and disabling it) closes, and deactivates it when a modal form covers it or it closes.
-        // Mono under X leaves this to the window manager, whose word it drops for a disabled or a
-        // closed window, so the form's activation follows its state here; Mono raises the events.
+        // The device's shell deactivates a form when a modal form covers it (and disables it) or when
+        // it closes. Mono under X drops the window manager's word to a disabled window and to a
+        // closed one, so the form's activation is ended here; Mono raises Deactivate, and Activated
+        // again when the window manager hands the form back.
         static readonly PropertyInfo FormActive = typeof(Form).GetProperty("IsActive", BindingFlags.Instance | BindingFlags.NonPublic);
 
         protected override void OnHandleCreated(EventArgs e)
@@ -62,19 +62,18 @@ namespace Resco.UIElements.Controls
             base.OnHandleCreated(e);
             Form form = FindForm();
             if (form == null || FormActive == null) return;
-            form.EnabledChanged -= FormInFront; form.EnabledChanged += FormInFront;
-            form.VisibleChanged -= FormInFront; form.VisibleChanged += FormInFront;
-            form.Closed -= FormClosed; form.Closed += FormClosed;
+            form.EnabledChanged -= FormCovered; form.EnabledChanged += FormCovered;
+            form.VisibleChanged -= FormCovered; form.VisibleChanged += FormCovered;
+            form.Closed -= Deactivate; form.Closed += Deactivate;
         }
 
-        static void FormInFront(object sender, EventArgs e)
+        static void FormCovered(object sender, EventArgs e)
         {
             var form = (Form)sender;
-            // A message box another thread shows disables this form from that thread.
-            if (!form.InvokeRequired) FormActive.SetValue(form, form.Visible && form.Enabled, null);
+            if (!form.Enabled || !form.Visible) Deactivate(form, e);
         }
 
-        static void FormClosed(object sender, EventArgs e)
+        static void Deactivate(object sender, EventArgs e)
         {
             FormActive.SetValue(sender, false, null);
         }
