@@ -46,15 +46,16 @@ namespace AppForestry.Tests
             typeof(UIListView).GetMethod("ClickAt", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lv, new object[] { new Point(r.X + r.Width / 2, r.Y + r.Height / 2) });
         }
 
-        /// <summary>Taps the row whose text is <paramref name="text"/>.</summary>
+        /// <summary>Taps the one row whose text is <paramref name="text"/>, as a user tells rows apart.</summary>
         internal static void TapRow(object form, string list, string text)
         {
             var lv = Ui.Field<UIListView>(form, list);
             for (DateTime end = DateTime.Now.AddSeconds(10); lv.DataSource == null && DateTime.Now < end; )
                 Application.DoEvents();
             var items = ((System.Collections.IEnumerable)lv.DataSource).Cast<object>().ToList();
-            int i = items.FindIndex(o => o.ToString() == text || o is wfCatalog && ((wfCatalog)o).name == text);
-            if (i < 0) throw new ArgumentException(text + " is not among " + string.Join(", ", items));
+            Predicate<object> match = o => o.ToString() == text || o is wfCatalog && ((wfCatalog)o).name == text;
+            int i = items.FindIndex(match);
+            if (i < 0 || items.FindLastIndex(match) != i) throw new ArgumentException(text + " is not once among " + string.Join(", ", items));
             TapRow(form, list, i);
         }
 
@@ -163,7 +164,7 @@ namespace AppForestry.Tests
             {
                 CuttingArea("btnUsual");
                 Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
-                Log("1100001", "Сосна/Сосна звичайна", "Пиловник", 0, "4", "24");
+                Log("1100001", "Береза/БП (BTPN)", "Пиловник", 0, "4", "26");
                 Post<wfAcceptForm>();
                 Open(new wfMainMenu());
             });
@@ -171,10 +172,10 @@ namespace AppForestry.Tests
             Assert.True(doc.closed);
             var line = doc.nomenclature.Single();
             Assert.Equal(1100001, line.number);
-            Assert.Equal(0.203m, line.volume);
+            Assert.Equal(0.238m, line.volume);
             var reg = wfSqlManager.DataStore.Select<wfLabelRegistry>(1100001L);
             Assert.Equal("ЛК-1", reg.wood_ticket_docnum);
-            Assert.Equal(6, reg.labels.Single().breed_id);
+            Assert.Equal(9, reg.labels.Single().breed_id);
             Assert.Equal(doc.docnum, reg.history.Single().docnum);
             Assert.Equal(doc.journal_num, wfSqlManager.DataStore.Select<wfJournal_Accept_CuttingArea>().Single().docnum);
         }
@@ -204,7 +205,6 @@ namespace AppForestry.Tests
         [Fact]
         public void AcceptAtTheLowerStoreByOneTagOfTheIncomingSpecification()
         {
-            TestEnv.SignIn(1, 103);
             Ui.Run(() =>
             {
                 Accept("btnStockRoom");
@@ -213,9 +213,9 @@ namespace AppForestry.Tests
                 Ui.When<wfStockRoomAcceptForm>(f =>
                 {
                     var scan = Ui.Field<UITextBox>(f, "tb_Scan");
-                    ScanInto("1000007", () => scan.Text == "1000007");
+                    ScanInto("1000015", () => scan.Text == "1000015");
                     // A second tag of the filled document selects its row, which is flagged.
-                    ScanInto("1000008", () => scan.Text == "1000008");
+                    ScanInto("1000016", () => scan.Text == "1000016");
                     Ui.Click(f, "btnViolation");
                     Ui.Click(f, "btnOK");
                 });
@@ -224,12 +224,12 @@ namespace AppForestry.Tests
             });
             var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
             Assert.True(doc.closed);
-            Assert.Equal(4, doc.store_id);
-            Assert.Equal(new long[] { 1000007, 1000008 }, doc.nomenclature.Select(n => n.number).OrderBy(n => n));
-            var violated = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000008L);
+            Assert.Equal(7, doc.store_id);
+            Assert.Equal(new long[] { 1000015, 1000016 }, doc.nomenclature.Select(n => n.number).OrderBy(n => n));
+            var violated = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000016L);
             Assert.Equal(wfProductionStatus.Violation, violated.labels.OrderByDescending(c => c.reg_datetime).First().status);
-            var h = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000007L).labelhistory;
-            Assert.Equal(new object[] { "wfAccept", 4, doc.docnum }, new object[] { h.doctype, h.store_id, h.docnum });
+            var h = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000015L).labelhistory;
+            Assert.Equal(new object[] { "wfAccept", 7, doc.docnum }, new object[] { h.doctype, h.store_id, h.docnum });
         }
     
 
@@ -356,11 +356,13 @@ namespace AppForestry.Tests
                     Ui.Field<UITextBox>(f, "tb_year2").Text = "2025";
                     Ui.Click(f, "tb_CutType");
                     Ui.Click(f, "tb_Quarter");
+                    Ui.Click(f, "tb_Section");
                     Ui.Click(f, "tb_Field");
                     Ui.Click(f, "btnOK");
                 });
                 Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Суцільна рубка"));
-                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", 0));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "7"));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "3"));
                 Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", 0));
                 Ui.When<aprTMLineForm>(f =>
                 {
@@ -374,7 +376,7 @@ namespace AppForestry.Tests
                     Ui.Click(f, "btnOK");
                 });
                 Ui.When<wfBreed_Choice>(b => TapRow(b, "uiListView", "Сосна"));
-                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "Сосна звичайна"));
+                Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "СЗ (PNSY)"));
                 Ui.When<wfCatalogChoice>(c => TapRow(c, "uiListView", "II розряд висот"));
                 Ui.When<aprQualityChoice>(q => Ui.Click(q, "btn1"));
                 Ui.When<aprTMTableForm>(f => Ui.Click(f, "btnOK"));

@@ -125,7 +125,9 @@ namespace AppForestry.Tests
                 Ui.When<wfContractSubject>(f => Ui.Click(f, "btnOK"));
                 Ui.When<wfContractSaleForm>(f => Scan.Send("1000009"));
                 Ui.Answer("Додати ОДНУ бирку");
-                Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 1, f => Row(f, n => n is wfSaleNomenclature, "btnPrice"));
+                Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 1, f => Scan.Send("1000011"));
+                Ui.Answer("Додати ОДНУ бирку");
+                Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 2, f => Row(f, n => n is wfSaleNomenclature, "btnPrice"));
                 Ui.When<wfPriceForm>(f => { Ui.Field<UITextBox>(f, "tbPrice").Text = "2500"; Ui.Click(f, "btnOK"); });
                 Ui.When<wfContractSaleForm>(f => Ui.Click(f, "btnOK"));
                 Ui.When<wfSalePrint_Choice>(f => Ui.Click(f, "btnTTN"));
@@ -141,9 +143,9 @@ namespace AppForestry.Tests
             wfSale sale = wfSqlManager.DataStore.Select<wfSale>().Single();
             Assert.True(sale.closed);
             Assert.Equal(1, sale.contract_id);
-            wfSaleNomenclature line = sale.nomenclature.Single();
-            Assert.Equal(2500m, line.price);
-            Assert.Equal(2500m * line.volume, line.total_cost);
+            Assert.Equal(2, sale.nomenclature.Length);
+            wfSaleNomenclature line = sale.nomenclature.Single(n => n.price == 2500m);
+            Assert.Equal(line.price * line.volume, line.total_cost);
             Assert.Equal("ТОВ «Автоліс»", sale.ttn.carrier);
             Assert.Equal("ВХА123456", sale.ttn.driver_license);
             Assert.StartsWith("50.95", sale.ttn.coord);

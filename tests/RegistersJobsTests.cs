@@ -79,11 +79,14 @@ namespace AppForestry.Tests
                 OpenTheScannedLog("btnQualityChange");
                 Ui.When<wfInventLabelForm>(f => { Ui.Field<wfNomenclature>(f, "_docLine").diameter = 36; Ui.Click(f, "btnOK"); });
                 Ui.When<wfInventForm>(f => Ui.Click(f, "btnOK"));
-                Ui.When<wfInventPeopleForm>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfInventPeopleForm>(f => { Ui.Click(f, "uiTextBox1"); Ui.Click(f, "uiTextBox3"); Ui.Click(f, "btnOK"); });
+                Ui.When<wfCatalogChoice>(c => AcceptJobsTests.TapRow(c, "uiListView", "Петренко Іван Іванович"));
+                Ui.When<wfCatalogChoice>(c => AcceptJobsTests.TapRow(c, "uiListView", "Бондаренко Микола Степанович"));
                 Post();
             });
             wfInvent doc = wfSqlManager.DataStore.Select<wfInvent>().Single();
             Assert.True(doc.closed);
+            Assert.Equal(new[] { 1, 4 }, new[] { doc.person_id, doc.chief_id });
             Assert.Equal(wfTypeInvent.QualityChange, doc.type);
             var line = doc.nomenclature.Single();
             Assert.True(line.changed);
