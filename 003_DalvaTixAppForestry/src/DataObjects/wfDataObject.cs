@@ -66,7 +66,7 @@ namespace DalvaTix.AppForestry.DataObjects
         }
 
         /// <summary>
-        /// Inserts the row, then the rows of every reference array, tied to this object's key.
+        /// Inserts the row, then the rows of every reference array, tied to this object's key, with theirs.
         /// </summary>
         protected void Insert()
         {
@@ -81,7 +81,8 @@ namespace DalvaTix.AppForestry.DataObjects
                 foreach (object child in children)
                 {
                     Column(child.GetType(), reference.ParentKeyField).SetValue(child, keyValue, null);
-                    wfSqlManager.DataStore.Insert(child);
+                    if (child is wfDataObject) ((wfDataObject)child).Insert();
+                    else wfSqlManager.DataStore.Insert(child);
                 }
             }
         }
