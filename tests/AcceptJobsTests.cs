@@ -1,5 +1,6 @@
-// Timber acceptance from the timber menu, the Appraiser's tree marking, the Planting accounting and
-// the tag stock view, driven through the program's forms on seeded data with scanned labels.
+// Timber acceptance from the timber menu (an unknown tag's data from a scanned 2D code too), the
+// Appraiser's tree marking, the Planting accounting and the tag stock view, driven through the
+// program's forms on seeded data with scanned labels.
 using System;
 using System.Drawing;
 using System.IO;
@@ -9,11 +10,14 @@ using System.Windows.Forms;
 using DalvaTix.AppForestry;
 using DalvaTix.AppForestry.Appraiser;
 using DalvaTix.AppForestry.Planting;
+using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
+using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Objects.DataProcessors;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
+using DalvaTix.AppForestry.Systems.Scanner;
 using Resco.UIElements;
 using Xunit;
 
@@ -201,16 +205,22 @@ namespace AppForestry.Tests
         }
     
 
+        /// <summary>... at the lower store: франко-НИЖНIЙ, its first store, then the checking form.</summary>
+        private static void LowerStore(Action<wfStockRoomAcceptForm> act)
+        {
+            Accept("btnStockRoom");
+            Ui.When<wfAcceptStoreForm2>(f => Ui.Click(f, "btnLow"));
+            Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", 0));
+            Ui.When(act);
+        }
+
         [Fact]
         public void AcceptAtTheLowerStoreByOneTagOfTheIncomingSpecification()
         {
             TestEnv.SignIn(1, 103);
             Ui.Run(() =>
             {
-                Accept("btnStockRoom");
-                Ui.When<wfAcceptStoreForm2>(f => Ui.Click(f, "btnLow"));
-                Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", 0));
-                Ui.When<wfStockRoomAcceptForm>(f =>
+                LowerStore(f =>
                 {
                     var scan = Ui.Field<UITextBox>(f, "tb_Scan");
                     ScanInto("1000007", () => scan.Text == "1000007");
@@ -230,6 +240,57 @@ namespace AppForestry.Tests
             Assert.Equal(wfProductionStatus.Violation, violated.labels.OrderByDescending(c => c.reg_datetime).First().status);
             var h = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000007L).labelhistory;
             Assert.Equal(new object[] { "wfAccept", 4, doc.docnum }, new object[] { h.doctype, h.store_id, h.docnum });
+        }
+    
+
+        /// <summary>
+        /// The one-piece 2D code of a document another device printed: a specification for the store
+        /// and the tag's registry row, packed as wfExchange packs data.
+        /// </summary>
+        private static string Packet(long label, int store)
+        {
+            var time = new DateTime(2024, 2, 6, 10, 0, 0);
+            var child = new wfLabelRegistryChild { parent_id = label, reg_datetime = time, breed_id = 2, production_id = 1, sort_id = 2, length = 4, diameter = 24, volume = 0.203m, status = wfProductionStatus.Standart };
+            var data = new wfDataObject[]
+            {
+                new wfLabelRegistry { id = label, name = label.ToString("D9"), wood_ticket_docnum = "ЛК-1", field_id = 1, labels = new[] { child } },
+                new wfSpecification { docnum = "СП-12", docdate = time, closed = true, store_id = store, specification_labels = new[] { new wfSpecificationLabel { line_no = 1, label_id = label, reg_datetime = time } } }
+            };
+            return "PDF417:A0001" + Convert.ToBase64String(wfExchange.CompressData(data));
+        }
+
+        /// <summary>Answers the message box that says exactly this.</summary>
+        private static void Message(string text)
+        {
+            Ui.When(f => f.Controls.OfType<Label>().Any(l => l.Text == text), f => Ui.Buttons(f).First().PerformClick());
+        }
+
+        [Fact]
+        public void AnUnknownTagIsFilledFromATwoDimensionalCodeChosenInTheTransferChooser()
+        {
+            TestEnv.SignIn(1, 103);
+            Ui.Run(() =>
+            {
+                LowerStore(f =>
+                {
+                    ScanInto("1100008", () => Ui.Field<wfAccept>(f, "theDoc").nomenclature.Length > 0);
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.Answer("OK");
+                Ui.When<wfDataTransferMode_Choice>(f => Ui.Click(f, "btn2D"));
+                // The codes are scanned while the stock-room form's own scan is still being handled.
+                Ui.When<ScanData>(f => Scan.Send("PDF417:XYZ"));
+                Message("Відcкановано невірний ШК !!!");
+                Ui.When<ScanData>(f => Scan.Send(Packet(1100008, 4)));
+                Message("Всі ШК відскановано !!!");
+                Steps.Post();
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(4, doc.store_id);
+            Assert.Equal(new object[] { 1100008L, 0.203m }, new object[] { doc.nomenclature.Single().number, doc.nomenclature.Single().volume });
+            Assert.Equal(doc.docnum, wfSqlManager.DataStore.Select<wfLabelRegistry>(1100008L).labelhistory.docnum);
         }
     
 

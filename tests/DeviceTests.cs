@@ -1,10 +1,8 @@
 // The device chain: loopback scans through 002 -> 001 -> wfScannerManager into the program's forms, and the device serial.
 using System;
-using System.Text;
 using System.Windows.Forms;
 using DalvaTix.AppForestry.Inspector;
 using DalvaTix.AppForestry.Systems;
-using DalvaTix.AppForestry.Systems.Scanner;
 using Resco.UIElements;
 using Xunit;
 
@@ -42,24 +40,6 @@ namespace AppForestry.Tests
             string serial = null;
             Ui.Run(() => serial = wfDeviceManager.GetSerial());
             Assert.Equal("PM6-12345 6789", serial);
-        }
-
-        [Fact]
-        public void APdf417PayloadReachesTheTwoDimensionalHandler()
-        {
-            byte[] payload = Encoding.UTF8.GetBytes("<wfAccept>ЖТ-010К01-00011</wfAccept>");
-            string code = "A0001" + Convert.ToBase64String(payload);
-            byte[] result = null;
-            string lastData = null;
-            Ui.Run(() =>
-            {
-                Ui.When<ScanData>(f => Scan.Send("PDF417:" + code));
-                Ui.Answer("OK");
-                using (var f = new ScanData()) { f.ShowDialog(); result = f.Result; }
-                lastData = wfScannerManager.LastData;
-            }, 20);
-            Assert.Equal(payload, result);
-            Assert.Equal(code, lastData);
         }
     }
 }

@@ -40,17 +40,23 @@ namespace Microsoft.WindowsCE.Forms
         [DllImport("coredll.dll")]
         private static extern bool PeekMessageW(out MSG msg, IntPtr hWnd, uint min, uint max, uint remove);
 
-        private readonly System.Windows.Forms.Timer _pump;
+        private System.Windows.Forms.Timer _pump;
 
         public IntPtr Hwnd { get; private set; }
 
         public MessageWindow()
         {
             Hwnd = CreateMessageWindow();
-            // The timer ticks on the creating thread's message loop, as a CE window's messages do.
-            _pump = new System.Windows.Forms.Timer { Interval = 50 };
-            _pump.Tick += (s, e) => DispatchPosted();
-            _pump.Start();
+            _pump = NewPump();
+        }
+
+        // The timer ticks on the creating thread's message loop, as a CE window's messages do.
+        private System.Windows.Forms.Timer NewPump()
+        {
+            var pump = new System.Windows.Forms.Timer { Interval = 50 };
+            pump.Tick += (s, e) => DispatchPosted();
+            pump.Start();
+            return pump;
         }
 
         private void DispatchPosted()
@@ -59,7 +65,12 @@ namespace Microsoft.WindowsCE.Forms
             while (Hwnd != IntPtr.Zero && PeekMessageW(out msg, Hwnd, 0, 0, 1))
             {
                 Message m = Message.Create(msg.hwnd, (int)msg.message, msg.wParam, msg.lParam);
-                WndProc(ref m);
+                // Mono ticks no timer again while its Tick runs, but the modal loops a WndProc opens
+                // still dispatch the window's messages on CE: a fresh timer pumps until it returns.
+                var outer = _pump;
+                _pump = NewPump();
+                try { WndProc(ref m); }
+                finally { _pump.Dispose(); _pump = outer; }
             }
         }
 
