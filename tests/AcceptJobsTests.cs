@@ -1,5 +1,6 @@
-// Timber acceptance from the timber menu, the Appraiser's tree marking, the Planting accounting and
-// the tag stock view, driven through the program's forms on seeded data with scanned labels.
+// Timber acceptance from the timber menu (an unknown tag's data from a scanned 2D code too), the
+// Appraiser's tree marking, the Planting accounting and the tag stock view, driven through the
+// program's forms on seeded data with scanned labels.
 using System;
 using System.Drawing;
 using System.IO;
@@ -9,11 +10,14 @@ using System.Windows.Forms;
 using DalvaTix.AppForestry;
 using DalvaTix.AppForestry.Appraiser;
 using DalvaTix.AppForestry.Planting;
+using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
+using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Objects.DataProcessors;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
+using DalvaTix.AppForestry.Systems.Scanner;
 using Resco.UIElements;
 using Xunit;
 
@@ -202,15 +206,21 @@ namespace AppForestry.Tests
         }
     
 
+        /// <summary>... at the lower store: франко-НИЖНIЙ, its first store, then the checking form.</summary>
+        private static void LowerStore(Action<wfStockRoomAcceptForm> act)
+        {
+            Accept("btnStockRoom");
+            Ui.When<wfAcceptStoreForm2>(f => Ui.Click(f, "btnLow"));
+            Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", 0));
+            Ui.When(act);
+        }
+
         [Fact]
         public void AcceptAtTheLowerStoreByOneTagOfTheIncomingSpecification()
         {
             Ui.Run(() =>
             {
-                Accept("btnStockRoom");
-                Ui.When<wfAcceptStoreForm2>(f => Ui.Click(f, "btnLow"));
-                Ui.When<wfStoreChoice>(f => TapRow(f, "uiListView", 0));
-                Ui.When<wfStockRoomAcceptForm>(f =>
+                LowerStore(f =>
                 {
                     var scan = Ui.Field<UITextBox>(f, "tb_Scan");
                     ScanInto("1000015", () => scan.Text == "1000015");
@@ -230,6 +240,74 @@ namespace AppForestry.Tests
             Assert.Equal(wfProductionStatus.Violation, violated.labels.OrderByDescending(c => c.reg_datetime).First().status);
             var h = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000015L).labelhistory;
             Assert.Equal(new object[] { "wfAccept", 7, doc.docnum }, new object[] { h.doctype, h.store_id, h.docnum });
+        }
+    
+
+        /// <summary>
+        /// The one-piece 2D code of a document another device printed: a specification for the store
+        /// and the tag's registry row, packed as wfExchange packs data.
+        /// </summary>
+        private static string Packet(long label, int store)
+        {
+            var time = new DateTime(2024, 2, 6, 10, 0, 0);
+            var child = new wfLabelRegistryChild { parent_id = label, reg_datetime = time, breed_id = 2, production_id = 1, sort_id = 2, length = 4, diameter = 24, volume = 0.203m, status = wfProductionStatus.Standart };
+            var data = new wfDataObject[]
+            {
+                new wfLabelRegistry { id = label, name = label.ToString("D9"), wood_ticket_docnum = "ЛК-1", field_id = 1, labels = new[] { child } },
+                new wfSpecification { docnum = "СП-12", docdate = time, closed = true, store_id = store, specification_labels = new[] { new wfSpecificationLabel { line_no = 1, label_id = label, reg_datetime = time } } }
+            };
+            return "PDF417:A0001" + Convert.ToBase64String(wfExchange.CompressData(data));
+        }
+
+        /// <summary>
+        /// Acts on the forms a scan opens, in order, from a timer of its own: the scanner stand-in may
+        /// deliver the scan inside Ui's tick, whose steps then wait until those forms close.
+        /// </summary>
+        private static Timer Acting(params Func<Form, Action>[] steps)
+        {
+            var queue = new System.Collections.Generic.Queue<Func<Form, Action>>(steps);
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                Action act = top == null || queue.Count == 0 ? null : queue.Peek()(top);
+                if (act == null) return;
+                queue.Dequeue();
+                top.BeginInvoke(act);
+            };
+            t.Start();
+            return t;
+        }
+
+        /// <summary>Answers the message box that says exactly this.</summary>
+        private static Action Says(Form f, string text)
+        {
+            return f.Controls.OfType<Label>().Any(l => l.Text == text) ? () => Ui.Buttons(f).First().PerformClick() : (Action)null;
+        }
+
+        [Fact]
+        public void AnUnknownTagIsFilledFromATwoDimensionalCodeChosenInTheTransferChooser()
+        {
+            TestEnv.SignIn(1, 103);
+            Ui.Run(() =>
+            {
+                LowerStore(f =>
+                {
+                    // The codes are scanned while the stock-room form's own scan is still being handled.
+                    using (Acting(m => Says(m, "ДОВIДКА"), c => c is wfDataTransferMode_Choice ? () => Ui.Click(c, "btn2D") : (Action)null,
+                        d => d is ScanData ? () => Scan.Send("PDF417:XYZ") : (Action)null, m => Says(m, "Відcкановано невірний ШК !!!"),
+                        d => d is ScanData ? () => Scan.Send(Packet(1100008, 4)) : (Action)null, m => Says(m, "Всі ШК відскановано !!!")))
+                        ScanInto("1100008", () => Ui.Field<wfAccept>(f, "theDoc").nomenclature.Length > 0);
+                    Ui.Click(f, "btnOK");
+                });
+                Steps.Post();
+                Open(new wfMainMenu());
+            });
+            var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
+            Assert.True(doc.closed);
+            Assert.Equal(4, doc.store_id);
+            Assert.Equal(new object[] { 1100008L, 0.203m }, new object[] { doc.nomenclature.Single().number, doc.nomenclature.Single().volume });
+            Assert.Equal(doc.docnum, wfSqlManager.DataStore.Select<wfLabelRegistry>(1100008L).labelhistory.docnum);
         }
     
 
