@@ -81,7 +81,8 @@ namespace AppForestry.Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Close();
                 return;
             }
-            if (top == null || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
+            // A step waits until the window manager has activated the form, as a user waits to see it.
+            if (top == null || top != Form.ActiveForm || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
             var step = Steps.Dequeue();
             _used++;
             // Posted, not run here: Mono fires no timer again while its Tick handler runs, and the

@@ -95,9 +95,9 @@ static void *client(void *arg)
 static void *listener(void *arg)
 {
   int fd, lfd = (int)(intptr_t)arg;
-  pthread_t t;
+  /* One source at a time, so decodes keep the order in which they were sent, as trigger pulls do. */
   while ((fd = accept(lfd, NULL, NULL)) >= 0)
-    if (pthread_create(&t, NULL, client, (void *)(intptr_t)fd) == 0) pthread_detach(t); else close(fd);
+    client((void *)(intptr_t)fd);
   return NULL;
 }
 
