@@ -1,5 +1,5 @@
 // Stand-in for Resco.Controls.KeyboardPro (Resco MobileForms Toolkit): an on-screen keyboard panel
-// laid over the bottom of its form that types into the form's focused control.
+// laid over the lower part of its form, above its button row, that types into the form's focused control.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -18,6 +18,7 @@ namespace Resco.Controls.KeyboardPro
         private readonly KeyPanel panel;
         private PanelPlacementType placement = PanelPlacementType.Bottom;
         private Point location;
+        private const int ButtonRow = 44;
 
         public KeyboardPro(Form form, IContainer container)
         {
@@ -72,8 +73,10 @@ namespace Resco.Controls.KeyboardPro
 
         private void Place()
         {
+            // At the bottom, the panel stays above the row of buttons the forms keep along their
+            // bottom edge (the device's menu bar), so OK, Cancel and the keyboard button stay usable.
             if (placement == PanelPlacementType.Bottom || placement == PanelPlacementType.Docked)
-                panel.Bounds = new Rectangle(0, form.ClientSize.Height - panel.Height, form.ClientSize.Width, panel.Height);
+                panel.Bounds = new Rectangle(0, form.ClientSize.Height - ButtonRow - panel.Height, form.ClientSize.Width, panel.Height);
             else
                 panel.Location = form.IsHandleCreated ? form.PointToClient(location) : location;
         }

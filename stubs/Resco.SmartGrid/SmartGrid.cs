@@ -227,7 +227,8 @@ namespace Resco.Controls.SmartGrid
                     totalWidth += colWidths[c];
                 }
                 headerHeight = columnHeaderHeight > 0 ? columnHeaderHeight : HeaderFontOrDefault.Height + 6;
-                if (autoSizeRows == AutoSizeRowsMode.AllCells)
+                // A header height the designer gives stays; only an unset one grows to the wrapped captions.
+                if (autoSizeRows == AutoSizeRowsMode.AllCells && columnHeaderHeight <= 0)
                     for (int c = 0; c < n; c++)
                         headerHeight = Math.Max(headerHeight, Measure(Columns[c].HeaderText, HeaderFontOrDefault, colWidths[c]).Height + 4);
                 rowTops = new int[rowList.Count + 1];
