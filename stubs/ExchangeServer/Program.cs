@@ -87,6 +87,9 @@ namespace ExchangeServer
             XDocument doc = new XDocument(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap.NamespaceName),
                 new XElement(Soap + "Body", new XElement(Ns + (method + "Response"), ret))));
             byte[] body = new UTF8Encoding(false).GetBytes(doc.ToString(SaveOptions.DisableFormatting));
+            // Each call on a connection of its own: the listener drops a connection idle for 15 s, and the
+            // program, which may take longer between calls, then sends its next call into the dropped one.
+            ctx.Response.KeepAlive = false;
             ctx.Response.ContentType = "text/xml; charset=utf-8";
             ctx.Response.ContentLength64 = body.Length;
             ctx.Response.OutputStream.Write(body, 0, body.Length);
