@@ -45,6 +45,19 @@ namespace AppForestry.Tests
             Post();
         }
 
+        /// <summary>A domestic sale from the franco-forest store under contract 45/2024, its whole annex.</summary>
+        private static void SaleUnderTheContract()
+        {
+            Operation("btnSale");
+            Ui.Answer("Внутрішній ринок");
+            Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+            Ui.When<wfContractTypeChoice>(f => Ui.Click(f, "uiButton2"));
+            Ui.When<wfContractLegalChoice>(f => Row(f, p => ((wfPartner)p).id == 1, "btnOK"));
+            Ui.When<wfContractChoice>(f => Row(f, c => ((wfContract)c).id == 1, "btnOK"));
+            Ui.When<wfContractSubjectsChoice>(f => Row(f, c => true, "btnOK"));
+            Ui.When<wfContractSubject>(f => Ui.Click(f, "btnOK"));
+        }
+
         [Fact]
         public void MoveScannedLogsToTheMediumStoreWithAWaybill()
         {
@@ -115,14 +128,7 @@ namespace AppForestry.Tests
             Environment.SetEnvironmentVariable("GPS_SOURCE", gps);
             Menu(() =>
             {
-                Operation("btnSale");
-                Ui.Answer("Внутрішній ринок");
-                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
-                Ui.When<wfContractTypeChoice>(f => Ui.Click(f, "uiButton2"));
-                Ui.When<wfContractLegalChoice>(f => Row(f, p => ((wfPartner)p).id == 1, "btnOK"));
-                Ui.When<wfContractChoice>(f => Row(f, c => ((wfContract)c).id == 1, "btnOK"));
-                Ui.When<wfContractSubjectsChoice>(f => Row(f, c => true, "btnOK"));
-                Ui.When<wfContractSubject>(f => Ui.Click(f, "btnOK"));
+                SaleUnderTheContract();
                 Ui.When<wfContractSaleForm>(f => Scan.Send("1000009"));
                 Ui.Answer("Додати ОДНУ бирку");
                 Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 1, f => Scan.Send("1000011"));
@@ -153,6 +159,34 @@ namespace AppForestry.Tests
             // The catalogue driver now drives the new car.
             wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
             Assert.Equal(car.id, wfSqlManager.DataStore.Select<wfDriver>().Single().cars.Single().car_guid);
+        }
+
+        [Fact]
+        public void ABatchIsSoldAtAPricePerDiameterGroup()
+        {
+            Menu(() =>
+            {
+                SaleUnderTheContract();
+                Ui.When<wfContractSaleForm>(f => Scan.Send("1000014"));
+                Ui.Answer("Додати ОДНУ бирку");
+                Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 1, f => Row(f, n => n is wfSaleNomenclature, "btnPrice"));
+                // The price typed into the diameter group's box; pricing the batch ends the sale's lines.
+                Ui.When<wfPriceBatchForm>(f =>
+                {
+                    Ui.Field<UIGridPanel>(f, "groupGridPanel").Children.OfType<UITextBox>().Single().Text = "3000";
+                    Ui.Click(f, "btnOK");
+                });
+                Ui.When<wfSalePrint_Choice>(f => Ui.Click(f, "btnTTN"));
+                WaybillAndPost();
+            });
+            wfSale sale = wfSqlManager.DataStore.Select<wfSale>().Single();
+            Assert.True(sale.closed);
+            Assert.True(sale.ttn.closed);
+            wfSaleNomenclature line = sale.nomenclature.Single();
+            Assert.Equal(1000014, line.number);
+            Assert.All(line.batch, b => Assert.Equal(3000m, b.Price));
+            Assert.Equal(3000m, line.price);
+            Assert.Equal(line.batch.Sum(b => b.TotalCost), line.total_cost);
         }
     
         [Fact]
