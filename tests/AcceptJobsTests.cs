@@ -168,7 +168,8 @@ namespace AppForestry.Tests
             {
                 CuttingArea("btnUsual");
                 Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
-                Log("1100001", "Береза/БП (BTPN)", "Пиловник", 0, "4", "26");
+                // An EN product's volume is the EN formula's (the other tests take the table's).
+                Log("1100001", "Береза/БП (BTPN)", "Пиловник EN", 0, "4", "26");
                 Post<wfAcceptForm>();
                 Open(new wfMainMenu());
             });
@@ -176,7 +177,7 @@ namespace AppForestry.Tests
             Assert.True(doc.closed);
             var line = doc.nomenclature.Single();
             Assert.Equal(1100001, line.number);
-            Assert.Equal(0.238m, line.volume);
+            Assert.Equal(0.212m, line.volume);
             var reg = wfSqlManager.DataStore.Select<wfLabelRegistry>(1100001L);
             Assert.Equal("ЛК-1", reg.wood_ticket_docnum);
             Assert.Equal(9, reg.labels.Single().breed_id);
