@@ -33,7 +33,9 @@ namespace AppForestry.Tests
                     _process = Process.Start(psi);
                     _process.OutputDataReceived += (s, e) => { };
                     _process.BeginOutputReadLine();
-                    EventHandler stop = (s, e) => { try { _process.Kill(); } catch { } };
+                    // The background uploader is stopped first: a server gone in the middle of its
+                    // upload makes it show a message box on its pool thread, and Mono then never exits.
+                    EventHandler stop = (s, e) => { TestEnv.StopUploader(); try { _process.Kill(); } catch { } };
                     AppDomain.CurrentDomain.ProcessExit += stop;
                     AppDomain.CurrentDomain.DomainUnload += stop;
                     for (int i = 0; i < 100; i++)

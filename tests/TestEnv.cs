@@ -63,7 +63,7 @@ namespace AppForestry.Tests
         /// The background uploader a main menu started keeps reading the store on its timer; it is
         /// stopped while the store is replaced, as a new start of the program would have it.
         /// </summary>
-        private static void StopUploader()
+        internal static void StopUploader()
         {
             var svc = wfExchangeService.GetInstance();
             var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;

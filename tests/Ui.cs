@@ -18,6 +18,8 @@ namespace AppForestry.Tests
         private static DateTime _deadline;
         private static string _stuck;
         private static int _used;
+        private static Exception _failed;
+        private static readonly PropertyInfo FormActive = typeof(Form).GetProperty("IsActive", BindingFlags.Instance | BindingFlags.NonPublic);
 
         static Ui()
         {
@@ -35,6 +37,7 @@ namespace AppForestry.Tests
             {
                 _deadline = DateTime.Now.AddSeconds(seconds);
                 _stuck = null;
+                _failed = null;
                 _used = 0;
                 if (_timer == null)
                 {
@@ -45,6 +48,7 @@ namespace AppForestry.Tests
                 try { body(); }
                 catch (Exception e) { error = e; }
                 _timer.Stop();
+                if (error == null) error = _failed;
                 if (error == null && _stuck != null) error = new TimeoutException(_stuck);
                 if (error == null && Steps.Count > 0) error = new InvalidOperationException(Steps.Count + " expected forms never opened");
                 Steps.Clear();
@@ -73,7 +77,8 @@ namespace AppForestry.Tests
 
         private static void Tick(object sender, EventArgs e)
         {
-            Application.DoEvents();
+            // No DoEvents here: a scan it dispatched would open its modal form inside this Tick, and
+            // Mono fires no timer again while a Tick runs, so no step would answer that form.
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
             if (DateTime.Now > _deadline)
             {
@@ -81,13 +86,19 @@ namespace AppForestry.Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Close();
                 return;
             }
-            // A step waits until the window manager has activated the form, as a user waits to see it.
-            if (top == null || top != Form.ActiveForm || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
+            // A step waits until the window manager has activated the form and the form has taken that
+            // activation (its Activated handlers ran: a scanning form listens from then on), as a user
+            // waits to see it. Form.ActiveForm asks the X server, ahead of the form's own Activated.
+            if (top == null || top != Form.ActiveForm || !(bool)FormActive.GetValue(top, null) || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
             var step = Steps.Dequeue();
             _used++;
             // Posted, not run here: Mono fires no timer again while its Tick handler runs, and the
-            // action may open further modal forms.
-            top.BeginInvoke(new Action(() => step.Item2(top)));
+            // action may open further modal forms. Its failure is the run's: posted, it would be lost.
+            top.BeginInvoke(new Action(() =>
+            {
+                try { step.Item2(top); }
+                catch (Exception x) { if (_failed == null) _failed = x; }
+            }));
         }
 
         public static IEnumerable<Button> Buttons(Control c)

@@ -19,17 +19,11 @@ methods=$(awk '/public class [A-Za-z]+Tests/ { match($0, /class [A-Za-z]+/); cls
 total=0 failed=0 skipped=0 rc=0
 for m in $methods; do
   export HOME=$tmp/$m; export MONO_REGISTRY_PATH=$HOME/registry PRINT_OUT_DIR=$HOME/print APP_WS_STATE=$HOME/ws
-  # Under a window manager, as on the device's shell, Mono activates the window in front. A UI test
-  # that fails is run once more afresh: the window manager's activation timing (and a scan handled
-  # inside the test helper's own timer tick) still make one fail now and then.
-  for attempt in 1 2; do
-    rm -rf "$HOME"; mkdir -p "$HOME"
-    out=$(xvfb-run -a sh -c 'openbox --startup "touch $HOME/wm" >/dev/null 2>&1 & until [ -e "$HOME/wm" ] || ! kill -0 $!; do sleep 0.1; done; exec "$@"' sh \
-      timeout -k 10 300 mono "$runner" tests/bin/Release/Tests.dll -nologo -parallel none -noshadow -appdomains denied -method "$m" 2>&1)
-    code=$?
-    [ "$code" -eq 0 ] && break
-    [ "$attempt" -eq 1 ] && echo "$out" | grep -E '\[FAIL\]|stuck|hung' | sed "s/^/  first run: /"
-  done
+  mkdir -p "$HOME"
+  # Under a window manager, as on the device's shell, Mono activates the window in front.
+  out=$(xvfb-run -a sh -c 'openbox --startup "touch $HOME/wm" >/dev/null 2>&1 & until [ -e "$HOME/wm" ] || ! kill -0 $!; do sleep 0.1; done; exec "$@"' sh \
+    timeout -k 10 300 mono "$runner" tests/bin/Release/Tests.dll -nologo -parallel none -noshadow -appdomains denied -method "$m" 2>&1)
+  code=$?
   echo "$out" | grep -vE '^ALSA lib|^===|Tests  Total:|Discover|Starting:|Finished:'
   line=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' <<<"$out" | tail -1)
   if [ -z "$line" ]; then echo "    $m [FAIL] (no result, exit $code)"; total=$((total + 1)) failed=$((failed + 1)) rc=1; continue; fi
