@@ -161,7 +161,7 @@ namespace AppForestry.Tests
         /// <summary>Types the keys one by one on the form in front, as its keyboard does.</summary>
         private static void Type(Form form, string keys)
         {
-            Assert.True(WaitFor(() => Form.ActiveForm == form));
+            Assert.True(WaitFor(() => Ui.Active(form)));
             foreach (char c in keys)
             {
                 SendKeys.SendWait(c.ToString());

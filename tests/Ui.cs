@@ -86,10 +86,8 @@ namespace AppForestry.Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray()) f.Close();
                 return;
             }
-            // A step waits until the window manager has activated the form and the form has taken that
-            // activation (its Activated handlers ran: a scanning form listens from then on), as a user
-            // waits to see it. Form.ActiveForm asks the X server, ahead of the form's own Activated.
-            if (top == null || top != Form.ActiveForm || !(bool)FormActive.GetValue(top, null) || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
+            // A step waits until its form is active, as a user waits to see it.
+            if (top == null || !Active(top) || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
             var step = Steps.Dequeue();
             _used++;
             // Posted, not run here: Mono fires no timer again while its Tick handler runs, and the
@@ -99,6 +97,16 @@ namespace AppForestry.Tests
                 try { step.Item2(top); }
                 catch (Exception x) { if (_failed == null) _failed = x; }
             }));
+        }
+
+        /// <summary>
+        /// The window manager has activated the form and the form has taken that activation: its
+        /// Activated handlers ran (a scanning form listens from then on) and its focus is back.
+        /// Form.ActiveForm alone asks the X server, ahead of the form's own activation.
+        /// </summary>
+        public static bool Active(Form form)
+        {
+            return form == Form.ActiveForm && (bool)FormActive.GetValue(form, null);
         }
 
         public static IEnumerable<Button> Buttons(Control c)
