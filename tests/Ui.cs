@@ -19,6 +19,7 @@ namespace AppForestry.Tests
         private static string _stuck;
         private static int _used;
         private static Exception _failed;
+        private static Form _settling;
         private static readonly PropertyInfo FormActive = typeof(Form).GetProperty("IsActive", BindingFlags.Instance | BindingFlags.NonPublic);
 
         static Ui()
@@ -87,14 +88,23 @@ namespace AppForestry.Tests
                 return;
             }
             // A step waits until its form is active, as a user waits to see it.
-            if (top == null || !Active(top) || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
+            if (top == null || top == _settling || !Active(top) || Steps.Count == 0 || !Steps.Peek().Item1(top)) return;
             var step = Steps.Dequeue();
             _used++;
             // Posted, not run here: Mono fires no timer again while its Tick handler runs, and the
             // action may open further modal forms. Its failure is the run's: posted, it would be lost.
             top.BeginInvoke(new Action(() =>
             {
-                try { step.Item2(top); }
+                try
+                {
+                    // The form first handles what is pending (its first paint lays its lists out), as a
+                    // user sees it before a tap; no further step is posted to it meanwhile.
+                    var outer = _settling;
+                    _settling = top;
+                    Application.DoEvents();
+                    _settling = outer;
+                    step.Item2(top);
+                }
                 catch (Exception x) { if (_failed == null) _failed = x; }
             }));
         }
