@@ -260,30 +260,10 @@ namespace AppForestry.Tests
             return "PDF417:A0001" + Convert.ToBase64String(wfExchange.CompressData(data));
         }
 
-        /// <summary>
-        /// Acts on the forms a scan opens, in order, from a timer of its own: the scanner stand-in may
-        /// deliver the scan inside Ui's tick, whose steps then wait until those forms close.
-        /// </summary>
-        private static Timer Acting(params Func<Form, Action>[] steps)
-        {
-            var queue = new System.Collections.Generic.Queue<Func<Form, Action>>(steps);
-            var t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                Action act = top == null || queue.Count == 0 ? null : queue.Peek()(top);
-                if (act == null) return;
-                queue.Dequeue();
-                top.BeginInvoke(act);
-            };
-            t.Start();
-            return t;
-        }
-
         /// <summary>Answers the message box that says exactly this.</summary>
-        private static Action Says(Form f, string text)
+        private static void Says(string text)
         {
-            return f.Controls.OfType<Label>().Any(l => l.Text == text) ? () => Ui.Buttons(f).First().PerformClick() : (Action)null;
+            Ui.When(f => f.Controls.OfType<Label>().Any(l => l.Text == text), f => Ui.Buttons(f).First().PerformClick());
         }
 
         [Fact]
@@ -294,13 +274,16 @@ namespace AppForestry.Tests
             {
                 LowerStore(f =>
                 {
-                    // The codes are scanned while the stock-room form's own scan is still being handled.
-                    using (Acting(m => Says(m, "ДОВIДКА"), c => c is wfDataTransferMode_Choice ? () => Ui.Click(c, "btn2D") : (Action)null,
-                        d => d is ScanData ? () => Scan.Send("PDF417:XYZ") : (Action)null, m => Says(m, "Відcкановано невірний ШК !!!"),
-                        d => d is ScanData ? () => Scan.Send(Packet(1100008, 4)) : (Action)null, m => Says(m, "Всі ШК відскановано !!!")))
-                        ScanInto("1100008", () => Ui.Field<wfAccept>(f, "theDoc").nomenclature.Length > 0);
+                    ScanInto("1100008", () => Ui.Field<wfAccept>(f, "theDoc").nomenclature.Length > 0);
                     Ui.Click(f, "btnOK");
                 });
+                // The codes are scanned while the stock-room form's own scan is still being handled.
+                Says("ДОВIДКА");
+                Ui.When<wfDataTransferMode_Choice>(c => Ui.Click(c, "btn2D"));
+                Ui.When<ScanData>(d => Scan.Send("PDF417:XYZ"));
+                Says("Відcкановано невірний ШК !!!");
+                Ui.When<ScanData>(d => Scan.Send(Packet(1100008, 4)));
+                Says("Всі ШК відскановано !!!");
                 Steps.Post();
                 Open(new wfMainMenu());
             });
