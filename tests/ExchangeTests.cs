@@ -40,7 +40,7 @@ namespace AppForestry.Tests
         }
 
         /// <summary>The exchange form's button, its report and the way back once the exchange has ended.</summary>
-        private static void Exchange()
+        internal static void Exchange()
         {
             Ui.When<ExchangeData>(f => Ui.Click(f, "uiDoExchange"));
             Expect("Операцію обміну виконано успішно.");
@@ -188,6 +188,7 @@ namespace AppForestry.Tests
         {
             TestEnv.FreshStore();
             TestEnv.SignIn(3, 101, wfApplicationType.Inspector);
+            string[] origin = null;
             Ui.Run(() =>
             {
                 Ui.When<chkMainMenu>(m => Ui.Click(m, "uiOperations"));
@@ -198,15 +199,25 @@ namespace AppForestry.Tests
                     Wait(() => Ui.Field<Resco.UIElements.UILabel>(f, "l_Total").Text == "2", 5);
                     Ui.Click(f, "btnOK");
                 });
-                Ui.When<chkTableForm>(f => f.Close());
+                // The known tag is asked about with its origin; the unknown one has failed already, so OK closes the check.
+                Ui.When<chkTableForm>(f => Steps.TapFirstRow(f, "smartGrid1"));
+                Ui.When<chkLineForm>(f =>
+                {
+                    origin = new[] { "uiLabel0", "uiLabel1", "uiLabel2", "uiLabel3" }.Select(l => Ui.Field<Resco.UIElements.UILabel>(f, l).Text).ToArray();
+                    Ui.Click(f, "btnYes");
+                });
+                Ui.When<chkTableForm>(f => Ui.Click(f, "btnOK"));
                 Ui.When<chkMainMenu>(m => m.Close());
                 using (var menu = new chkMainMenu()) menu.ShowDialog();
             });
-            chkResultsTable[] lines = wfSqlManager.DataStore.Select<chkResults>().Single().labels.OrderBy(l => l.line_no).ToArray();
+            Assert.Equal(new[] { "ДП «Коростенське ЛГ»", "Ушомирське лісництво", "кв.12 вид.5", "Франко-ліс, кв.12" }, origin);
+            chkResults check = wfSqlManager.DataStore.Select<chkResults>().Single();
+            Assert.True(check.closed);
+            chkResultsTable[] lines = check.labels.OrderBy(l => l.line_no).ToArray();
             Assert.Equal(new[] { 1000004, 1999999 }, lines.Select(l => l.label_id));
-            Assert.Equal("Дуб", lines[0].breed_name);
+            Assert.Equal("Дуб звичайний", lines[0].breed_name);
             Assert.Equal(0.338m, lines[0].volume);
-            Assert.Equal(chkStatus.Unknown, lines[1].success);
+            Assert.Equal(new[] { chkStatus.Yes, chkStatus.No }, lines.Select(l => l.success).ToArray());
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
 using DalvaTix.AppForestry.DataObjects.Documents;
+using DalvaTix.AppForestry.Exchange;
 using DalvaTix.AppForestry.Objects.DataProcessors;
 using DalvaTix.AppForestry.Objects.Enumerations;
 using DalvaTix.AppForestry.Systems;
@@ -126,6 +127,13 @@ namespace AppForestry.Tests
             string gps = Path.GetTempFileName();
             File.WriteAllText(gps, "50.9512;28.6405\n");
             Environment.SetEnvironmentVariable("GPS_SOURCE", gps);
+            // A car of an earlier waybill, with its semitrailer, is in the catalogues.
+            var known = new wfCar { car_number = "АА7777КК" };
+            known.trailers = new[] { new wfTrailer { parent_id = known.id, trailer_number = "АА0202ХТ" } };
+            known.Save(true);
+            new wfCarTrailer { trailer_number = "АА0202ХТ", trailer_type = (int)wfTrailerType.Semitrailer }.Save(true);
+            // The background uploader keeps out of the exchange that follows the sale.
+            wfExchangeService.GetInstance().LastBadConnection = DateTime.Now;
             Menu(() =>
             {
                 SaleUnderTheContract();
@@ -141,11 +149,21 @@ namespace AppForestry.Tests
                 Ui.When<wfGuidCatalog_Choice>(f => Pick(f, "uiListView1", c => true));
                 Ui.When<wfTTNForm>(f => Ui.Click(f, "btnDriver"));
                 Ui.When<wfGuidCatalog_Choice>(f => Pick(f, "uiListView1", c => true));
-                Ui.When<wfTTNForm>(f => { Ui.Field<UITextBox>(f, "tb_CarNumber").Text = "АА7777КК"; Ui.Click(f, "btnGPS"); });
+                Ui.When<wfTTNForm>(f =>
+                {
+                    // Leaving the car's number brings its trailer.
+                    var number = Ui.Field<UITextBox>(f, "tb_CarNumber");
+                    number.Focus();
+                    number.Text = "АА7777КК";
+                    Ui.Field<UITextBox>(f, "tb_License").Focus();
+                    Ui.Click(f, "btnGPS");
+                });
                 Ui.When(f => f is wfGetLocationForm && ((wfGetLocationForm)f).Result != null && ((wfGetLocationForm)f).Result.IsValid, f => Ui.Click(f, "btnExit"));
                 Ui.When<wfTTNForm>(f => Ui.Click(f, "btnOK"));
                 Post();
-            });
+                Ui.When<wfMainMenu>(m => Ui.Click(m, "uiExchange"));
+                ExchangeTests.Exchange();
+            }, 150);
             wfSale sale = wfSqlManager.DataStore.Select<wfSale>().Single();
             Assert.True(sale.closed);
             Assert.Equal(1, sale.contract_id);
@@ -156,7 +174,14 @@ namespace AppForestry.Tests
             Assert.Equal("ВХА123456", sale.ttn.driver_license);
             Assert.StartsWith("50.95", sale.ttn.coord);
             Assert.Equal(sale.ttn.coord, sale.coord);
-            // The catalogue driver now drives the new car.
+            Assert.Equal("АА0202ХТ", sale.ttn.trailer_number);
+            Assert.Equal((int)wfTrailerType.Semitrailer, sale.ttn.trailer_type);
+            // The server took the sold volume off the subject's rest, which the device now shows.
+            decimal sold = sale.nomenclature.Sum(n => n.volume);
+            wfContract contract = wfSqlManager.DataStore.Select<wfContract>(1);
+            Assert.Equal(300m - sold, contract.Production.Single(p => p.Sublot_number == "1").Rest_volume);
+            Assert.Equal(600m - sold, contract.SubContracts.Single().VolumeAvailable);
+            // The catalogue driver now drives the catalogue car.
             wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
             Assert.Equal(car.id, wfSqlManager.DataStore.Select<wfDriver>().Single().cars.Single().car_guid);
         }
@@ -164,16 +189,19 @@ namespace AppForestry.Tests
         [Fact]
         public void ABatchIsSoldAtAPricePerDiameterGroup()
         {
+            string[] groups = null;
             Menu(() =>
             {
                 SaleUnderTheContract();
                 Ui.When<wfContractSaleForm>(f => Scan.Send("1000014"));
                 Ui.Answer("Додати ОДНУ бирку");
                 Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 1, f => Row(f, n => n is wfSaleNomenclature, "btnPrice"));
-                // The price typed into the diameter group's box; pricing the batch ends the sale's lines.
+                // A price typed into each diameter group's box; pricing the batch ends the sale's lines.
                 Ui.When<wfPriceBatchForm>(f =>
                 {
-                    Ui.Field<UIGridPanel>(f, "groupGridPanel").Children.OfType<UITextBox>().Single().Text = "3000";
+                    groups = f.Result.Select(r => r.DiameterGroup).ToArray();
+                    foreach (var box in Ui.Field<UIGridPanel>(f, "groupGridPanel").Children.OfType<UITextBox>())
+                        box.Text = ((wfPriceBatchForm.BatchPrice)box.DataContext).DiameterGroupID == 2 ? "3000" : "3500";
                     Ui.Click(f, "btnOK");
                 });
                 Ui.When<wfSalePrint_Choice>(f => Ui.Click(f, "btnTTN"));
@@ -184,9 +212,10 @@ namespace AppForestry.Tests
             Assert.True(sale.ttn.closed);
             wfSaleNomenclature line = sale.nomenclature.Single();
             Assert.Equal(1000014, line.number);
-            Assert.All(line.batch, b => Assert.Equal(3000m, b.Price));
-            Assert.Equal(3000m, line.price);
+            Assert.Equal(new[] { "Середня", "Велика" }, groups);
+            Assert.All(line.batch, b => Assert.Equal(b.DiameterGroupId == 2 ? 3000m : 3500m, b.Price));
             Assert.Equal(line.batch.Sum(b => b.TotalCost), line.total_cost);
+            Assert.Equal(Math.Round(line.total_cost / line.volume, 2), line.price);
         }
     
         [Fact]

@@ -1,9 +1,7 @@
 // Jobs 16-18, 20-23, 25 and 28: the inventories, the daily journal and the registers, driven from the
 // timber main menu on the seeded store with scanned labels.
 using System;
-using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DalvaTix.AppForestry.DataObjects;
 using DalvaTix.AppForestry.DataObjects.Catalogs;
@@ -31,14 +29,6 @@ namespace AppForestry.Tests
         public void Dispose()
         {
             CleanSdCard(_start);
-        }
-
-        /// <summary>Taps the first data row of the grid, as a finger does.</summary>
-        private static void TapFirstRow(Form f, string grid)
-        {
-            var g = Ui.Field<SmartGrid>(f, grid);
-            var area = (Rectangle)typeof(SmartGrid).GetProperty("DataArea", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g);
-            Call(g, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, area.Left + 5, area.Top + 3, 0));
         }
 
         private static void Registers(string button)

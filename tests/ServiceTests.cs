@@ -2,6 +2,7 @@
 // option store, the DB check, the SQL console, the card backup, the error log and the power-off.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -16,6 +17,7 @@ using DalvaTix.AppForestry.Objects.DataProcessors;
 using DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu;
 using DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu.ServiceMenu;
 using DalvaTix.AppForestry.Objects.Enumerations;
+using DalvaTix.AppForestry.Service;
 using DalvaTix.AppForestry.Systems;
 using DalvaTix.AppForestry.Systems.Printer;
 using Resco.UIElements;
@@ -316,19 +318,40 @@ namespace AppForestry.Tests
         {
             Ui.Run(() =>
             {
-                Ui.When<LoginForm>(f =>
-                {
-                    Ui.Field<UITextBox>(f, "e_User").DataContext = wfSqlManager.DataStore.Select<wfUser>(-1);
-                    Ui.Field<UITextBox>(f, "e_password").Text = "1";
-                    Ui.Click(f, "uiButton_Login");
-                });
-                Ui.When<wfMainMenu>(m => Ui.Click(m, "uiService"));
+                SignInToService();
                 Ui.When<wfService>(s => Ui.Click(s, "btnAdmin"));
                 Ui.When<wfAdminForm>(f => { Ui.Answer("Так"); Ui.Answer("OK"); Ui.Click(f, "btnDropDatabase"); });
                 // The program's main loop, as wfProgram.Main runs it: the exit from the dialogs above it ends it.
                 Application.Run(new LoginForm());
             });
             Assert.False(File.Exists(TestEnv.DbFile));
+        }
+
+        [Fact]
+        public void AnExpiredSessionEndsTheProgramFromAnOpenForm()
+        {
+            Ui.Run(() =>
+            {
+                SignInToService();
+                // A device that slept for an hour: the session's timer last ran that long ago.
+                Ui.When<wfService>(s => typeof(SessionManager).GetField("Pings", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .SetValue(SessionManager.GetInstance(), new Queue<DateTime>(Enumerable.Repeat(DateTime.Now.AddHours(-1), 10))));
+                Application.Run(new LoginForm());
+            });
+            // So the program's end asks nothing of powering off.
+            Assert.True(SessionManager.GetInstance().IsExitFromSession());
+        }
+
+        /// <summary>Queues the service user's sign-in on the login form and the service screen from the main menu.</summary>
+        private static void SignInToService()
+        {
+            Ui.When<LoginForm>(f =>
+            {
+                Ui.Field<UITextBox>(f, "e_User").DataContext = wfSqlManager.DataStore.Select<wfUser>(-1);
+                Ui.Field<UITextBox>(f, "e_password").Text = "1";
+                Ui.Click(f, "uiButton_Login");
+            });
+            Ui.When<wfMainMenu>(m => Ui.Click(m, "uiService"));
         }
 
         [Fact]

@@ -43,6 +43,14 @@ namespace AppForestry.Tests
             return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
+        /// <summary>Taps the first data row of the grid, as a finger does.</summary>
+        public static void TapFirstRow(Form f, string grid)
+        {
+            var g = Ui.Field<Resco.Controls.SmartGrid.SmartGrid>(f, grid);
+            var area = (Rectangle)typeof(Resco.Controls.SmartGrid.SmartGrid).GetProperty("DataArea", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g);
+            Call(g, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, area.Left + 5, area.Top + 3, 0));
+        }
+
         /// <summary>Makes the grid row of that item the active one and taps the button.</summary>
         public static void Row(Form f, Func<object, bool> match, string button, string grid = "smartGrid")
         {
@@ -100,14 +108,14 @@ namespace AppForestry.Tests
         }
 
         /// <summary>Shows the main menu with the queued steps, then closes it.</summary>
-        public static void Menu(Action queue)
+        public static void Menu(Action queue, int seconds = 90)
         {
             Ui.Run(() =>
             {
                 queue();
                 Ui.When<wfMainMenu>(m => m.Close());
                 using (var menu = new wfMainMenu()) menu.ShowDialog();
-            }, 90);
+            }, seconds);
         }
     }
 }

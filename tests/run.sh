@@ -12,6 +12,9 @@ runner=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9
 tmp=$(mktemp -d)
 export MONO_IOMAP=all
 export LANG=uk_UA.UTF-8
+# Without a sound card the tap sounds go to the stand-in null device (each play kept a thread busy).
+grep -qs '^ *[0-9]' /proc/asound/cards || export ALSA_CONFIG_PATH=/usr/share/alsa/alsa.conf:$PWD/stubs/alsa/asound.conf
+export FONTCONFIG_FILE=$PWD/stubs/fonts.conf
 methods=$(awk '/public class [A-Za-z]+Tests/ { match($0, /class [A-Za-z]+/); cls = substr($0, RSTART + 6, RLENGTH - 6) }
   /\[Fact/ { fact = 1; next }
   fact && /public [a-z ]*[A-Za-z]+ [A-Za-z_0-9]+\(/ { match($0, /[A-Za-z_0-9]+\(/); print "AppForestry.Tests." cls "." substr($0, RSTART, RLENGTH - 1); fact = 0 }' tests/*Tests.cs)

@@ -1,7 +1,8 @@
 /*
  * Stands in for the company's exchange web service "app" (SOAP 1.1, namespace http://localhost/app) that the
  * program's proxy Exchange/WS/app.cs calls. It serves its own data file (data.xml, the program's exchange format),
- * keeps what devices upload in a state folder and serves it back in later packages.
+ * keeps what devices upload in a state folder and serves it back in later packages, posted sales taken off the rests
+ * of their contracts.
  */
 using System;
 using System.Collections.Generic;
@@ -37,6 +38,7 @@ namespace ExchangeServer
         static XElement data;                       // data.xml root
         static XElement drivers;                    // drivers.xml root
         static readonly Dictionary<long, XElement> registry = new Dictionary<long, XElement>();
+        static HashSet<string> booked;              // the posted sales already taken off their contracts
         static readonly Dictionary<string, Session> sessions = new Dictionary<string, Session>();
         static readonly object sync = new object();
 
@@ -54,6 +56,11 @@ namespace ExchangeServer
             if (File.Exists(regFile))
                 foreach (XElement e in XElement.Load(regFile).Elements())
                     registry[(long)e.Element("id")] = e;
+            string contractFile = Path.Combine(stateDir, "contracts.xml"), salesFile = Path.Combine(stateDir, "sales.txt");
+            if (File.Exists(contractFile))
+                foreach (XElement c in XElement.Load(contractFile).Elements())
+                    Items(data, "wfContract").First(e => (string)e.Element("id") == (string)c.Element("id")).ReplaceWith(c);
+            booked = new HashSet<string>(File.Exists(salesFile) ? File.ReadAllLines(salesFile) : new string[0]);
 
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/ws/");
@@ -265,15 +272,51 @@ namespace ExchangeServer
                     share.Add(e);
             }
             new XElement("registry", registry.Values).Save(Path.Combine(stateDir, "registry.xml"));
-            foreach (string ppc in sessions.Values.Select(s => s.Ppc).Distinct().Where(p => p != ses.Ppc))
+            List<XElement> contracts = items.Where(e => TypeOf(e) == "wfSale").Select(BookSale).Where(c => c != null).Distinct().ToList();
+            if (contracts.Count > 0)
+                new XElement("contracts", Items(data, "wfContract")).Save(Path.Combine(stateDir, "contracts.xml"));
+            foreach (string ppc in sessions.Values.Select(s => s.Ppc).Distinct())
             {
                 XElement q = Queue(ppc);
-                q.Add(share.Select(e => new XElement(e)));
+                q.Add((ppc == ses.Ppc ? contracts : share.Concat(contracts)).Select(e => new XElement(e)));
                 SaveQueue(ppc, q);
             }
         }
 
-        // A check of the asked labels from the server's registry: one chkResultsTable line per label.
+        // A posted sale under a contract takes what it sold off the rest of the subject lines, once: each log (of a batch,
+        // each item) off the line of the sale's annex with its production, sort, breed or the breed's group, and its
+        // diameter group (a stack has none). What fits no line's group is sold beyond the subject, as the device counts it.
+        // Returns the contract it changed.
+        static XElement BookSale(XElement sale)
+        {
+            XElement contract = Items(data, "wfContract").FirstOrDefault(c => (string)c.Element("id") == (string)sale.Element("contract_id"));
+            string docnum = (string)sale.Element("docnum");
+            if (contract == null || (string)sale.Element("closed") != "1" || !booked.Add(docnum))
+                return null;
+            File.AppendAllText(Path.Combine(stateDir, "sales.txt"), docnum + "\n");
+            foreach (XElement line in sale.Elements("nomenclature").Elements())
+            {
+                XElement reg, sold = null;
+                if (registry.TryGetValue((long)line.Element("number"), out reg))
+                    sold = reg.Elements("labels").Elements().FirstOrDefault(c => (string)c.Element("doctype") == "wfSale" && (string)c.Element("docnum") == docnum);
+                if (sold == null) continue;
+                string breed = (string)sold.Element("breed_id");
+                string group = Items(data, "wfBreed").Where(b => (string)b.Element("id") == breed).Select(b => (string)b.Element("parent_id")).FirstOrDefault();
+                foreach (XElement item in sold.Elements("batch").Elements().DefaultIfEmpty(sold))
+                {
+                    XElement p = contract.Elements("production").FirstOrDefault(x => (string)x.Element("contract_annex_docnum") == (string)sale.Element("ContractAnnexNumber")
+                        && (string)x.Element("production_id") == (string)sold.Element("production_id") && (string)x.Element("sort_id") == (string)sold.Element("sort_id")
+                        && ((string)x.Element("breed_id") == breed || (string)x.Element("breed_id") == group)
+                        && ((string)x.Element("diameter_group_id") == (string)item.Element("diameter_group_id") || (string)item.Element("diameter_group_id") == "0"));
+                    if (p != null)
+                        p.SetElementValue("rest_volume", (decimal)p.Element("rest_volume") - (decimal)item.Element("volume") * ((int?)item.Element("quantity") ?? 1));
+                }
+            }
+            return contract;
+        }
+
+        // A check of the asked labels from the server's registry: one chkResultsTable line per label, a known one left for the
+        // inspector to compare with its origin (Unknown), one the registry lacks failed (No).
         static XElement Check(string ppc, List<long> ids)
         {
             XElement pda = Items(data, "wfPDA").First(p => (string)p.Element("serial") == ppc);
@@ -290,7 +333,7 @@ namespace ExchangeServer
                     last = reg.Elements("labels").Elements().LastOrDefault(c => (string)c.Element("marked") != "1");
                 if (last == null)
                 {
-                    line.Add(new XElement("description", "Бирку не знайдено в реєстрі"), new XElement("success_id", 2));
+                    line.Add(new XElement("description", "Бирку не знайдено в реєстрі"), new XElement("success_id", 0));
                 }
                 else
                 {
@@ -302,13 +345,26 @@ namespace ExchangeServer
                         new XElement("height_class_name", Name("wfHeightClass", last.Element("height_class_id"))),
                         new XElement("field_id", (string)reg.Element("field_id") ?? "-1"),
                         new XElement("division_id", (string)pda.Element("division_id")),
-                        new XElement("description", string.Format("{0} № {1}", (string)last.Element("doctype"), (string)last.Element("docnum"))),
-                        new XElement("success_id", 0));
+                        new XElement("description", Origin(reg)),
+                        new XElement("success_id", 2));
                 }
                 lines.Add(line);
             }
             doc.Add(lines);
             return doc;
+        }
+
+        // The origin the inspector compares with the log, as chkLineForm reads it: division; forestry; plot; store, the
+        // plot's forestry and the store of the last specification that lists the label ("-" where the server has none).
+        static string Origin(XElement reg)
+        {
+            XElement field = Items(data, "wfField").FirstOrDefault(f => (string)f.Element("id") == (string)reg.Element("field_id"));
+            XElement forestry = Items(data, "wfSubDivision").FirstOrDefault(s => field != null && (string)s.Element("id") == (string)field.Element("owner_id"));
+            XElement spec = Items(data, "wfSpecification").Where(s => s.Element("specification_labels").Elements().Any(l => (string)l.Element("label_id") == (string)reg.Element("id")))
+                .OrderBy(s => (string)s.Element("docdate")).LastOrDefault();
+            string[] parts = { Name("wfDivision", forestry == null ? null : forestry.Element("owner_id")), forestry == null ? "" : (string)forestry.Element("name"),
+                field == null ? "" : (string)field.Element("name"), Name("wfStore", spec == null ? null : spec.Element("store_id")) };
+            return string.Join(";", parts.Select(p => p == "" ? "-" : p));
         }
 
         static string Name(string type, XElement id)

@@ -264,11 +264,14 @@ namespace PrintCENet
             });
         }
 
-        // A string that would run past an edge of the page is moved in to end there.
+        // A string that would run past an edge of the page is moved in to end there; one centred on its
+        // point ends at that point instead (ЕО-1 sets the superscript "3" of "м³" right after it).
         private double AlignedLeft(string text, double x, TextHorAlign align)
         {
             double width = WidthMm(text);
             double left = align == TextHorAlign.Center ? x - width / 2 : align == TextHorAlign.Right ? x - width : x;
+            if (align == TextHorAlign.Center && left + width > Mm(PageWidth))
+                left = x - width;
             return Math.Max(0, Math.Min(left, Mm(PageWidth) - width));
         }
 

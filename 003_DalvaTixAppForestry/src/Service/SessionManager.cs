@@ -2,8 +2,9 @@
  * Closes the application from a background timer. StartTrackSession seeds a queue with nine copies
  * of the start time and starts a timer that fires every two seconds. Each tick reads an earlier
  * timestamp from the queue. If more than 30 minutes have passed since that timestamp, the tick
- * logs, sets the exit flag and calls Application.Exit; otherwise it enqueues the current time. The
- * singleton instance is passed to the timer as its callback state.
+ * logs, sets the exit flag, stops the timer and has the UI thread that started the session call
+ * Application.Exit; otherwise it enqueues the current time. The singleton instance is passed to
+ * the timer as its callback state.
  */
 using System;
 using System.Linq;
@@ -61,6 +62,7 @@ namespace DalvaTix.AppForestry.Service
 			// Calls after the first are ignored, so only one timer is ever created.
 			if (!isInitialized)
 			{
+                uiContext = SynchronizationContext.Current;
                 var now = DateTime.Now;
                 // Seeding keeps the queue non-empty, so the first tick's Peek returns the start
                 // time instead of throwing.
@@ -118,7 +120,7 @@ namespace DalvaTix.AppForestry.Service
 				// This is set before Exit so that IsExitFromSession can tell this shutdown apart
 				// from any other.
 				sessionManager.exitFromSession = true;
-				Application.Exit();
+				sessionManager.uiContext.Post(state => Application.Exit(), null);
 			}
             else
             {
@@ -132,6 +134,7 @@ namespace DalvaTix.AppForestry.Service
 
         private static SessionManager _instance;
 		private System.Threading.Timer timer;
+		private SynchronizationContext uiContext;
         private readonly TimeSpan _sessionDuration = TimeSpan.FromMinutes(30);
         private readonly TimeSpan _timerPeriod = TimeSpan.FromSeconds(2);
 		

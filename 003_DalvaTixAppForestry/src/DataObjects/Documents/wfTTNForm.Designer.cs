@@ -110,16 +110,16 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             this.uiGridPanel.Columns.Add(new Resco.UIElements.GridLinePosition(32D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
             this.uiGridPanel.Layout = new Resco.UIElements.ElementLayout(Resco.UIElements.HAlignment.Stretch, Resco.UIElements.VAlignment.Stretch, 0, 0, 0, 0, 240, 228);
             this.uiGridPanel.Name = "uiGridPanel";
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
-            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(10D, Resco.UIElements.GridLineValueType.Percent, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(21D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(21D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(21D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(21D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(21D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(21D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(26D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(21D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(26D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
+            this.uiGridPanel.Rows.Add(new Resco.UIElements.GridLinePosition(26D, Resco.UIElements.GridLineValueType.AbsoluteValue, true));
             this.uiGridPanel.ScrollBarsVisibility = System.Windows.Forms.ScrollBars.None;
             // 
             // uiLabel1

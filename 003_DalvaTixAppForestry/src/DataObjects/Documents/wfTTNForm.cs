@@ -234,7 +234,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
         /// <summary>
         /// Leaving the car number fills the empty carrier, model and trailer boxes from a car
-        /// already in the catalogue.
+        /// already in the catalogue, the trailer's type from the trailer catalogue.
         /// </summary>
         private void tb_CarNumber_LostFocus(object sender, EventArgs e)
         {
@@ -256,7 +256,18 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 }
             }
             if (tb_TrailerNumber.Text.Trim() == "" && car.trailers != null && car.trailers.Length > 0)
+            {
                 tb_TrailerNumber.Text = car.trailers[0].trailer_number;
+                wfCarTrailer trailer = wfSqlManager.DataStore.Select<wfCarTrailer>(new FilterCondition[] {
+                    new FilterCondition("trailer_number", tb_TrailerNumber.Text),
+                    new FilterCondition("marked", false)
+                }).FirstOrDefault();
+                if (trailer != null && trailer.trailer_type != (int)wfTrailerType.Unknown)
+                {
+                    _trailerType = trailer.trailer_type;
+                    tb_TrailerType.Text = ((wfTrailerType)_trailerType).Description();
+                }
+            }
         }
 
         private void tb_KeyDown(object sender, KeyEventArgs e)
