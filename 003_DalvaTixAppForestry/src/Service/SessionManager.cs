@@ -2,7 +2,7 @@
  * Closes the application from a background timer. StartTrackSession seeds a queue with nine copies
  * of the start time and starts a timer that fires every two seconds. Each tick reads an earlier
  * timestamp from the queue. If more than 30 minutes have passed since that timestamp, the tick
- * logs, sets the exit flag, stops the timer and has the UI thread that started the session call
+ * logs, sets the exit flag and has the UI thread that started the session call
  * Application.Exit; otherwise it enqueues the current time. The singleton instance is passed to
  * the timer as its callback state.
  */
