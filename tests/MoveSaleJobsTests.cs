@@ -37,13 +37,18 @@ namespace AppForestry.Tests
         /// <summary>The waybill: car and driver typed, then OK; the final step posts, no copies.</summary>
         private static void WaybillAndPost()
         {
+            Waybill();
+            Post();
+        }
+
+        private static void Waybill()
+        {
             Ui.When<wfTTNForm>(f =>
             {
                 Ui.Field<UITextBox>(f, "tb_CarNumber").Text = "ат1234вх";
                 Ui.Field<UITextBox>(f, "tb_Driver").Text = "Бондар С.П.";
                 Ui.Click(f, "btnOK");
             });
-            Post();
         }
 
         /// <summary>A domestic sale from the franco-forest store under contract 45/2024, its whole annex.</summary>
@@ -184,6 +189,27 @@ namespace AppForestry.Tests
             // The catalogue driver now drives the catalogue car.
             wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
             Assert.Equal(car.id, wfSqlManager.DataStore.Select<wfDriver>().Single().cars.Single().car_guid);
+        }
+
+        [Fact]
+        public void AnEmptySaleThatThePostingDeletesIsNeitherBackedUpNorPrinted()
+        {
+            string outDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
+            bool card = Directory.Exists("/Storage Card");
+            Directory.CreateDirectory("/Storage Card");
+            Menu(() =>
+            {
+                SaleUnderTheContract();
+                Ui.When<wfContractSaleForm>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfSalePrint_Choice>(f => Ui.Click(f, "btnTTN"));
+                Waybill();
+                Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
+                Ui.Answer("Видалити");
+            });
+            Assert.Empty(wfSqlManager.DataStore.Select<wfSale>());
+            Assert.False(Directory.Exists(outDir) && Directory.EnumerateFiles(outDir).Any());
+            Assert.DoesNotContain(Directory.GetFiles("/Storage Card"), f => File.GetLastWriteTime(f) >= _start);
+            if (!card) Directory.Delete("/Storage Card");
         }
 
         [Fact]

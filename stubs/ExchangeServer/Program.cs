@@ -285,8 +285,9 @@ namespace ExchangeServer
 
         // A posted sale under a contract takes what it sold off the rest of the subject lines, once: each log (of a batch,
         // each item) off the line of the sale's annex with its production, sort, breed or the breed's group, and its
-        // diameter group (a stack has none). What fits no line's group is sold beyond the subject, as the device counts it.
-        // Returns the contract it changed.
+        // diameter group (a stack has none). One that such lines take but whose diameter group none holds is sold beyond
+        // the subject, as the device counts it: its volume is added to the annex's anex_extra_volume and to the
+        // contract's extra_volume. Returns the contract it changed.
         static XElement BookSale(XElement sale)
         {
             XElement contract = Items(data, "wfContract").FirstOrDefault(c => (string)c.Element("id") == (string)sale.Element("contract_id"));
@@ -304,12 +305,19 @@ namespace ExchangeServer
                 string group = Items(data, "wfBreed").Where(b => (string)b.Element("id") == breed).Select(b => (string)b.Element("parent_id")).FirstOrDefault();
                 foreach (XElement item in sold.Elements("batch").Elements().DefaultIfEmpty(sold))
                 {
-                    XElement p = contract.Elements("production").FirstOrDefault(x => (string)x.Element("contract_annex_docnum") == (string)sale.Element("ContractAnnexNumber")
+                    List<XElement> lines = contract.Elements("production").Where(x => (string)x.Element("contract_annex_docnum") == (string)sale.Element("ContractAnnexNumber")
                         && (string)x.Element("production_id") == (string)sold.Element("production_id") && (string)x.Element("sort_id") == (string)sold.Element("sort_id")
-                        && ((string)x.Element("breed_id") == breed || (string)x.Element("breed_id") == group)
-                        && ((string)x.Element("diameter_group_id") == (string)item.Element("diameter_group_id") || (string)item.Element("diameter_group_id") == "0"));
+                        && ((string)x.Element("breed_id") == breed || (string)x.Element("breed_id") == group)).ToList();
+                    XElement p = lines.FirstOrDefault(x => (string)x.Element("diameter_group_id") == (string)item.Element("diameter_group_id") || (string)item.Element("diameter_group_id") == "0");
+                    decimal volume = (decimal)item.Element("volume") * ((int?)item.Element("quantity") ?? 1);
                     if (p != null)
-                        p.SetElementValue("rest_volume", (decimal)p.Element("rest_volume") - (decimal)item.Element("volume") * ((int?)item.Element("quantity") ?? 1));
+                        p.SetElementValue("rest_volume", (decimal)p.Element("rest_volume") - volume);
+                    else if (lines.Count > 0)
+                    {
+                        foreach (XElement total in contract.Elements("anex_totals").Where(t => (string)t.Element("annex_docnum") == (string)sale.Element("ContractAnnexNumber")))
+                            total.SetElementValue("anex_extra_volume", (decimal)total.Element("anex_extra_volume") + volume);
+                        contract.SetElementValue("extra_volume", (decimal)contract.Element("extra_volume") + volume);
+                    }
                 }
             }
             return contract;

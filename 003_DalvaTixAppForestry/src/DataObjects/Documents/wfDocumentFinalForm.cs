@@ -42,6 +42,13 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 MessageBoxEx.Show(string.Format("Не вдалося провести документ № {0}.\n", _theDoc.docnum) + ex.GetBaseException().Message);
                 return;
             }
+            // An empty document that its Save deleted is not posted: nothing is backed up or printed.
+            if (!_theDoc.closed)
+            {
+                DialogResult = DialogResult.Cancel;
+                Close();
+                return;
+            }
             // The backups are kept on the SD card; without a card the posting still stands.
             try { wfBackupManager.WriteXML(_theDoc); }
             catch (Exception ex) { wfErrLog.Write(ex, "WriteXML"); }
