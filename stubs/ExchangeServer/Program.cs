@@ -303,11 +303,11 @@ namespace ExchangeServer
                 if (sold == null) continue;
                 string breed = (string)sold.Element("breed_id");
                 string group = Items(data, "wfBreed").Where(b => (string)b.Element("id") == breed).Select(b => (string)b.Element("parent_id")).FirstOrDefault();
+                List<XElement> lines = contract.Elements("production").Where(x => (string)x.Element("contract_annex_docnum") == (string)sale.Element("ContractAnnexNumber")
+                    && (string)x.Element("production_id") == (string)sold.Element("production_id") && (string)x.Element("sort_id") == (string)sold.Element("sort_id")
+                    && ((string)x.Element("breed_id") == breed || (string)x.Element("breed_id") == group)).ToList();
                 foreach (XElement item in sold.Elements("batch").Elements().DefaultIfEmpty(sold))
                 {
-                    List<XElement> lines = contract.Elements("production").Where(x => (string)x.Element("contract_annex_docnum") == (string)sale.Element("ContractAnnexNumber")
-                        && (string)x.Element("production_id") == (string)sold.Element("production_id") && (string)x.Element("sort_id") == (string)sold.Element("sort_id")
-                        && ((string)x.Element("breed_id") == breed || (string)x.Element("breed_id") == group)).ToList();
                     XElement p = lines.FirstOrDefault(x => (string)x.Element("diameter_group_id") == (string)item.Element("diameter_group_id") || (string)item.Element("diameter_group_id") == "0");
                     decimal volume = (decimal)item.Element("volume") * ((int?)item.Element("quantity") ?? 1);
                     if (p != null)
