@@ -811,12 +811,31 @@ namespace DecodeApi.net
 
         /// <summary>
         /// Switches the result type to 2 and then deinitializes, undoing the constructor's setup in
-        /// reverse order. It neither disposes scanMsgWnd nor resets bDecodeApi.
+        /// reverse order. It also disposes scanMsgWnd but does not reset bDecodeApi.
         /// </summary>
         public void Close()
         {
             aDecodeSetResultType(2);
             DecodeApiDeinit();
+            DisposeMsgWnd();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                DisposeMsgWnd();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void DisposeMsgWnd()
+        {
+            if (scanMsgWnd != null)
+            {
+                scanMsgWnd.Dispose();
+                scanMsgWnd = null;
+            }
         }
 
         /// <summary>
