@@ -85,11 +85,14 @@ namespace DalvaTix.AppForestry.Appraiser
                         break;
                     }
                 case "uiExchange":
-                    new ExchangeData().ShowDialog();
+                    var form3 = new ExchangeData();
+                    form3.ShowDialog();
+                    form3.Dispose();
                     break;
                 case "uiService":
                     var form1 = new wfService();
                     form1.ShowDialog();
+                    form1.Dispose();
                     break;
                 case "uiJournal":
                     int? cnt = MessageBoxEx.ShowList("", "", new string[] { "СПЕЦИФІКАЦЇЇ", "БИРКИ" });
@@ -105,10 +108,12 @@ namespace DalvaTix.AppForestry.Appraiser
                                 "Облiк дерев"
                            );
                             form.ShowDialog();
+                            form.Dispose();
                             break;
                         case 1:
                             var form2 = new wfLabelAssignmentForm();
                             form2.ShowDialog();
+                            form2.Dispose();
                             break;
                     }
 
