@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Collections.Generic;
 using OpenNETCF.ORM;
 using System.Xml.Serialization;
 using DalvaTix.AppForestry.DataObjects;
@@ -163,6 +164,7 @@ namespace DalvaTix.AppForestry.Appraiser
                     if (!aprLabelRegistry.CheckLabel(mark.label_id))
                         throw new Exception(String.Format("Неможливо провести документ - бирка за № {0:D9} вже використана!", mark.label_id));
                 }
+                List<aprLabelRegistry> savedRegistry = new List<aprLabelRegistry>();
                 try
                 {
                     // save all marks to registry
@@ -170,6 +172,7 @@ namespace DalvaTix.AppForestry.Appraiser
                     {
                         aprLabelRegistry registry = new aprLabelRegistry(this, mark);
                         registry.Save(true);
+                        savedRegistry.Add(registry);
                     }
 
                     // close doc and save to database
@@ -184,7 +187,9 @@ namespace DalvaTix.AppForestry.Appraiser
                 }
                 catch (Exception ex)
                 {
-                    // On failure the in-memory flag is reset and the error passed on.
+                    // On failure the registry entries written here are removed, the in-memory flag is reset and the error passed on.
+                    foreach (aprLabelRegistry saved in savedRegistry)
+                        wfSqlManager.DataStore.Delete(saved);
                     this.closed = false;
                     throw ex;
                 }
