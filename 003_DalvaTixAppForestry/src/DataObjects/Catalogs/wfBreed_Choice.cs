@@ -93,6 +93,7 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
           }
           else
             this.Activate();
+          choiceForm.Dispose();
         }
         else
         {
