@@ -137,7 +137,7 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
             else
             {
                 if (pInfo != null)
-                    uiListView.DataSource = full_list.Where(c => pInfo.GetValue(c, null).ToString().ToLower().Contains(str)).OrderBy(c => c).ToArray();
+                    uiListView.DataSource = full_list.Where(c => Convert.ToString(pInfo.GetValue(c, null)).ToLower().Contains(str)).OrderBy(c => c).ToArray();
             }
         }
 
