@@ -116,7 +116,7 @@ public partial class wfContractLegalChoice : Form
                 try
                 {
                     var ret =
-                       _theList.Where((doc) => doc.name.ToLower().Contains(searchStr))
+                       _theList.Where((doc) => doc.name != null && doc.name.ToLower().Contains(searchStr))
                        .ToArray();
                  
                     // Removes repeated references to the same partner object; partners with equal
