@@ -60,7 +60,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
     void uiListView1_SelectedIndexChanged(object sender, SelectedIndexChangedEventArgs e)
     {
-      if (uiListView1.SelectedItem is wfWoodTicketField)
+      if (uiListView1.SelectedItem is wfWorkContractField)
       {
         Result = (wfWorkContractField)uiListView1.SelectedItem;
         DialogResult = DialogResult.OK;
