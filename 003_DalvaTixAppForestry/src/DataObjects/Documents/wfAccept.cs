@@ -291,8 +291,8 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                                 {
                                     res.store = srFrm.Result;
                                     // A stock room intake returns straight after the store is
-                                    // chosen. The caller gets the document without any lines, and
-                                    // the form is not disposed on this path.
+                                    // chosen. The caller gets the document without any lines.
+                                    srFrm.Dispose();
                                     return res;
                                 }
                                 else
@@ -493,9 +493,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                         }
                         else
                         {
-                            // Violator goes back 8 steps, from step 10 to step 2. Saw and the
-                            // per-log path go back 3 steps, to step 7.
-                            step -= res.type == wfTypeAccept.Violator ? 8 : 3;
+                            // Violator goes back 8 steps, from step 10 to step 2. Saw goes back
+                            // 4 steps, to step 6. The per-log path goes back 3 steps, to step 7.
+                            step -= res.type == wfTypeAccept.Violator ? 8 : res.type == wfTypeAccept.Saw ? 4 : 3;
                         }
                         productionType.Dispose();
                         break;
