@@ -548,7 +548,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 					}
 					break;
 				case "tb_Sort":
-					var frm1 = new wfSort_Choice();
+					using (var frm1 = new wfSort_Choice())
 					{
 						if ((frm1.ShowDialog() == DialogResult.OK) && (frm1.Result != null))
 						{
