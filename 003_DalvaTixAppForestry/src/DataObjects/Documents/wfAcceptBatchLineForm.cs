@@ -80,7 +80,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
             if (btn == btnAddLine)
             {
-                if (smartGrid1.SelectedCell.Row.Data is batchItem)
+                if (smartGrid1.SelectedCell != null && smartGrid1.SelectedCell.Row.Data is batchItem)
                 {
                     int index = smartGrid1.SelectedCell.RowIndex;
                     var batchItem = (batchItem)smartGrid1.SelectedCell.Row.Data;
@@ -95,7 +95,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
             if (btn == btnRemoveLine)
             {
-                if (smartGrid1.SelectedCell.Row.Data is batchItem)
+                if (smartGrid1.SelectedCell != null && smartGrid1.SelectedCell.Row.Data is batchItem)
                 {
                     int index = smartGrid1.SelectedCell.RowIndex;                                        
                         var batchItem = (batchItem)smartGrid1.SelectedCell.Row.Data;
@@ -142,7 +142,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
             try
             {
-                var diam = Convert.ToInt32(tb_CurrentDiameter.Text);
+                var diam = Convert.ToInt16(tb_CurrentDiameter.Text);
                 if (diam <= 0)
                 {
                     MessageBoxEx.Show("Діаметер повинен бути більше 0", "Помилка!");
