@@ -129,7 +129,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             // The first line decides which type is shown. With no lines the filter keeps its
             // Assortment default and that column set. It must be set before DataSource so the
             // query and columns agree.
-            if (refs.Length > 0) filter = refs[0].production.type;
+            filter = refs.Length > 0 ? refs[0].production.type : wfTypeProduction.Assortment;
             smartGrid1.DataSource = (from n in refs where (n.production.type == filter) orderby n.number descending select n).ToArray();
         }
 
@@ -171,6 +171,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                                     step++;
                                 }
                                 else step--;
+                                dType.Dispose();
                                 break;
 
                             case 2: // добавляем строку - без бирки
@@ -180,6 +181,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                                     step++;
                                 else
                                     step--;
+                                f.Dispose();
 
                                 break;
                         }
@@ -195,7 +197,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
                 case "btnDel":
                     menuPanel.Visible = false;
-                    if (smartGrid1.SelectedCell.Row.Data is wfAcceptNomenclature)
+                    if (smartGrid1.SelectedCell != null && smartGrid1.SelectedCell.Row.Data is wfAcceptNomenclature)
                     {
                         var docLine = (wfAcceptNomenclature)smartGrid1.SelectedCell.Row.Data;
                         docLine.Delete();
@@ -212,10 +214,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
                 case "btnEdit":
                     menuPanel.Visible = false;
-                    if (smartGrid1.SelectedCell.Row.Data is wfAcceptNomenclature)
+                    if (smartGrid1.SelectedCell != null && smartGrid1.SelectedCell.Row.Data is wfAcceptNomenclature)
                     {
                         var f = new wfAcceptLineForm(_theDoc, (wfAcceptNomenclature)smartGrid1.SelectedCell.Row.Data);
                         f.ShowDialog();
+                        f.Dispose();
                         MyRefresh();
                         Activate();
                     }
