@@ -49,7 +49,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             // cancelled dialog or a null result leaves the document unchanged.
             if (tb == tb_Sort)
             {
-                wfSort_Choice dlg = new wfSort_Choice();
+                using (wfSort_Choice dlg = new wfSort_Choice())
                 if (dlg.ShowDialog() == DialogResult.OK && dlg.Result != null) 
                 {
                     wfNomenclature doc = this.DataContext as wfNomenclature;
