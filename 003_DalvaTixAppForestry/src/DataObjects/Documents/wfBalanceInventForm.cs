@@ -689,9 +689,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 				if(isc.ShowDialog() == DialogResult.OK) store_type = isc.Result;
 				else
 				{
+					isc.Dispose();
 					btnCancel_Click(this,new Resco.UIElements.UIMouseEventArgs(btnCancel));
 					return;
 				}
+				isc.Dispose();
 			}
 			else store_type = choiced.type;
 			
