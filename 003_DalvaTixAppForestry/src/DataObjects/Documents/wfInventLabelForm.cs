@@ -423,14 +423,15 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                     // The choice is limited to products of the line's current type, so the
                     // measurement panel opened in the constructor stays valid.
                     wfProduction[] arr = wfSqlManager.DataStore.Select<wfProduction>("type", nomenclature.production.type);
-                    wfCatalogChoice fProductionChoice = new wfCatalogChoice(arr, "ВИБІР ПРОДУКЦІЇ");
+                    using (wfCatalogChoice fProductionChoice = new wfCatalogChoice(arr, "ВИБІР ПРОДУКЦІЇ"))
+                    {
+                        // Cancelling, or picking something that is not a product, leaves the line
+                        // unchanged.
+                        if (fProductionChoice.ShowDialog() != DialogResult.OK || !(fProductionChoice.Result is wfProduction)) return;
 
-                    // Cancelling, or picking something that is not a product, leaves the line
-                    // unchanged.
-                    if (fProductionChoice.ShowDialog() != DialogResult.OK || !(fProductionChoice.Result is wfProduction)) return;
-
-                    nomenclature.production = (wfProduction)fProductionChoice.Result;
-                    this.tb_Production.Text = fProductionChoice.Result.name;
+                        nomenclature.production = (wfProduction)fProductionChoice.Result;
+                        this.tb_Production.Text = fProductionChoice.Result.name;
+                    }
                     RecalcVolume(nomenclature);
                     if (nomenclature.production.type == wfTypeProduction.Stack)
                     {
