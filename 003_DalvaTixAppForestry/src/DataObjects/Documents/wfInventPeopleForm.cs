@@ -79,7 +79,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             }
             else
             {
-                wfCatalogChoice frm = new wfCatalogChoice(typeof(wfPerson));
+                using (wfCatalogChoice frm = new wfCatalogChoice(typeof(wfPerson)))
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     // A cancelled picker or a result that is not a wfPerson leaves both the
