@@ -301,13 +301,15 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 			wfDeviceManager.Vibrate(500);
 			try
 			{
-				// Text that will not parse as a number, or any error from ProcessLabel, is ignored
-				// silently.
+				// Text that will not parse as a number is ignored silently; an error from
+				// ProcessLabel is shown to the user.
 				long labelNom = long.Parse(tb_Scan.Text);
 				// дополнение документа штабелем запаса
 				ProcessLabel(labelNom);
 			}
-			catch { /*ошибка преобразования*/}
+			catch (FormatException) { /*ошибка преобразования*/}
+			catch (OverflowException) { /*ошибка преобразования*/}
+			catch (Exception ex) { MessageBoxEx.Show(ex.Message); }
 		}
 
 		private void ProcessLabel(long labelId)
@@ -409,7 +411,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 					// дополнение документа штабелем запаса
 					ProcessLabel(labelNom);
 				}
-				catch { /*ошибка преобразования*/}
+				catch (FormatException) { /*ошибка преобразования*/}
+				catch (OverflowException) { /*ошибка преобразования*/}
+				catch (Exception ex) { MessageBoxEx.Show(ex.Message); }
 		}
 
 		private void Form_Activated(object sender, EventArgs e)
