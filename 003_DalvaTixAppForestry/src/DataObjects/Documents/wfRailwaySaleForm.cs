@@ -323,6 +323,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             this.uiTextBox8.Name = "uiTextBox8";
             this.uiTextBox8.TabIndex = 8;
             this.uiTextBox8.GotFocus += new System.EventHandler(this.uiTextBox_GotFocus);
+            this.uiTextBox8.KeyDown += new System.Windows.Forms.KeyEventHandler(this.uiTextBox_KeyDown);
             this.uiTextBox8.Click += new Resco.UIElements.UIMouseEventHandler(this.uiTextBox_Click);
             // 
             // uiTextBox6
@@ -710,11 +711,12 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
         private void uiTextBox1_KeyPress(object sender, KeyPressEventArgs eventArgs)
         {
             // Every key is rejected first, then control keys such as backspace are let through,
-            // and digits are let through only while fewer than eight are present.
+            // and digits are let through only while fewer than eight would remain after the
+            // selection is replaced.
             eventArgs.Handled = true;
             char c = eventArgs.KeyChar;
             if (char.IsControl(c)) eventArgs.Handled = false;
-            if (char.IsDigit(c) && uiTextBox1.Text.Length < 8) eventArgs.Handled = false;
+            if (char.IsDigit(c) && uiTextBox1.Text.Length - uiTextBox1.SelectionLength < 8) eventArgs.Handled = false;
         }
 
         private void uiTextBox7_KeyPress(object sender, KeyPressEventArgs eventArgs)
