@@ -294,19 +294,21 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             // selecting the text.
             if (tb == this.tb_Sort)
             {
-                wfSort_Choice choice = new wfSort_Choice();
-                // A cancelled dialog or an empty result leaves the current grade unchanged.
-                if (choice.ShowDialog() == DialogResult.OK && choice.Result != null)
+                using (wfSort_Choice choice = new wfSort_Choice())
                 {
-                    if (DataContext is wfNomenclature)
+                    // A cancelled dialog or an empty result leaves the current grade unchanged.
+                    if (choice.ShowDialog() == DialogResult.OK && choice.Result != null)
                     {
-                        wfNomenclature nomenclature = (wfNomenclature)DataContext;
-                        wfSort sort = (wfSort)choice.Result;
-                        nomenclature.sort = sort;
-                        tb_Sort.Text = sort.display_name;
-                        tb_Sort.Focus();
-                    }
+                        if (DataContext is wfNomenclature)
+                        {
+                            wfNomenclature nomenclature = (wfNomenclature)DataContext;
+                            wfSort sort = (wfSort)choice.Result;
+                            nomenclature.sort = sort;
+                            tb_Sort.Text = sort.display_name;
+                            tb_Sort.Focus();
+                        }
 
+                    }
                 }
             }
             else
