@@ -173,7 +173,8 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 					case 1:
                         MessageBoxEx.Show("В базi даних КПК вiдсутнi облiковi данi.\n\nЗавантаження даних здiйснюється через GSM зв'язок або 2D код.", "ДОВIДКА");
 
-						var dl = new wfDataTransferMode_Choice(label_id);
+						using (var dl = new wfDataTransferMode_Choice(label_id))
+						{
 						dl.ShowDialog();
 						// Lets pending paint and input messages run after the choice dialog
 						// closes, before the slower fill work starts.
@@ -222,6 +223,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 							}
 						}
 
+						}
 						break;
 					case 2:
 						MessageBoxEx.Show(msg);
