@@ -255,6 +255,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             RecalcVolume();
           }
         }
+        frm.Dispose();
       }
       else
       {
