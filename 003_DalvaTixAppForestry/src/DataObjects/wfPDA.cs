@@ -146,9 +146,11 @@ namespace DalvaTix.AppForestry.DataObjects
                 
                 return retID;
             }
-            catch
+            catch (Exception ex)
             {
-                throw new Exception("Невiдомий тип документу - " + docType.Name);
+                if (docType.GetCustomAttributes(typeof(OpenNETCF.ORM.EntityAttribute), false).Length > 0)
+                    throw;
+                throw new Exception("Невiдомий тип документу - " + docType.Name, ex);
             }
         }
                  
