@@ -387,6 +387,7 @@ namespace DalvaTix.AppForestry.Exchange
             }
             else
             {
+                IsSuccess = false;
                 Resco.Controls.MessageBox.MessageBoxEx.Show("При обміні виникли помилки !", "Обмін даними", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
 
