@@ -114,6 +114,8 @@ namespace DalvaTix.AppForestry.Exchange
             // AE.ExchangeData.IsProcessing keep a second pass from starting.
             if (NeedExchange && !IsProcessing && !AE.ExchangeData.IsProcessing && NeedConnect())
             {
+                try
+                {
                     wfDeviceManager.SetInternetPower(true);
                     IsProcessing = true;
                     LogOperation("Чекаємо на встановлення зв'язку");
@@ -141,9 +143,17 @@ namespace DalvaTix.AppForestry.Exchange
                         // Only a failure to bring up the link triggers the one-hour back-off.
                         LastBadConnection = DateTime.Now;
                     }
+                }
+                catch (Exception ex)
+                {
+                    wfErrLog.Write(ex, "DalvaTix.AppForestry.Exchange.wfExchangeService.Process");
+                }
+                finally
+                {
                     // Cleared on every path that entered the block, so the next tick may run
                     // again.
                     IsProcessing = false;
+                }
             }
         }
 
@@ -200,14 +210,13 @@ namespace DalvaTix.AppForestry.Exchange
                             foreach (var f in files)
                                 System.IO.File.Delete(f);
                         }
+                        LogOperation("Зміни зафіксовано.");
                     }
                     catch (Exception ex)
                     {
-                        // A cleanup failure is logged, and the success message below is still
-                        // written.
+                        // A cleanup failure is logged, and the success message is not written.
                         wfErrLog.Write(ex, "DalvaTix.AppForestry.Exchange.wfExchange.LocalConfirm");
                     }
-                    LogOperation("Зміни зафіксовано.");
                 }
                 else
                 {
