@@ -199,7 +199,7 @@ namespace DalvaTix.AppForestry.Inspector
 
           if ( Result == null )
           {
-            chkScanerForm frmScaner = new chkScanerForm();
+            using ( chkScanerForm frmScaner = new chkScanerForm() )
             // A cancelled scan or an empty code leaves Result null, so nothing opens.
             if ( frmScaner.ShowDialog() == DialogResult.OK && frmScaner.Result.Length > 0 )
             {
@@ -233,7 +233,7 @@ namespace DalvaTix.AppForestry.Inspector
 
           if ( Result != null )
           {
-            chkTableForm frmChekReady = new chkTableForm( Result, false );
+            using ( chkTableForm frmChekReady = new chkTableForm( Result, false ) )
             // The check is saved with true only on OK. On cancel it stays open, and the next click
             // resumes it.
             if ( frmChekReady.ShowDialog() == DialogResult.OK )
