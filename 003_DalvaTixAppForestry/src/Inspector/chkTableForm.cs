@@ -444,8 +444,8 @@ namespace DalvaTix.AppForestry.Inspector
             // Header clicks are ignored because their row carries no register line.
             if (e.Cell.Header) return;
 
-            var check = new chkLineForm(theDoc, (chkResultsTable)e.Cell.Row.Data);
-            check.ShowDialog();
+            using (var check = new chkLineForm(theDoc, (chkResultsTable)e.Cell.Row.Data))
+                check.ShowDialog();
             // The grid is redrawn after the dialog so colours show the new check status; totals
             // are not recomputed here.
             smartGrid1.Refresh();
