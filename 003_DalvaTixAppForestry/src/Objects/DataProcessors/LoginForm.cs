@@ -218,6 +218,7 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
 
             // Show Main Window for application
             main.ShowDialog();
+            main.Dispose();
             // ShowDialog blocks until the main menu closes. The login form then comes back with an
             // empty password for the next sign-in.
             this.Activate();
