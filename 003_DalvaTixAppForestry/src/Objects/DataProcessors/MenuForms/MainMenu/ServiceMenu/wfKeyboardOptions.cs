@@ -54,7 +54,7 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu.Service
             // 
             // uiCaption
             // 
-            this.uiCaption.Text = "Живлення пристроїв";
+            this.uiCaption.Text = "Клавіатура";
             // 
             // uiPanel
             // 
