@@ -54,22 +54,22 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu {
                     new wfCheckDB().ShowDialog();
                     break;
                 case "uiDataLog":
-                    new wfDataLog().ShowDialog();
+                    using (wfDataLog f = new wfDataLog()) f.ShowDialog();
                     break;
                 case "uiPrinter":
-                    new wfPrinterOptions().ShowDialog();
+                    using (wfPrinterOptions f = new wfPrinterOptions()) f.ShowDialog();
                     break;
                 case "uiKeyboard":
-                    new wfKeyboardOptions().ShowDialog();
+                    using (wfKeyboardOptions f = new wfKeyboardOptions()) f.ShowDialog();
                     break;
                 case "btnAdmin":
-                    new wfAdminForm().ShowDialog();
+                    using (wfAdminForm f = new wfAdminForm()) f.ShowDialog();
                     break;
                 case "btnPower":
-                    new wfPowerOptions().ShowDialog();
+                    using (wfPowerOptions f = new wfPowerOptions()) f.ShowDialog();
                     break;
                 case "uiAdditionalOptions":
-                    new AddtionalOptionsForm().ShowDialog();
+                    using (AddtionalOptionsForm f = new AddtionalOptionsForm()) f.ShowDialog();
                     break;
               #endregion
             }
@@ -79,26 +79,23 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors.MenuForms.MainMenu {
 
         protected override void OnKeyPress(KeyPressEventArgs e) {
             base.OnKeyPress(e);
-            // Each key press runs on its own thread, and the lock serialises updates to the shared
-            // buffer.
-            new Thread(() => {
-                lock (_pressedCodeLock) {
-                    _pressedCode += e.KeyChar;
-                    // The typed buffer must always stay a prefix of the code. On a mismatch it
-                    // restarts from the current key, so that key can begin a new attempt. For
-                    // example, with code "123", typing "1", "2", "1" leaves "1".
-                    if (!_secretCode.StartsWith(_pressedCode))
-                        _pressedCode = e.KeyChar.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                    if (_pressedCode == _secretCode) {
-                        bool oldValue = wfApplicationParameter.GetValue<bool>(wfApplicationParameter.AddtionalOptionsEnum.AddtionalOptions);
-                        // Each full match toggles the stored setting rather than only enabling it.
-                        wfApplicationParameter.SetValue(wfApplicationParameter.AddtionalOptionsEnum.AddtionalOptions, !oldValue);
-                        // This runs on a worker thread, so the visibility change is marshalled to
-                        // the UI thread.
-                        UIElementHelper.UIInvokeIfRequired(uiAdditionalOptions, ui => { ui.Visible = !oldValue; });
-                    }
+            // Each key press is handled in arrival order on the UI thread, and the lock guards the
+            // shared buffer.
+            lock (_pressedCodeLock) {
+                _pressedCode += e.KeyChar;
+                // The typed buffer must always stay a prefix of the code. On a mismatch it
+                // restarts from the current key, so that key can begin a new attempt. For
+                // example, with code "123", typing "1", "2", "1" leaves "1".
+                if (!_secretCode.StartsWith(_pressedCode))
+                    _pressedCode = e.KeyChar.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                if (_pressedCode == _secretCode) {
+                    bool oldValue = wfApplicationParameter.GetValue<bool>(wfApplicationParameter.AddtionalOptionsEnum.AddtionalOptions);
+                    // Each full match toggles the stored setting rather than only enabling it.
+                    wfApplicationParameter.SetValue(wfApplicationParameter.AddtionalOptionsEnum.AddtionalOptions, !oldValue);
+                    // The visibility change is marshalled to the UI thread when required.
+                    UIElementHelper.UIInvokeIfRequired(uiAdditionalOptions, ui => { ui.Visible = !oldValue; });
                 }
-            }).Start();
+            }
         }
 
         protected override void Dispose(bool disposing) {
