@@ -180,6 +180,8 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
 
             uiProgressBar.Value = 0;
 
+            try
+            {
             foreach (string file in files)
             {
                 LogOperation("Завантаження файла " + file);
@@ -261,8 +263,12 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
                     Application.DoEvents();
                 }
             }
+            }
+            finally
+            {
             if (_bArch)
                 za.Close();
+            }
 
             // The current PDA is reloaded after restoring, since the restore may have replaced it.
             wfSystem.myPDA = wfSqlManager.DataStore.Select<wfPDA>().FirstOrDefault();
