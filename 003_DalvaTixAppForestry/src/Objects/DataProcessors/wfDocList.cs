@@ -87,9 +87,9 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
                             // SelectionChanged), so the same button deletes instead of printing.
                             if( MessageBoxEx.ShowYesCancel( "Дійсно видалити документ?", true, "Так", "Ні" ) ) {
                                 doc.Delete();
-                                // The row is removed from the grid only, not from full_list, so a
-                                // later search or an empty search can show the deleted document
-                                // again.
+                                // The row is removed from the grid and from full_list, so a later
+                                // search does not show the deleted document again.
+                                full_list = full_list.Where( x => x != doc ).ToArray();
                                 smartGrid1.Rows.RemoveAt( smartGrid1.ActiveRowIndex );
                                 smartGrid1.ActiveRowIndex = -1;
                             }
