@@ -44,7 +44,7 @@ namespace DalvaTix.AppForestry.Objects.Enumerations
             {
                 case "btnAccept":
                     {
-                        wfTypeAccept_Choice TypeAccept = new wfTypeAccept_Choice();
+                        using (wfTypeAccept_Choice TypeAccept = new wfTypeAccept_Choice())
 
                         // Cancelling the sub-type dialog returns early, leaving this dialog open
                         // with Result and type_id unchanged.
@@ -80,7 +80,7 @@ namespace DalvaTix.AppForestry.Objects.Enumerations
                     }
                 case "btnInvent":
                     {
-                        wfTypeInvent_Chioce TypeInvent = new wfTypeInvent_Chioce();
+                        using (wfTypeInvent_Chioce TypeInvent = new wfTypeInvent_Chioce())
 
                         if (TypeInvent.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
