@@ -157,7 +157,7 @@ namespace DalvaTix.AppForestry.Systems.Printer {
                 double Y = 0;
                 double h;
 				
-				bool isExportContract = doc.contract.type == wfTypeContract.ExportContract;
+				bool isExportContract = doc.contract != null && doc.contract.type == wfTypeContract.ExportContract;
 
                 #region Верхний регион. Сертификаты.
                 if (DrawFSC)
