@@ -554,8 +554,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
         /// The query is not materialised, so every enumeration runs the registry lookups again.
         /// That includes the FirstOrDefault for each field. One row is produced per distinct field.
         /// The ticket shown is the first line's ticket whose registry field equals that field. In
-        /// catalog mode a ticket's own field may match no registry field, and FirstOrDefault then
-        /// returns null, which throws here.
+        /// catalog mode it is the first line's ticket whose own field equals that field.
         /// </summary>
         public static List<cn<wfWoodTicket, wfField>> GetFreeTableTonnage(List<wfAcceptNomenclature> Lines, wfProductionStatus status)
         {
@@ -577,7 +576,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
             var field = cn.Select(d => d.Field).FirstOrDefault(d => d != null);
             return cn.Select(n => field is wfCatalog ? n.WoodTicket.field : n.Field).Where(r => r != null).Distinct().Select(f => field is wfCatalog ?
-                                                                         new cn<wfWoodTicket, wfField>(cn.FirstOrDefault(c => c.Field == f).WoodTicket, f) :
+                                                                         new cn<wfWoodTicket, wfField>(cn.FirstOrDefault(c => c.WoodTicket.field == f).WoodTicket, f) :
                                                                          new cn<wfWoodTicket, wfField>(cn.FirstOrDefault(c => c.Field == f).WoodTicket, f)).ToList();
 
         }
@@ -609,7 +608,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
             var field = cn.Select(d => d.Field).FirstOrDefault(d => d != null);
             return cn.Select(n => field is wfCatalog ? n.WoodTicket.field : n.Field).Where(r => r != null).Distinct().Select(f => field is wfCatalog ?
-                                                                         new cn<wfWoodTicket, wfField>(cn.FirstOrDefault(c => c.Field == f).WoodTicket, f) :
+                                                                         new cn<wfWoodTicket, wfField>(cn.FirstOrDefault(c => c.WoodTicket.field == f).WoodTicket, f) :
                                                                          new cn<wfWoodTicket, wfField>(cn.FirstOrDefault(c => c.Field == f).WoodTicket, f)).ToList();
 
         }
