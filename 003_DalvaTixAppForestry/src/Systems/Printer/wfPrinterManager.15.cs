@@ -490,9 +490,9 @@ ttn.car_weight_brutto.ToString()};
                                 "копійки", "копійок", false);
                                 break;
                         }
-                        // The " з ПДВ" suffix is left off only for export contracts. contract is
-                        // dereferenced here without a null check.
-                        if (!(((wfSale)doc).contract.type == wfTypeContract.ExportContract)) dy2 += " з ПДВ";
+                        // The " з ПДВ" suffix is left off only for export contracts. A sale with
+                        // no contract gets the suffix.
+                        if (((wfSale)doc).contract == null || !(((wfSale)doc).contract.type == wfTypeContract.ExportContract)) dy2 += " з ПДВ";
                         dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW,
                         dy2, 0);
                         wfPrinterManager.PrinterCe.FontSize = 7;
