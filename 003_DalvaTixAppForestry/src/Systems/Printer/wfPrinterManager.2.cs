@@ -121,6 +121,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
         {
           // The driver comes back encrypted and must be decrypted before it can be deserialized.
           PrintInfo pi = Crypto.DecryptIt(r.Result_Text).Deserialize<PrintInfo>();
+          wfDeviceManager.SetInternetPower(false);
           Cursor.Current = Cursors.Default;
           Cursor.Hide();
           return pi;
@@ -133,8 +134,8 @@ namespace DalvaTix.AppForestry.Systems.Printer
         ex.Write("GetDriverFromServer");
         MessageBoxEx.Show(ex.Message);
       }
-      // This line runs only on failure, so internet power is switched off only when the call did
-      // not succeed.
+      // This line runs only on failure; the success path switches internet power off before
+      // returning.
       wfDeviceManager.SetInternetPower(false);
       Cursor.Current = Cursors.Default;
       Cursor.Hide();
@@ -326,7 +327,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
       PrinterCe.FontSize = 8;
       Y = Y + DrawTextFlow(Y, TextHorAlign.Center, 20, string.Format("FSC® {0}", license), X + 20);
       PrinterCe.DrawBitmap(Resources.fsc, X + 1, y + 1, 10, 10, true);
-      return y + 12;
+      return 12;
     }
 
     /// <summary>
