@@ -227,11 +227,10 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
             PrinterCe.FontSize = 9; PrinterCe.FontBold = true;
             PrinterCe.DrawHorAlignedText("Разом:", 0, Y, TextHorAlign.Text_Left);
-            // The total uses src.Length, so the piece count is the number of items, while each row
-            // shows its own b.Quantity. For example, two items holding 4 and 6 pieces print "2
-            // шт.". The volume is each item's volume, not the sum of the printed TotalVolume
-            // values.
-            String allS = String.Format("{0} шт., V: {1:0.0000}м³", src.Length, src.Sum(n => n.volume));
+            // The total sums every b.Quantity, matching the pieces column. For example, two items
+            // holding 4 and 6 pieces print "10 шт.". The volume is each item's volume, not the sum
+            // of the printed TotalVolume values.
+            String allS = String.Format("{0} шт., V: {1:0.0000}м³", src.Sum(n => n.batch.Sum(b => b.Quantity)), src.Sum(n => n.volume));
             Y = Y + PrinterCe.DrawHorAlignedText(allS, PW, Y, TextHorAlign.Text_Right);
             PrinterCe.FontSize = 9; PrinterCe.FontBold = false;
             PrinterCe.FontLineHeightKoef = 1;
