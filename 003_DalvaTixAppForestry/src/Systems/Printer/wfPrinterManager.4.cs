@@ -162,9 +162,9 @@ namespace DalvaTix.AppForestry.Systems.Printer
             PrinterCe.FontSize = 9;
             PrinterCe.DrawHorAlignedText("Разом:", 0.0, Y, TextHorAlign.ptaLeft);
 
-            // The piece figure is the number of stack records. The volume is the sum over all
+            // The piece figure is the summed piece count over all blocks. The volume is the sum over all
             // blocks, which equals the sum over those records.
-            text = string.Format("{0} шт., V: {1:0.0000}м³", Nomenclature.Length, groupped.Sum(_ => _.volume));
+            text = string.Format("{0} шт., V: {1:0.0000}м³", groupped.Sum(_ => _.count), groupped.Sum(_ => _.volume));
             Y += PrinterCe.DrawHorAlignedText(text, PW, Y, TextHorAlign.ptaCenter);
 
             PrinterCe.FontSize = 9;
