@@ -187,12 +187,10 @@ namespace DalvaTix.AppForestry.Systems.Printer
             PrinterCe.FontBold = true;
             #region итоговая строка
             var pad = PrinterCe.DrawHorAlignedText("Разом:", Pad, Y, TextHorAlign.Left);
-            // The totals are taken from the whole input array, not the filtered logs. The count
-            // covers rows with a positive diameter, and the volume covers only rows with zero or
-            // negative diameter, so they may not match the printed rows.
-            var d = nomenclature.Count(t => t.diameter > 0);
-            var indef = nomenclature.Where(t => t.diameter <= 0);
-            var v = indef.Sum(t => t.volume);
+            // The totals are taken from the filtered logs: the count is every printed row, and the
+            // volume is reached through the group sums.
+            var d = whip.Length;
+            var v = groupWhip.Sum(c => c.volum);
             var s = string.Format("{0} шт., V: {1:0.0000} м", d, v);
             var sh = PrinterCe.GetTextWidth("3");
             PrinterCe.DrawHorAlignedText(s, PW - sh, Y, TextHorAlign.Center);
