@@ -44,10 +44,12 @@ namespace DalvaTix.AppForestry.Systems.Printer
                         // A height of 0 with the last argument true lets the printer keep the
                         // aspect ratio, so the bitmap fills the full width and its height follows
                         // from that.
-                        PrinterCe.DrawBitmap(new System.Drawing.Bitmap(img), 0, Y, PW, 0, true);
+                        using (var bmp = new System.Drawing.Bitmap(img))
+                            PrinterCe.DrawBitmap(bmp, 0, Y, PW, 0, true);
                         // Y must advance by the scaled height, or the next image or the closing
                         // line would overprint this one.
                         Y += PrinterCe.ConvertValue(img.Height * div, PrintCENet.MeasureUnit.Pixel, PrintCENet.MeasureUnit.Millimeter);
+                        img.Dispose();
                     }
                 }
             }
@@ -263,10 +265,10 @@ namespace DalvaTix.AppForestry.Systems.Printer
                     if (doc.base_doc is DataObjects.Documents.wfMoveOut) ttn = (doc.base_doc as DataObjects.Documents.wfMoveOut).ttn;
                 }
                 // The first three characters of the waybill number are printed as the series and
-                // the rest as the number. A non-empty number shorter than three characters would
-                // make Substring throw.
+                // the rest as the number. A number shorter than three characters is printed whole
+                // as the series.
                 if (ttn != null && ttn.docnum != null && ttn.docnum != "")
-                    Y += PrinterCe.DrawHorAlignedText(string.Format("по ТТН ліс серія {0} № {1} від {2:dd.MM.yyyy} р.", ttn.docnum.Substring(0, 3), ttn.docnum.Substring(3), doc.base_doc.docdate), 0, Y, PrintCENet.TextHorAlign.Left);
+                    Y += PrinterCe.DrawHorAlignedText(string.Format("по ТТН ліс серія {0} № {1} від {2:dd.MM.yyyy} р.", ttn.docnum.Substring(0, Math.Min(3, ttn.docnum.Length)), ttn.docnum.Substring(Math.Min(3, ttn.docnum.Length)), doc.base_doc.docdate), 0, Y, PrintCENet.TextHorAlign.Left);
                 else
                     Y += PrinterCe.DrawHorAlignedText("по ТТН ліс серія ____ № ____ від ___. ___.____ р.", 0, Y, PrintCENet.TextHorAlign.Left);
 
