@@ -120,7 +120,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
         private void cbPrint2Dcode_CheckedChanged(object sender, EventArgs e)
         {
             wfPrinterManager.print2Dcode = cbPrint2Dcode.Checked;
-            cbAskPrint2Dcode.Enabled = cbPrint2Dcode.Checked;
+            cbAskPrint2Dcode.Visible = cbPrint2Dcode.Checked;
         }
 
         private void cbAskPrint2Dcode_CheckedChanged(object sender, EventArgs e)
