@@ -67,16 +67,18 @@ namespace DalvaTix.AppForestry.Systems.Scanner
 
 		public static wfDataObject[] GetData()
 		{
-			var scanDataDialog = new ScanData();
-			scanDataDialog.ShowDialog();
-			// Result must be non-null here; an empty packet returns null rather than an empty
-			// array, so callers must check for null.
-			if (scanDataDialog.Result.Length > 0)
+			using (var scanDataDialog = new ScanData())
 			{
-			    byte[] data = scanDataDialog.Result;
-			    return wfExchange.DeCompressData(data);
+				scanDataDialog.ShowDialog();
+				// Result must be non-null here; an empty packet returns null rather than an empty
+				// array, so callers must check for null.
+				if (scanDataDialog.Result.Length > 0)
+				{
+				    byte[] data = scanDataDialog.Result;
+				    return wfExchange.DeCompressData(data);
+				}
+				return null;
 			}
-			return null;
 		}
 
 		private static void _On2DBarcodeEvent()
