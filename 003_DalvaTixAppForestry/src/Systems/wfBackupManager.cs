@@ -90,21 +90,30 @@ namespace DalvaTix.AppForestry.Systems
                 BinaryReader br = new BinaryReader(
                     File.Open(wfSqlManager.dbFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)
                     );
-                BinaryWriter bw = new BinaryWriter(File.OpenWrite(string.Format(@"{0}\AppForestry{1:yyyyMMdd-HHmmss}.sdf", SDPath, DateTime.Now)));
-
-                byte[] read;
-                // The file is copied in 10 KB blocks. A read shorter than 10240 bytes means the
-                // end of the file has been reached. That final block is written before the loop
-                // stops.
-                do
+                BinaryWriter bw = null;
+                try
                 {
-                    try { read = br.ReadBytes(10240); }
-                    catch (EndOfStreamException) { break; };
-                    bw.Write(read);
-                } while (read.Length == 10240);
+                    bw = new BinaryWriter(File.OpenWrite(string.Format(@"{0}\AppForestry{1:yyyyMMdd-HHmmss}.sdf", SDPath, DateTime.Now)));
 
-                br.Close();
-                bw.Close();
+                    byte[] read;
+                    // The file is copied in 10 KB blocks. A read shorter than 10240 bytes means the
+                    // end of the file has been reached. That final block is written before the loop
+                    // stops.
+                    do
+                    {
+                        try { read = br.ReadBytes(10240); }
+                        catch (EndOfStreamException) { break; };
+                        bw.Write(read);
+                    } while (read.Length == 10240);
+                }
+                finally
+                {
+                    br.Close();
+                    if (bw != null)
+                    {
+                        bw.Close();
+                    }
+                }
 
                 wfErrLog.Write("Создана резервная копия базы.");
             }
@@ -257,9 +266,20 @@ namespace DalvaTix.AppForestry.Systems
                 objToExport.Add(doc);
 
                 // The file name carries the current second. Two exports within the same second
-                // would target the same name.
-                XmlWriter xw = XmlWriter.Create(wfBackupManager.SDPath + string.Format(@"\Backup{0:yyyyMMdd-HHmmss}.xml", DateTime.Now));
-                wfExchange.xmlSerializerExport.Serialize(xw, objToExport.ToArray());
+                // would target the same name. A backup that fails to serialize is closed and
+                // deleted, since closing completes its open elements and it would read as whole.
+                string fileName = wfBackupManager.SDPath + string.Format(@"\Backup{0:yyyyMMdd-HHmmss}.xml", DateTime.Now);
+                XmlWriter xw = XmlWriter.Create(fileName);
+                try
+                {
+                    wfExchange.xmlSerializerExport.Serialize(xw, objToExport.ToArray());
+                }
+                catch
+                {
+                    xw.Close();
+                    File.Delete(fileName);
+                    throw;
+                }
                 xw.Close();
             }
         }
@@ -273,8 +293,15 @@ namespace DalvaTix.AppForestry.Systems
             lock (SDPath)
             {
                 XmlReader xr = XmlReader.Create(filename);
-                object[] objects = (object[])wfExchange.xmlSerializerImport.Deserialize(xr);
-                xr.Close();
+                object[] objects;
+                try
+                {
+                    objects = (object[])wfExchange.xmlSerializerImport.Deserialize(xr);
+                }
+                finally
+                {
+                    xr.Close();
+                }
 
                 // Null entries are skipped. The records are sorted by LoadPriority so that records
                 // other objects depend on are added first.
