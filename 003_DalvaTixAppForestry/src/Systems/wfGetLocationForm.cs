@@ -67,6 +67,7 @@ namespace DalvaTix.AppForestry.Systems
         private void btnExit_Click(object sender, UIMouseEventArgs e)
         {
             device.Stop();
+            wfDeviceManager.SetGPSPower(false);
             wfDeviceManager.SetPhonePower(false);
             Close();
         }
