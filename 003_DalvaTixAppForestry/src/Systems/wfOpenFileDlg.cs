@@ -56,9 +56,9 @@ namespace DalvaTix.AppForestry.Systems
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
             // Only a node with no children counts as a file. A folder that has not been expanded
-            // still holds its placeholder, but an expanded empty folder also has no children and
-            // is returned as well.
-            if (e.Node.Nodes.Count == 0)
+            // still holds its placeholder, and an expanded empty folder, which also has no children,
+            // is skipped because its path is a directory.
+            if (e.Node.Nodes.Count == 0 && !Directory.Exists(e.Node.FullPath.Replace(@"\\", @"\")))
             {
                 Application.DoEvents();
                 Thread.Sleep(100);
