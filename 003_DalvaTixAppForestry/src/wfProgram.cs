@@ -77,9 +77,13 @@ namespace DalvaTix.AppForestry
       {
         wfSqlManager.InitDataStore();
       }
-      catch (Exception)
+      catch (Exception exc)
       {
+        wfErrLog.Write(exc, "Ініціалізація БД не виконана !!!");
         MessageBox.Show("Ініціалізація БД не виконана !!!");
+        wfDeviceManager.DontSleep(false);
+        wfSystem.StartSplash.Close();
+        wfScannerManager.Dispose();
         return;
       }
 
