@@ -17,14 +17,15 @@ namespace DalvaTix.AppForestry.wfResco
             if (items == null)
                 return -1;
 
-            Graphics g = GraphicsEx.FromVirtualImage(new VirtualBitmap(240, 320));
+            using (Graphics g = GraphicsEx.FromVirtualImage(new VirtualBitmap(240, 320)))
+            {
+                // Each row's height is its measured text height in the message box font plus margin,
+                // and each row's value is its index.
+                int? result = PopupMenuForm.Show<int?>(System.Windows.Forms.MessageBoxIcon.None, false, title, null,
+                    items.Select((t, i) => new MenuItem(t, i) { Height = GraphicsEx.MeasureStringEx(g, t, Resco.Controls.MessageBox.MessageBoxEx.Settings.TextFont).Height + margin }).ToArray());
 
-            // Each row's height is its measured text height in the message box font plus margin,
-            // and each row's value is its index.
-            int? result = PopupMenuForm.Show<int?>(System.Windows.Forms.MessageBoxIcon.None, false, title, null,
-                items.Select((t, i) => new MenuItem(t, i) { Height = GraphicsEx.MeasureStringEx(g, t, Resco.Controls.MessageBox.MessageBoxEx.Settings.TextFont).Height + margin }).ToArray());
-
-            return result == null ? -1 : (int)result;
+                return result == null ? -1 : (int)result;
+            }
         }
     }
 }
