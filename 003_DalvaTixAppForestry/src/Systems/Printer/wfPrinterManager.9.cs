@@ -232,10 +232,10 @@ namespace DalvaTix.AppForestry.Systems.Printer
             }
             PrinterCe.FontSize = 9;
             PrinterCe.DrawHorAlignedText("Разом:", 0, Y, TextHorAlign.Left);
-            // Here the count is the number of batches, not the sum of batch row quantities. The
-            // volume comes from VolumeBalanceAll, not from the printed row volumes, so it may
-            // differ from the column sum.
-            Y += PrinterCe.DrawHorAlignedText(string.Format("{0} шт., V: {1:0.0000}м³", nomenclArray.Length, nomenclArray.Sum(n => n.VolumeBalanceAll)), PW, Y, TextHorAlign.Right);
+            // Here the count sums the batch row quantities, matching the rows. The volume comes
+            // from VolumeBalanceAll, not from the printed row volumes, so it may differ from the
+            // column sum.
+            Y += PrinterCe.DrawHorAlignedText(string.Format("{0} шт., V: {1:0.0000}м³", nomenclArray.Sum(n => n.batch.Sum(b => b.Quantity)), nomenclArray.Sum(n => n.VolumeBalanceAll)), PW, Y, TextHorAlign.Right);
             PrinterCe.FontBold = false;
             PrinterCe.FontLineHeightKoef = 1;
             Y += 1;
