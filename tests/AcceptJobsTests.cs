@@ -127,6 +127,8 @@ namespace AppForestry.Tests
             Ui.When<wfSort_Choice>(c => TapRow(c, sortList, 1));
             Ui.When<wfAcceptBatchLineForm>(f =>
             {
+                // With no line yet, the minus takes nothing away.
+                Ui.Click(f, "btnRemoveLine");
                 foreach (var d in diameters)
                 {
                     Ui.Field<UITextBox>(f, "tb_CurrentDiameter").Text = d;
@@ -193,9 +195,14 @@ namespace AppForestry.Tests
             {
                 CuttingArea("btnBatch");
                 Batch("1100002", "4", "uiLeftList", "16", "16", "20");
-                Post<wfAcceptForm>();
+                Ui.When<wfAcceptForm>(f => Ui.Click(f, "btnOK"));
+                Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
+                Steps.Copies(1);
                 Open(new wfMainMenu());
             });
+            // The printed batch's total counts its pieces.
+            var pages = Directory.GetFiles(Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print", "*.txt").Where(p => File.GetLastWriteTime(p) >= _start);
+            Assert.Contains("3шт.", string.Join("\n", pages.Select(File.ReadAllText)));
             var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
             Assert.True(doc.closed && doc.IsBatchAccept);
             var line = doc.nomenclature.Single();
@@ -310,13 +317,19 @@ namespace AppForestry.Tests
                 });
                 Ui.When<wfTypePartner_Choice>(f => Ui.Click(f, "btnOwnTeam"));
                 Ui.When<wfWorkContract_Choice>(f => TapRow(f, "uiListView1", 0));
+                // Back from the production type returns to the work contract, as a cross-cutting
+                // acceptance has no batch or per-log choice.
+                Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnBack"));
+                Ui.When<wfWorkContract_Choice>(f => TapRow(f, "uiListView1", 0));
                 Ui.When<wfProductionTypeChoice>(f => Ui.Click(f, "btnAssortment"));
                 Log("1100003", "Сосна/Сосна звичайна", "Пиловник", 0, "6", "28");
                 // 0.414 out of the 0.304 sawn is refused; the log is deleted and a shorter one taken.
+                // A second Delete finds no row selected and does nothing.
                 Ui.When<wfAcceptForm>(f =>
                 {
                     Ui.Click(f, "btnOK");
                     Ui.Field<Resco.Controls.SmartGrid.SmartGrid>(f, "smartGrid1").ActiveRowIndex = 0;
+                    Ui.Click(f, "btnDel");
                     Ui.Click(f, "btnDel");
                     Ui.Click(f, "btnAdd");
                     Ui.Click(f, "btnOK");

@@ -160,6 +160,12 @@ namespace AppForestry.Tests
             Assert.Contains("001100001", text);
             Assert.Contains("001100003", text);
             Assert.Contains(string.Format("3 шт., V:{0:0.0000}м", 0.54M), text);
+            // The whips' total counts and sums the whips printed above it.
+            var whip = Line<wfAcceptNomenclature>(doc.id, 1100004, 4, 2, 2, 12, 30, 0.7M);
+            whip.line_no = 4;
+            whip.Save();
+            doc.nomenclature = doc.nomenclature.Concat(new[] { whip }).ToArray();
+            Assert.Contains(string.Format("1 шт., V: {0:0.0000} м", 0.7M), Print(doc));
         }
 
         [Fact]

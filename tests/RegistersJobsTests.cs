@@ -229,13 +229,22 @@ namespace AppForestry.Tests
             wfAccept posted = DataTests.NewCuttingArea(1100002);
             posted.Save(true);
             wfSqlManager.DataStore.Delete(typeof(wfUpdateLog));
+            object[] listed = null;
             Menu(() =>
             {
                 Registers("btnDoc");
                 Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnNonClosed"));
                 Ui.When<wfDocList>(f => Row(f, d => ((wfOperation)d).id == open.id, "btnPrint", "smartGrid1"));
                 Ui.Answer("Так");
-                Ui.When<wfDocList>(f => Ui.Click(f, "btnCancel"));
+                // Enter in the empty search box lists every document again, the deleted one no more.
+                Ui.When<wfDocList>(f =>
+                {
+                    var host = Ui.Field<Control>(f, "uiElementPanelControl2");
+                    Call(host, "SetFocusedElement", Ui.Field<Resco.UIElements.UITextBox>(f, "tbSearch"));
+                    Call(host, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    listed = ((System.Collections.IEnumerable)Ui.Field<SmartGrid>(f, "smartGrid1").DataSource).Cast<object>().ToArray();
+                    Ui.Click(f, "btnCancel");
+                });
                 Ui.When<wfOperation_Choice>(f => Ui.Click(f, "btnAccept"));
                 Ui.When<wfTypeAccept_Choice>(f => Ui.Click(f, "btnCuttingArea"));
                 Ui.When<wfWoodTicket_Choice2>(f => { Pick(f, "uiListView1", t => ((wfWoodTicketField)t).field_id == 1); Ui.Click(f, "btnNext"); });
@@ -252,6 +261,7 @@ namespace AppForestry.Tests
                 Ui.When<wfJournalMenu>(f => Ui.Click(f, "btnCancel"));
             });
             Assert.Null(wfSqlManager.DataStore.Select<wfAccept>(open.id));
+            Assert.DoesNotContain(listed, d => ((wfOperation)d).id == open.id);
             var queue = wfSqlManager.DataStore.Select<wfUpdateLog>();
             Assert.Contains(queue, u => u.class_name == "wfAccept" && u.int_id == posted.id);
             Assert.Contains(queue, u => u.class_name == "wfLabelRegistry" && u.int_id == 1100002);

@@ -225,6 +225,8 @@ namespace AppForestry.Tests
                     Ui.Field<UIComboBox>(f, "uiDriverList").SelectedIndex = 1;
                     Tap(f, "cbDrawFSC");
                     Tap(f, "cbPrint2Dcode");
+                    // The ask option shows once 2D printing is on.
+                    Assert.True(Ui.Field<UICheckBox>(f, "cbAskPrint2Dcode").Visible);
                     Tap(f, "cbAskPrint2Dcode");
                     Ui.Click(f, "btTestPrinter");
                     Ui.Click(f, "uiBack");
