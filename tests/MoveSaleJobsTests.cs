@@ -1,4 +1,4 @@
-// Jobs 11-23 and 25: moves, ship-outs, sales with prices, waybills, inventories, journals and
+// Moves, ship-outs, sales with prices, waybills, inventories, journals and
 // registers, driven from the timber main menu on the seeded store with scanned labels.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Jobs 16-18, 20-23, 25 and 28: the inventories, the daily journal and the registers, driven from the
+// The inventories, the daily journal and the registers, driven from the
 // timber main menu on the seeded store with scanned labels.
 using System;
 using System.Linq;
