@@ -1,6 +1,0 @@
-namespace DalvaTix.AppForestry.Systems.Printer
-{
-    partial class wfPrinterManager
-    {
-    }
-}
