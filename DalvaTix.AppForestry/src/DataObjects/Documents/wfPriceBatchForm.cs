@@ -63,8 +63,7 @@ public partial class wfPriceBatchForm : wfBaseForm
 			}
 		}
 		int rowIndex = 1;
-		BatchPrice[] result = Result;
-		foreach (BatchPrice bp in result)
+		foreach (BatchPrice bp in Result)
 		{
 			groupGridPanel.Rows.Add(new GridLinePosition(50.0, GridLineValueType.Absolute, true));
 			UILabel uiLabel = new UILabel();
@@ -79,28 +78,28 @@ public partial class wfPriceBatchForm : wfBaseForm
 			uiLabel2.Text = bp.Quantity.ToString();
 			uiLabel2.TextAlignment = Resco.Drawing.Alignment.MiddleRight;
 			groupGridPanel.Children.Add(uiLabel2, 1, rowIndex);
-			wfUITextBox wfUITextBox = new wfUITextBox();
-			wfUITextBox.BackColor = Color.Black;
-			wfUITextBox.CaretColor = Color.White;
-			wfUITextBox.Font = new Font("Tahoma", 10f, FontStyle.Bold);
-			wfUITextBox.ForeColor = Color.White;
-			wfUITextBox.IsNumeric = true;
-			wfUITextBox.Layout = new ElementLayout(HAlignment.Center, VAlignment.Center, 0, 0, 0, 0, 58, 25);
-			wfUITextBox.NumScale = 2;
-			wfUITextBox.Click += tbPrice_Click;
-			wfUITextBox.Text = bp.Price.ToString();
-			wfUITextBox.TextAlignment = Resco.Drawing.Alignment.MiddleLeft;
-			wfUITextBox.DataContext = bp;
-			wfUITextBox.DataBindings.Add(new ElementBinding("Text", "Price", DataSourceUpdateMode.OnPropertyChanged, false));
-			groupGridPanel.Children.Add(wfUITextBox, 2, rowIndex++);
+			wfUITextBox priceBox = new wfUITextBox();
+			priceBox.BackColor = Color.Black;
+			priceBox.CaretColor = Color.White;
+			priceBox.Font = new Font("Tahoma", 10f, FontStyle.Bold);
+			priceBox.ForeColor = Color.White;
+			priceBox.IsNumeric = true;
+			priceBox.Layout = new ElementLayout(HAlignment.Center, VAlignment.Center, 0, 0, 0, 0, 58, 25);
+			priceBox.NumScale = 2;
+			priceBox.Click += tbPrice_Click;
+			priceBox.Text = bp.Price.ToString();
+			priceBox.TextAlignment = Resco.Drawing.Alignment.MiddleLeft;
+			priceBox.DataContext = bp;
+			priceBox.DataBindings.Add(new ElementBinding("Text", "Price", DataSourceUpdateMode.OnPropertyChanged, false));
+			groupGridPanel.Children.Add(priceBox, 2, rowIndex++);
 		}
 	}
 
 	private void tbPrice_Click(object sender, UIMouseEventArgs e)
 	{
-		wfUITextBox obj = (wfUITextBox)sender;
-		obj.SelectionStart = 0;
-		obj.SelectionLength = obj.Text.Length;
+		wfUITextBox textBox = (wfUITextBox)sender;
+		textBox.SelectionStart = 0;
+		textBox.SelectionLength = textBox.Text.Length;
 	}
 
 	private void tbPrice_KeyDown(object sender, KeyEventArgs e)
@@ -124,27 +123,26 @@ public partial class wfPriceBatchForm : wfBaseForm
 
 	private void btnOK_Click(object sender, UIMouseEventArgs e)
 	{
-		bool flag = false;
-		BatchPrice[] result = Result;
-		foreach (BatchPrice batchPrice in result)
+		bool invalidPrice = false;
+		foreach (BatchPrice batchPrice in Result)
 		{
-			decimal num = 0m;
+			decimal price = 0m;
 			try
 			{
-				num = decimal.Parse(batchPrice.Price);
+				price = decimal.Parse(batchPrice.Price);
 			}
 			catch
 			{
-				flag = true;
+				invalidPrice = true;
 			}
-			flag = flag || num <= 0m;
-			if (flag)
+			invalidPrice = invalidPrice || price <= 0m;
+			if (invalidPrice)
 			{
 				MessageBoxEx.Show("Не у всіх рядках документа вказано ціну!");
 				break;
 			}
 		}
-		if (!flag)
+		if (!invalidPrice)
 		{
 			Close(DialogResult.OK);
 		}

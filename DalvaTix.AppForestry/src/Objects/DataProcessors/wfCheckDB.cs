@@ -112,7 +112,7 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
 			this.ClientSize = new Size(240, 294);
 			this.Controls.Add(this.uiElementPanelControl1);
 			this.Name = "wfRestoreDB";
-			this.Activated += new EventHandler(this.wfRestoreDB_Activated);
+			this.Activated += new EventHandler(this.wfCheckDB_Activated);
 			this.uiElementPanelControl1.ResumeElementLayout(false);
 			this.ResumeLayout(false);
 		}
@@ -350,7 +350,7 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
 			Invoke(closeDelegate);
 		}
 
-		private void wfRestoreDB_Activated(object sender, EventArgs e)
+		private void wfCheckDB_Activated(object sender, EventArgs e)
 		{
 			// Activated fires again each time the form regains focus. A Thread can be started only
 			// once, so later activations must return here.
