@@ -718,11 +718,11 @@ namespace DecodeApi.net
                 switch (m.Msg)
                 {
                     case WM_DECODE_DONE:
-                        _scanclass.err = ((IntPtr)(m.LParam)).ToInt32();
+                        _scanclass.err = m.LParam.ToInt32();
                         _scanclass.CallScanMsgEventHandle();
                         break;
                     case WM_IMAGE:
-                        _scanclass.err = ((IntPtr)(m.LParam)).ToInt32();
+                        _scanclass.err = m.LParam.ToInt32();
                         _scanclass.CallImageMsgEventHandle();
                         break;
                 }
@@ -770,9 +770,8 @@ namespace DecodeApi.net
                     scanMsgWnd.Dispose();
                 }
             }
-            catch (Exception e1)
+            catch (Exception)
             {
-                string msg = e1.Message;
             }
             // Created unconditionally, so the window exists even when the library fails to
             // initialize.
@@ -783,13 +782,13 @@ namespace DecodeApi.net
                 uint moduleType;
                 aDecodeGetModuleType(&moduleType);
                 // Module type 0 skips both configuration calls, leaving result delivery unset.
-                if (moduleType != 0)
+                if (moduleType != (uint)MODULE_TYPE.DCD_MODULE_TYPE_NONE)
                 {
                     // Pointing the library at this window's handle is what routes WM_DECODE_DONE
                     // and WM_IMAGE into CScanMsgWnd. Result type 0 is then selected, the same
                     // setting Close later switches to 2.
                     aDecodeSetResultTarget(scanMsgWnd.Hwnd);
-                    aDecodeSetResultType(0);
+                    aDecodeSetResultType((uint)RESULTTYPE.DCD_RESULT_USERMSG);
                 }
             }
             else
@@ -815,7 +814,7 @@ namespace DecodeApi.net
         /// </summary>
         public void Close()
         {
-            aDecodeSetResultType(2);
+            aDecodeSetResultType((uint)RESULTTYPE.DCD_RESULT_COPYPASTE);
             DecodeApiDeinit();
             DisposeMsgWnd();
         }
@@ -1007,7 +1006,7 @@ namespace DecodeApi.net
         public unsafe uint aDecodeSetResultTarget(IntPtr hResultTarget)
         {
             return DecodeApiSet(DECODEAPI_CONFIG_RESULT_TARGET, (IntPtr)0,
-                0, (uint)((IntPtr)(hResultTarget)).ToInt32());
+                0, (uint)hResultTarget.ToInt32());
         }
 
         /// <summary>
@@ -1070,7 +1069,7 @@ namespace DecodeApi.net
         /// </summary>
         public unsafe uint aDecodeGetResult(IntPtr pDecodeResult )
         {
-            return DecodeApiGet(DECODEAPI_CONFIG_RESULT, (IntPtr)pDecodeResult,
+            return DecodeApiGet(DECODEAPI_CONFIG_RESULT, pDecodeResult,
 			    (uint)Marshal.SizeOf(typeof(DECODE_RESULT)), 0, null);
         }
 
@@ -1371,12 +1370,12 @@ namespace DecodeApi.net
             // constructor.
             aDecodeGetModuleType(&moduleType);
 
-            if (moduleType == 8)
+            if (moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_SE4500)
             {
                 // The loop stops on the 0 sentinel rather than on the array Length, so every table
                 // must end with DCD_SYM_NIL. Without it the index runs past the array and throws
                 // IndexOutOfRangeException.
-                for (i = 0; Se4500Sym[i] != 0; i++)
+                for (i = 0; Se4500Sym[i] != (uint)BAR_TYPE.DCD_SYM_NIL; i++)
                 {
                     if (0 == aDecodeSymSetEnable(Se4500Sym[i], enable))
                     {
@@ -1385,9 +1384,9 @@ namespace DecodeApi.net
                     }
                 }
             }
-            else if (moduleType == 7)
+            else if (moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_SE955)
             {
-                for (i = 0; Se955Sym[i] != 0; i++)
+                for (i = 0; Se955Sym[i] != (uint)BAR_TYPE.DCD_SYM_NIL; i++)
                 {
                     if (0 == aDecodeSymSetEnable(Se955Sym[i], enable))
                     {
@@ -1396,9 +1395,9 @@ namespace DecodeApi.net
                     }
                 }
             }
-			else if (moduleType == 9)
+			else if (moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_SE655)
 			{
-				for(i=0; Se655Sym[i] !=0 ; i++)
+				for(i=0; Se655Sym[i] != (uint)BAR_TYPE.DCD_SYM_NIL ; i++)
 				{
 					if (0 == aDecodeSymSetEnable(Se655Sym[i], enable))
 					{
@@ -1409,11 +1408,11 @@ namespace DecodeApi.net
 				}
 			}
 
-			else if (moduleType == 5 || moduleType == 4)
+			else if (moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_IT5300 || moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_IT5100)
 			{			
 			
 				
-				for(i=0; It5x00Sym[i] !=0 ; i++)
+				for(i=0; It5x00Sym[i] != (uint)BAR_TYPE.DCD_SYM_NIL ; i++)
 				{
 					if (0 == aDecodeSymSetEnable(It5x00Sym[i], enable))
 					{
@@ -1424,9 +1423,9 @@ namespace DecodeApi.net
 				}
 
 			}
-			else if(moduleType == 10)
+			else if(moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_N4313)
 			{
-				for(i=0; N4313Sym[i] !=0 ; i++)
+				for(i=0; N4313Sym[i] != (uint)BAR_TYPE.DCD_SYM_NIL ; i++)
 				{
 					if (0 == aDecodeSymSetEnable(N4313Sym[i], enable))
 					{
@@ -1437,10 +1436,10 @@ namespace DecodeApi.net
 			}
 			
 
-			else if(moduleType == 12 || moduleType == 11 )
+			else if(moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_N5603 || moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_N5600 )
 			{
 
-				for(i=0; N560xSym[i] !=0 ; i++)
+				for(i=0; N560xSym[i] != (uint)BAR_TYPE.DCD_SYM_NIL ; i++)
 				{
 					if (0 == aDecodeSymSetEnable(N560xSym[i], enable))
 					{
@@ -1451,9 +1450,9 @@ namespace DecodeApi.net
 			}
 
 			
-           else if (moduleType == 13)
+           else if (moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_UE966)
             {
-                for (i = 0; Ue966Sym[i] != 0; i++)
+                for (i = 0; Ue966Sym[i] != (uint)BAR_TYPE.DCD_SYM_NIL; i++)
                 {
                     if (0 == aDecodeSymSetEnable(Ue966Sym[i], enable))
                     {
@@ -1463,9 +1462,9 @@ namespace DecodeApi.net
                 }
             }
 
-            else if (moduleType == 14)
+            else if (moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_SE965)
             {
-                for (i = 0; Se965Sym[i] != 0; i++)
+                for (i = 0; Se965Sym[i] != (uint)BAR_TYPE.DCD_SYM_NIL; i++)
                 {
                     if (0 == aDecodeSymSetEnable(Se965Sym[i], enable))
                     {
@@ -1474,9 +1473,9 @@ namespace DecodeApi.net
                     }
                 }
             }
-			else if (moduleType == 15)
+			else if (moduleType == (uint)MODULE_TYPE.DCD_MODULE_TYPE_EX25)
 	        {
-		        for(i=0; Ex25Sym[i] !=0 ; i++)
+		        for(i=0; Ex25Sym[i] != (uint)BAR_TYPE.DCD_SYM_NIL ; i++)
 		        {
 			        if (0 == aDecodeSymSetEnable(Ex25Sym[i], enable))
 			        {

@@ -27,18 +27,17 @@ namespace DalvaTix.AppForestry.Appraiser
         /// </summary>
         public aprLabelRegistry()
         {
-            int num;
-            this._year_of_use = num = -1;
-            this._appraising_year = num = num;
-            this._cut_type_id = num = num;
-            this._pda_id = num = num;
-            this._subdivision_id = num = num;
-            this._field_id = num = num;
-            this._height_class_id = num = num;
-            this._breed_id = num = num;
-            base.id = num = num;
+            this._year_of_use = -1;
+            this._appraising_year = -1;
+            this._cut_type_id = -1;
+            this._pda_id = -1;
+            this._subdivision_id = -1;
+            this._field_id = -1;
+            this._height_class_id = -1;
+            this._breed_id = -1;
+            base.id = -1;
             this._quality = aprQuality.FireWood;
-            this._diameter = (decimal) 0M;
+            this._diameter = 0M;
             base.name = "";
         }
 

@@ -57,7 +57,7 @@ namespace DalvaTix.AppForestry.Objects.DataProcessors
                 freeList = wfSystem.myPDA.free_labels.Where(fl => fl.label_type == wfLabelType.Tree);
             }
             else
-                freeList = wfSystem.myPDA.free_labels.Where(fl => (int)fl.label_type == 0 || fl.label_type == wfLabelType.Dissoluble);
+                freeList = wfSystem.myPDA.free_labels.Where(fl => fl.label_type == wfLabelType.Classic || fl.label_type == wfLabelType.Dissoluble);
 
             ProgressForm.ShowDialog(progress =>
                 {
