@@ -213,18 +213,18 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         /// </summary>
         /// <param name="label_id"></param>
         /// <returns></returns>
-        public static wfLabelRegistry FindLabel(long label_id, out bool flag)
+        public static wfLabelRegistry FindLabel(long label_id, out bool fetchRequested)
         {
-            flag = false;
+            fetchRequested = false;
             // An existing tag with no movement records counts as missing, so the user is asked to
             // fetch it as well.
             wfLabelRegistry result = wfSqlManager.DataStore.Select<wfLabelRegistry>(label_id);
             if (result == null  || result.labels.Length == 0)
             {
-                // flag reports only whether the user agreed to the remote fetch. It does not
+                // fetchRequested reports only whether the user agreed to the remote fetch. It does not
                 // report whether the fetch succeeded, and result can still be null.
-                flag = MessageBoxEx.ShowYesCancel("В базi даних КПК вiдсутнi облiковi данi.\n\nЗавантажити через GSM зв'язок?", true, new string[] { "Так", "Нi" });
-                if (flag)
+                fetchRequested = MessageBoxEx.ShowYesCancel("В базi даних КПК вiдсутнi облiковi данi.\n\nЗавантажити через GSM зв'язок?", true, new string[] { "Так", "Нi" });
+                if (fetchRequested)
                 {
                     wfExchange.DoExchange(label_id);
                     // Re-reads the tag after the exchange, because the exchange writes to the

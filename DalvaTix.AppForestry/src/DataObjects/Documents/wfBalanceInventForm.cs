@@ -473,13 +473,13 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 			bool isNew = false;
 			if(label == null)
 			{
-				bool found = false;
-				var db_label = wfLabelRegistry.FindLabel(labelId, out found);
+				bool fetchRequested = false;
+				var db_label = wfLabelRegistry.FindLabel(labelId, out fetchRequested);
 				if(db_label == null || db_label.labels.Length == 0)
 				{
-					// A missing tag is reported only when found is set. Otherwise it returns
+					// A missing tag is reported only when fetchRequested is set. Otherwise it returns
 					// silently.
-					if(found) MessageBoxEx.Show("Бирку за № "+labelId.ToString("D9")+" не знайдено в базi даних КПК");
+					if(fetchRequested) MessageBoxEx.Show("Бирку за № "+labelId.ToString("D9")+" не знайдено в базi даних КПК");
 					return;	
 				}
 				

@@ -830,13 +830,13 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 docRow = _theDoc.nomenclature.FirstOrDefault(n => n.parent_label == labelId);
                 if (docRow == null)
                 {
-                    // If nothing is found, the message appears only when isExists is set.
+                    // If nothing is found, the message appears only when fetchRequested is set.
                     // Otherwise the scan is dropped silently.
-                    var lr = wfLabelRegistry.FindLabel(labelId, out var isExists);
+                    var lr = wfLabelRegistry.FindLabel(labelId, out var fetchRequested);
 
                     if (lr == null || lr.labels.Length == 0)
                     {
-                        if (isExists)
+                        if (fetchRequested)
                             MessageBoxEx.Show($"Бирку за № {labelId:D9} не знайдено в базi даних КПК");
                         return;
                     }

@@ -647,19 +647,19 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
         private void ProcessLabel(long labelId)
         {
-            bool labelAllowed;
+            bool fetchRequested;
 
             // Ищем сначала по номенклатуре
 
             var nome = _theDoc.nomenclature.FirstOrDefault(n => n.number == labelId);
             if (nome == null)
             {
-                wfLabelRegistry labelBD = wfLabelRegistry.FindLabel(labelId, out labelAllowed);
+                wfLabelRegistry labelBD = wfLabelRegistry.FindLabel(labelId, out fetchRequested);
                 if (labelBD == null || labelBD.labels.Length == 0)
                 {
                     // With no registry record, the message is shown only when FindLabel reports
                     // the tag as allowed. Otherwise the scan is dropped without a word.
-                    if (labelAllowed)
+                    if (fetchRequested)
                     {
                         MessageBoxEx.Show(String.Format("Бирку за № {0:D9} не знайдено в базi даних КПК", labelId));
                     }

@@ -322,14 +322,14 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 				docLine = _theDoc.nomenclature.FirstOrDefault(n => n.parent_label == labelId);
 				if (docLine == null)
 				{
-					bool findInMWM;
-					var theLabels = wfLabelRegistry.FindLabel(labelId, out findInMWM);
+					bool fetchRequested;
+					var theLabels = wfLabelRegistry.FindLabel(labelId, out fetchRequested);
 					if ((theLabels == null)
 						|| (theLabels.labels.Length == 0))
 					{
-						// A label that is not found is reported only when findInMWM is true.
+						// A label that is not found is reported only when fetchRequested is true.
 						// Otherwise it is dropped without a message.
-						if (findInMWM) MessageBoxEx.Show(string.Format("Бирку за № {0:D9} не знайдено в базi даних КПК", labelId));
+						if (fetchRequested) MessageBoxEx.Show(string.Format("Бирку за № {0:D9} не знайдено в базi даних КПК", labelId));
 						return;
 					}
 					if (_theDoc.nomenclature.Any(x => x.IsBatch))

@@ -168,11 +168,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents {
 
     private void ProcessLabel(long i) {
 
-      bool moved;
-      wfLabelRegistry p = wfLabelRegistry.FindLabel(i, out moved);
+      bool fetchRequested;
+      wfLabelRegistry p = wfLabelRegistry.FindLabel(i, out fetchRequested);
       if (p == null || p.labels.Length == 0) {
-        // A message is shown only when moved is set; otherwise the scan is ignored silently.
-        if (moved) MessageBoxEx.Show("Бирку за № " + i.ToString("D9") + " не знайдено в базi даних КПК");
+        // A message is shown only when fetchRequested is set; otherwise the scan is ignored silently.
+        if (fetchRequested) MessageBoxEx.Show("Бирку за № " + i.ToString("D9") + " не знайдено в базi даних КПК");
         return;
       }
 

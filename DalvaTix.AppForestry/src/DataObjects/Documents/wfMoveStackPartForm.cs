@@ -145,8 +145,8 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 				// Production ids 59, 52 and 58 switch the panel with ChangeProduction(false);
 				// every other id passes true. The same list appears in ProcessLabel and must be
 				// kept in step with it.
-				bool flag = !((new[] { 59, 52, 58 }).Contains(nomenclature.production.id));
-				stackPanel.ChangeProduction(flag);
+				bool changeProduction = !((new[] { 59, 52, 58 }).Contains(nomenclature.production.id));
+				stackPanel.ChangeProduction(changeProduction);
 				tbPart.Text = "";
 			}
 		}
@@ -212,11 +212,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 		void ProcessLabel(long i)
 		{
 			string resultStr = "";
-			bool valid_read;
-			wfLabelRegistry master_label = wfLabelRegistry.FindLabel(i, out valid_read);
+			bool fetchRequested;
+			wfLabelRegistry master_label = wfLabelRegistry.FindLabel(i, out fetchRequested);
 			if (master_label == null || master_label.labels.Length == 0)
 			{
-				if (valid_read) MessageBoxEx.Show("Бирку за № " + i.ToString("D9")
+				if (fetchRequested) MessageBoxEx.Show("Бирку за № " + i.ToString("D9")
 				                                  + " не знайдено в базi даних КПК");
 				return;
 			}
@@ -238,8 +238,8 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 						stackPanel.SetSort(lastLabel.sort);
 						stackPanel.EnableWidth(false);
 						stackPanel.EnableSort(false);
-						var flag = !((new[] { 59, 52, 58 }).Contains(lastLabel.production.id));
-						stackPanel.ChangeProduction(flag);
+						var changeProduction = !((new[] { 59, 52, 58 }).Contains(lastLabel.production.id));
+						stackPanel.ChangeProduction(changeProduction);
 						tbPart.Focus();
 					}
 					else

@@ -964,7 +964,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 {
                     var hasAssortedParrent = (contractProductionService != null) && (parent != null) && IsStrictContract;
 
-                    var num = Guid.NewGuid();
+                    var batchRegistryId = Guid.NewGuid();
                     var data = res.batch.Select(e => e.CloneBatchItem()).ToArray();
 
                     foreach (var item in data)
@@ -982,11 +982,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                             }
                         }
 
-                        item.parent_id = num;
+                        item.parent_id = batchRegistryId;
                         wfSqlManager.DataStore.Insert(item);
                     }
 
-                    res.registry_id = num;
+                    res.registry_id = batchRegistryId;
 
                     // The row price is replaced by a volume-weighted average only when every item
                     // has a positive price. For example, 2 m3 at 100 and 3 m3 at 150 give a total

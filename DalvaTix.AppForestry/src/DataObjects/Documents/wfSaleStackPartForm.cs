@@ -305,12 +305,12 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
         private void ProcessLabel(long i)
         {
-            bool notFound;
+            bool fetchRequested;
 
-            var label = wfLabelRegistry.FindLabel(i, out notFound);
+            var label = wfLabelRegistry.FindLabel(i, out fetchRequested);
             if (label == null || label.labels.Length == 0)
             {
-                if (notFound)
+                if (fetchRequested)
                     Resco.Controls.MessageBox.MessageBoxEx.Show("Бирку за № " + i.ToString("D9") +
                                                                 " не знайдено в базi даних КПК");
                 return;

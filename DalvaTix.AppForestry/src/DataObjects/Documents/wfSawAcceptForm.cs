@@ -156,13 +156,13 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             wfAcceptNomenclature an = GetList().FirstOrDefault((n) => n.number == label_id);
             if (an == null)
             {
-                bool flag;
-                wfLabelRegistry label = wfLabelRegistry.FindLabel(label_id, out flag);
+                bool fetchRequested;
+                wfLabelRegistry label = wfLabelRegistry.FindLabel(label_id, out fetchRequested);
                 if (label == null || label.labels.Length == 0)
                 {
-                    // The message is shown only when FindLabel sets the flag; otherwise the tag is
+                    // The message is shown only when FindLabel sets fetchRequested; otherwise the tag is
                     // ignored without a notice.
-                    if (flag) MessageBoxEx.Show("Бирку за № " + label_id.ToString("D9") + " не знайдено в базi даних КПК.");
+                    if (fetchRequested) MessageBoxEx.Show("Бирку за № " + label_id.ToString("D9") + " не знайдено в базi даних КПК.");
                     return;
                 }
                 if (label.GetLastNotRemovedChild().AccountingTypeEnum == wfTypeProduction.Package)

@@ -164,9 +164,9 @@ namespace DalvaTix.AppForestry.Systems.Printer
                         string text = string.Format("{0}, Площа:{1:0.00} га.", field.name, wood_ticket_field.area);
                         // The plot name can be longer than the paper width, so its wrapped height
                         // is measured first and then used for both drawing and advancing Y.
-                        double checkHeightT16 = PrinterCe.GetTextFlowHeight(text, PW);
-                        PrinterCe.DrawTextFlow(text, 0, Y, PW, checkHeightT16);
-                        Y += checkHeightT16;
+                        double textHeight = PrinterCe.GetTextFlowHeight(text, PW);
+                        PrinterCe.DrawTextFlow(text, 0, Y, PW, textHeight);
+                        Y += textHeight;
                     }
                 }
                 Y += PrinterCe.DrawHorAlignedText("Склад: " + doc.store, 0, Y, PrintCENet.TextHorAlign.Left);

@@ -69,7 +69,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
             // Column anchors sit at quarter widths. The first and third columns are right-aligned
             // at their anchors, the second is centred and the volume is right-aligned at the full
             // width.
-            double H, y11 = PW / 4;
+            double H, x1 = PW / 4;
             double x2 = PW / 2;
             double x3 = 3 * PW / 4;
             double x5 = PW;
@@ -98,7 +98,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
                 Y = Y + PrinterCe.DrawHorAlignedText("(довжина, L)", PW, Y, TextHorAlign.Text_Right);
 
                 PrinterCe.FontBold = true; PrinterCe.FontSize = 9;
-                PrinterCe.DrawHorAlignedText(useDiameterGroups ? "Група" : "Діаметр,", y11, Y, TextHorAlign.Text_Right);
+                PrinterCe.DrawHorAlignedText(useDiameterGroups ? "Група" : "Діаметр,", x1, Y, TextHorAlign.Text_Right);
                 PrinterCe.DrawHorAlignedText("Кл.Як.", x2, Y, TextHorAlign.Text_Center);
                 PrinterCe.DrawHorAlignedText("К-сть,", x3, Y, TextHorAlign.Text_Right);
                 // The cubic superscript is faked. "V, м" is right-aligned so that it ends one "3"
@@ -109,7 +109,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
                 PrinterCe.DrawText("3", x5 - W, Y);
                 PrinterCe.FontSize = 9;
 
-                Y = Y + H; PrinterCe.DrawHorAlignedText(useDiameterGroups ? "діаметрів" : "см", y11, Y, TextHorAlign.Text_Right);
+                Y = Y + H; PrinterCe.DrawHorAlignedText(useDiameterGroups ? "діаметрів" : "см", x1, Y, TextHorAlign.Text_Right);
                 Y = Y + PrinterCe.DrawHorAlignedText("шт.", x3, Y, TextHorAlign.Text_Right);
 
                 PrinterCe.FontBold = false; PrinterCe.FontSize = 9;
@@ -121,7 +121,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
 
                 foreach (var v in src)
                 {
-                    PrinterCe.DrawHorAlignedText(v.d_name, y11, Y, TextHorAlign.Text_Right);
+                    PrinterCe.DrawHorAlignedText(v.d_name, x1, Y, TextHorAlign.Text_Right);
                     PrinterCe.DrawHorAlignedText(v.sort_name, x2, Y, TextHorAlign.Text_Center);
                     PrinterCe.DrawHorAlignedText(v.count.ToString(System.Globalization.CultureInfo.InvariantCulture), x3, Y, TextHorAlign.Text_Right);
                     Y = Y + PrinterCe.DrawHorAlignedText(v.volume.ToString("0.0000"), x5, Y, TextHorAlign.Text_Right);
@@ -166,7 +166,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
             }
 
             PrinterCe.FontLineHeightKoef = 0.8;
-            double y11 = PW / 4;
+            double x1 = PW / 4;
             double x2 = PW / 2;
             double x3 = 3 * PW / 4;
             double x5 = PW;
@@ -194,7 +194,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
                 Y = Y + PrinterCe.DrawHorAlignedText("(довжина, L)", PW, Y, TextHorAlign.Text_Right);
 
                 PrinterCe.FontBold = true; PrinterCe.FontSize = 9;
-                PrinterCe.DrawHorAlignedText("Діаметр", y11, Y, TextHorAlign.Text_Center);
+                PrinterCe.DrawHorAlignedText("Діаметр", x1, Y, TextHorAlign.Text_Center);
                 PrinterCe.DrawHorAlignedText("Кл.Як.", x2, Y, TextHorAlign.Text_Center);
                 PrinterCe.DrawHorAlignedText("К-сть,", x3, Y, TextHorAlign.Text_Right);
                 double W = PrinterCe.GetTextWidth("3");
@@ -203,7 +203,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
                 PrinterCe.DrawText("3", x5 - W, Y);
                 PrinterCe.FontSize = 9;
 
-                Y = Y + H; PrinterCe.DrawHorAlignedText("см", y11, Y, TextHorAlign.Text_Center);
+                Y = Y + H; PrinterCe.DrawHorAlignedText("см", x1, Y, TextHorAlign.Text_Center);
                 Y = Y + PrinterCe.DrawHorAlignedText("шт.", x3, Y, TextHorAlign.Text_Right);
 
                 PrinterCe.FontBold = false; PrinterCe.FontSize = 9;
@@ -213,7 +213,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
                     // The quality class belongs to the item, so every batch line of that item
                     // repeats the same value, with "-" when it is absent.
                     String sort = v.sort != null ? v.sort.name : "-";
-                    PrinterCe.DrawHorAlignedText(b.Diameter.ToString("0"), y11, Y, TextHorAlign.Text_Center);
+                    PrinterCe.DrawHorAlignedText(b.Diameter.ToString("0"), x1, Y, TextHorAlign.Text_Center);
                     PrinterCe.DrawHorAlignedText(sort, x2, Y, TextHorAlign.Text_Center);
                     PrinterCe.DrawHorAlignedText(b.Quantity.ToString(), x3, Y, TextHorAlign.Text_Right);
                     Y = Y + PrinterCe.DrawHorAlignedText(b.TotalVolume.ToString("0.0000"), x5, Y, TextHorAlign.Text_Right);

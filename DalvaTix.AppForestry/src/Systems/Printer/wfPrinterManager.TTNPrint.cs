@@ -230,13 +230,13 @@ ttn.car_weight_brutto.ToString()};
                     }
                     // The strings go into fixed form wording. Units are metres for size and tonnes
                     // for weight, as printed.
-                    string dy4 = string.Format("довжина {0} м, ширина {1} м, висота {2} м", dims[0],
+                    string dimsText = string.Format("довжина {0} м, ширина {1} м, висота {2} м", dims[0],
                     dims[1], dims[2]);
-                    dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, dy4, 0);
-                    dy4 = string.Format(
+                    dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, dimsText, 0);
+                    dimsText = string.Format(
                     "Загальна вага транспортного засобу {0} т, у тому числі з вантажем {1} т., маса брутто {2} т.",
                     dims[3], dims[4], dims[5]);
-                    dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, dy4, 0);
+                    dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, dimsText, 0);
                     // The whole trailer block is printed only when a trailer registration number
                     // exists. Trailer brand, model and type are never shown without it.
                     if (!string.IsNullOrEmpty(ttn.trailer_number))
@@ -267,13 +267,13 @@ ttn.car_weight_brutto.ToString()};
                         {
                             if (string.IsNullOrEmpty(dims[j])) dims[j] = "_";
                         }
-                        dy4 = string.Format("довжина {0} м, ширина {1} м, висота {2} м", dims[0],
+                        dimsText = string.Format("довжина {0} м, ширина {1} м, висота {2} м", dims[0],
                             dims[1], dims[2]);
-                        dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, dy4, 0);
-                        dy4 = string.Format(
+                        dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, dimsText, 0);
+                        dimsText = string.Format(
                             "Загальна вага причепа/напівпричепа {0} т, у тому числі з вантажем {1} т., маса брутто {2} т.",
                             dims[3], dims[4], dims[5]);
-                        dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, dy4, 0);
+                        dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, dimsText, 0);
                     }
                     
                     wfPrinterManager.PrinterCe.DrawLine(0, dy, wfPrinterManager.PW, dy);
@@ -285,8 +285,8 @@ ttn.car_weight_brutto.ToString()};
                     TextHorAlign.Left);
                     // The loading point is the full name of the document's subdivision. It is
                     // reused unchanged in the annex.
-                    string dy3 = doc.subdivision.full_name;
-                    dy += wfPrinterManager.PrinterCe.DrawHorAlignedText(dy3, wfPrinterManager.PW / 2, dy,
+                    string loadingPoint = doc.subdivision.full_name;
+                    dy += wfPrinterManager.PrinterCe.DrawHorAlignedText(loadingPoint, wfPrinterManager.PW / 2, dy,
                     TextHorAlign.Center);
                     wfPrinterManager.PrinterCe.FontSize = 7;
                     wfPrinterManager.PrinterCe.FontBold = false;
@@ -364,7 +364,7 @@ ttn.car_weight_brutto.ToString()};
                     .ToArray();
 
                     List<wfWoodTicket> tickets = labels.Select(l => l.wood_ticket).Where(t => t != null).Distinct().ToList();
-                    var ccc = cutTypes.Aggregate("Вид рубки: ", (a, c) => a + c.name + ", ");
+                    var cutTypeList = cutTypes.Aggregate("Вид рубки: ", (a, c) => a + c.name + ", ");
                     // Only tickets not marked closed are listed by number.
                     string[] docNums = tickets.Where(l=>l.closed==false).Select(t => t.docnum).ToArray();
                     
@@ -373,7 +373,7 @@ ttn.car_weight_brutto.ToString()};
                     dy, TextHorAlign.Left);
                     // This trims the trailing ", " from the cut-type list. With no cut types it
                     // prints just "Вид рубки".
-                    dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, ccc.Substring(0, ccc.Length - 2), 0);
+                    dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW, cutTypeList.Substring(0, cutTypeList.Length - 2), 0);
                     wfPrinterManager.PrinterCe.FontBold = true;
                     // Пункт разгрузки
                     dy += wfPrinterManager.PrinterCe.DrawHorAlignedText("Пункт розвантаження:", 0, dy,
@@ -403,7 +403,7 @@ ttn.car_weight_brutto.ToString()};
                     dy += wfPrinterManager.PrinterCe.DrawHorAlignedText(
                     "Код за ЄДРПОУ/РНОКПП/паспорт:" +
                     ttn.cargo_recipient_okpo, 0, dy, TextHorAlign.Left);
-                    string dy2;
+                    string lineText;
                     string conditions;
                     // The store type sets the printed shipment condition. Forest and trill count
                     // as the upper depot, and unknown types print an empty value.
@@ -440,61 +440,61 @@ ttn.car_weight_brutto.ToString()};
                     wfPrinterManager.PrinterCe.FontBold = false;
                     // This collects the net sum (without VAT) through the ref parameter as each
                     // cargo table is drawn. Whip rows add nothing to it.
-                    decimal dy5 = 0;
-                    wfPrinterManager.DrawAssortmentSale(noms, curName, true, ref dy, ref dy5);
-                    wfPrinterManager.DrawStackSale(noms, curName, ref dy, ref dy5);
-                    wfPrinterManager.DrawBatchSale(noms, curName, true, ref dy, ref dy5);
+                    decimal netSum = 0;
+                    wfPrinterManager.DrawAssortmentSale(noms, curName, true, ref dy, ref netSum);
+                    wfPrinterManager.DrawStackSale(noms, curName, ref dy, ref netSum);
+                    wfPrinterManager.DrawBatchSale(noms, curName, true, ref dy, ref netSum);
                     wfPrinterManager.DrawWhip(noms, false, ref dy);
                     wfPrinterManager.PrinterCe.FontSize = 11;
                     wfPrinterManager.PrinterCe.FontBold = true;
-                    dy2 = string.Format("Всього відпущено: {0} шт., V: {1:0.0000} м", noms.Length,
+                    lineText = string.Format("Всього відпущено: {0} шт., V: {1:0.0000} м", noms.Length,
                     noms.Sum(n => n.factvolumem));
                     // The width of the total line positions a small "3" right after "м" as a
                     // cubic-metre superscript. The line height is measured before the font is
                     // shrunk.
-                    double dy6 = wfPrinterManager.PrinterCe.GetTextWidth(dy2);
-                    double dy7 = wfPrinterManager.PrinterCe.DrawHorAlignedText(dy2, 0, dy, TextHorAlign.Left);
+                    double superscriptX = wfPrinterManager.PrinterCe.GetTextWidth(lineText);
+                    double lineHeight = wfPrinterManager.PrinterCe.DrawHorAlignedText(lineText, 0, dy, TextHorAlign.Left);
                     wfPrinterManager.PrinterCe.FontSize = 7;
-                    wfPrinterManager.PrinterCe.DrawText("3", dy6, dy);
-                    dy += dy7;
+                    wfPrinterManager.PrinterCe.DrawText("3", superscriptX, dy);
+                    dy += lineHeight;
                     wfPrinterManager.PrinterCe.FontSize = 9;
                     if (doc as wfSale != null)
                     {
                         // pdv is a percentage. For example, sum 1000.00 at 20 gives VAT 200.00 and
                         // a total of 1200.00. VAT is rounded to 2 places before it is added.
-                        decimal dy8 = doc is wfSale ? (decimal)((wfSale)doc).pdv / 100 : 0;
-                        decimal dy9 = wfMath.Round(dy5 * dy8, 2);
-                        decimal dy10 = dy5 + dy9;
+                        decimal vatRate = doc is wfSale ? (decimal)((wfSale)doc).pdv / 100 : 0;
+                        decimal vatAmount = wfMath.Round(netSum * vatRate, 2);
+                        decimal totalWithVat = netSum + vatAmount;
                         dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW,
                         string.Format("на суму: {0:0.00} {3} (без пдв), ПДВ {1:0.00} {3}, разом {2:0.00} {3}",
-                        dy5, dy9, dy10, curName), 0);
+                        netSum, vatAmount, totalWithVat, curName), 0);
                         // Currency ids 2, 3 and 4 pick the word forms for the amount in words.
                         // Every other id uses hryvnia. The last flag is true for the foreign
                         // currencies and false for hryvnia.
                         switch (((wfSale)doc).currency_id)
                         {
                             case 2:
-                                dy2 = Extension.CurPhrase(dy10, "долар", "долари", "доларів", "цент", "цента",
+                                lineText = Extension.CurPhrase(totalWithVat, "долар", "долари", "доларів", "цент", "цента",
                                 "центів", true);
                                 break;
                             case 3:
-                                dy2 = Extension.CurPhrase(dy10, "євро", "євро", "євро", "цент", "цента",
+                                lineText = Extension.CurPhrase(totalWithVat, "євро", "євро", "євро", "цент", "цента",
                                 "центів", true);
                                 break;
                             case 4:
-                                dy2 = Extension.CurPhrase(dy10, "рубль", "рубля", "рублів", "копейка", "копейки",
+                                lineText = Extension.CurPhrase(totalWithVat, "рубль", "рубля", "рублів", "копейка", "копейки",
                                 "копеек", true);
                                 break;
                             default:
-                                dy2 = Extension.CurPhrase(dy10, "гривня", "гривні", "гривень", "копійка",
+                                lineText = Extension.CurPhrase(totalWithVat, "гривня", "гривні", "гривень", "копійка",
                                 "копійки", "копійок", false);
                                 break;
                         }
                         // The " з ПДВ" suffix is left off only for export contracts. A sale with
                         // no contract gets the suffix.
-                        if (((wfSale)doc).contract == null || !(((wfSale)doc).contract.type == wfTypeContract.ExportContract)) dy2 += " з ПДВ";
+                        if (((wfSale)doc).contract == null || !(((wfSale)doc).contract.type == wfTypeContract.ExportContract)) lineText += " з ПДВ";
                         dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW,
-                        dy2, 0);
+                        lineText, 0);
                         wfPrinterManager.PrinterCe.FontSize = 7;
                         wfPrinterManager.PrinterCe.FontBold = false;
                         dy += wfPrinterManager.PrinterCe.DrawHorAlignedText("(сума словами)",
@@ -507,12 +507,12 @@ ttn.car_weight_brutto.ToString()};
                     wfPrinterManager.PrinterCe.DrawLine(0, dy, wfPrinterManager.PW, dy);
                     dy += .5;
                     wfPrinterManager.PrinterCe.DrawLine(0, dy, wfPrinterManager.PW, dy);
-                    wfPerson dy11 = doc.person;
+                    wfPerson releasedBy = doc.person;
                     // The document's person is used when set. Otherwise the current user's name
                     // and position are used.
                     wfPrinterManager.DrawPersonNew("Деревину відпустив",
-                    dy11 != null ? dy11.name : wfPrinterManager.userName,
-                    dy11 != null ? dy11.position : wfPrinterManager.userPosition, ref dy);
+                    releasedBy != null ? releasedBy.name : wfPrinterManager.userName,
+                    releasedBy != null ? releasedBy.position : wfPrinterManager.userPosition, ref dy);
                     dy += 2;
                     // The accepting party defaults to the driver, with the position "Водій".
                     wfPrinterManager.DrawPersonNew("Прийняв до перевезення",
@@ -528,8 +528,8 @@ ttn.car_weight_brutto.ToString()};
                     // A proxy date in year 2000 or earlier counts as unset, which covers a default
                     // DateTime, and prints a blank template. A number that is empty or only
                     // whitespace prints underscores.
-                    dy2 = string.Format("за дорученням від {0} року № {1}", ttn.proxy_docdate.Year > 2000 ? ttn.proxy_docdate.ToString("dd.MM.yyyy") : "___.___.20___", string.IsNullOrEmpty(ttn.proxy_docnum) || ttn.proxy_docnum.Trim() == string.Empty ? "_________" : ttn.proxy_docnum);
-                    dy += wfPrinterManager.PrinterCe.DrawHorAlignedText(dy2, 0, dy, TextHorAlign.Left);
+                    lineText = string.Format("за дорученням від {0} року № {1}", ttn.proxy_docdate.Year > 2000 ? ttn.proxy_docdate.ToString("dd.MM.yyyy") : "___.___.20___", string.IsNullOrEmpty(ttn.proxy_docnum) || ttn.proxy_docnum.Trim() == string.Empty ? "_________" : ttn.proxy_docnum);
+                    dy += wfPrinterManager.PrinterCe.DrawHorAlignedText(lineText, 0, dy, TextHorAlign.Left);
                     // Two empty ruled lines leave room for the receiver's handwritten name and
                     // signature. The captions sit under the second line.
                     dy += 10;
@@ -564,7 +564,7 @@ ttn.car_weight_brutto.ToString()};
                     wfPrinterManager.PrinterCe.FontBold = true;
                     dy += wfPrinterManager.PrinterCe.DrawHorAlignedText("Пункт завантаження:", 0, dy,
                     TextHorAlign.Left);
-                    dy += wfPrinterManager.PrinterCe.DrawHorAlignedText(dy3, wfPrinterManager.PW / 2, dy,
+                    dy += wfPrinterManager.PrinterCe.DrawHorAlignedText(loadingPoint, wfPrinterManager.PW / 2, dy,
                     TextHorAlign.Center);
                     wfPrinterManager.PrinterCe.FontSize = 7;
                     wfPrinterManager.PrinterCe.FontBold = false;
@@ -594,9 +594,9 @@ ttn.car_weight_brutto.ToString()};
                     wfPrinterManager.PrinterCe.FontBold = true;
                     // The cut-type line is rebuilt the same way as above and trimmed of its
                     // trailing ", ".
-                    dy2 = cutTypes.Aggregate("Вид рубки: ", (a, c) => a + c.name + ", ");
+                    lineText = cutTypes.Aggregate("Вид рубки: ", (a, c) => a + c.name + ", ");
                     dy += wfPrinterManager.DrawTextFlow(dy, TextHorAlign.Left, wfPrinterManager.PW,
-                    dy2.Substring(0, dy2.Length - 2), 0);
+                    lineText.Substring(0, lineText.Length - 2), 0);
                     dy += wfPrinterManager.PrinterCe.DrawHorAlignedText("Умови відвантаження: " + conditions, 0, dy,
                         TextHorAlign.Left);
                     wfPrinterManager.PrinterCe.DrawLine(0, dy, wfPrinterManager.PW, dy);
@@ -615,13 +615,13 @@ ttn.car_weight_brutto.ToString()};
                     wfPrinterManager.DrawStack(noms, true, ref dy);
                     wfPrinterManager.DrawWhip(noms, true, ref dy);
                     wfPrinterManager.PrinterCe.FontBold = true;
-                    dy2 = string.Format("Всього по документу: {0} шт., V: {1:0.0000} м",
+                    lineText = string.Format("Всього по документу: {0} шт., V: {1:0.0000} м",
                     noms.Length, noms.Sum(n => n.factvolumem));
-                    dy6 = wfPrinterManager.PrinterCe.GetTextWidth(dy2);
-                    dy7 = wfPrinterManager.PrinterCe.DrawHorAlignedText(dy2, 0, dy, TextHorAlign.Left);
+                    superscriptX = wfPrinterManager.PrinterCe.GetTextWidth(lineText);
+                    lineHeight = wfPrinterManager.PrinterCe.DrawHorAlignedText(lineText, 0, dy, TextHorAlign.Left);
                     wfPrinterManager.PrinterCe.FontSize = 7;
-                    wfPrinterManager.PrinterCe.DrawText("3", dy6, dy);
-                    dy += dy7;
+                    wfPrinterManager.PrinterCe.DrawText("3", superscriptX, dy);
+                    dy += lineHeight;
                     wfPrinterManager.PrinterCe.FontBold = false;
                     wfPrinterManager.PrinterCe.FontSize = 9;
                     // One tag is counted per cargo line.
