@@ -230,7 +230,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
             // The total sums every b.Quantity, matching the pieces column. For example, two items
             // holding 4 and 6 pieces print "10 шт.". The volume is each item's volume, not the sum
             // of the printed TotalVolume values.
-            String allS = String.Format("{0} шт., V: {1:0.0000}м³", src.Sum(n => n.batch.Sum(b => b.Quantity)), src.Sum(n => n.volume));
+            String allS = String.Format("{0} шт., V: {1:0.0000}м³", src.Sum(n => n.quantity), src.Sum(n => n.volume));
             Y = Y + PrinterCe.DrawHorAlignedText(allS, PW, Y, TextHorAlign.Text_Right);
             PrinterCe.FontSize = 9; PrinterCe.FontBold = false;
             PrinterCe.FontLineHeightKoef = 1;

@@ -136,7 +136,7 @@ namespace DalvaTix.AppForestry.Systems.Printer
             double rowHeight2 = PrinterCe.DrawHorAlignedText("Разом:", 0, Y, TextHorAlign.LeftCharBound);
             // The total count sums the batch quantities, matching the rows, and the volume is
             // the items' own volume, not the sum of batch TotalVolume.
-            PrinterCe.DrawHorAlignedText(batches.Sum(i => i.batch.Sum(b => b.Quantity)).ToString() + "шт.", PW * 3 / 4, Y, TextHorAlign.Center);
+            PrinterCe.DrawHorAlignedText(batches.Sum(i => i.quantity).ToString() + "шт.", PW * 3 / 4, Y, TextHorAlign.Center);
             var t3 = String.Format("V: {0:0.0000}м", batches.Sum(i => i.volume));
             var tH3Width2 = PrinterCe.GetTextWidth("3");
             PrinterCe.DrawHorAlignedText(t3, PW - tH3Width2, Y, TextHorAlign.Center);
