@@ -196,12 +196,11 @@ namespace AppForestry.Tests
                 CuttingArea("btnBatch");
                 Batch("1100002", "4", "uiLeftList", "16", "16", "20");
                 Ui.When<wfAcceptForm>(f => Ui.Click(f, "btnOK"));
-                Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
-                Steps.Copies(1);
+                Steps.Post(1);
                 Open(new wfMainMenu());
             });
             // The printed batch's total counts its pieces.
-            var pages = Directory.GetFiles(Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print", "*.txt").Where(p => File.GetLastWriteTime(p) >= _start);
+            var pages = Directory.GetFiles(PrintTests.OutDir, "*.txt").Where(p => File.GetLastWriteTime(p) >= _start);
             Assert.Contains("3шт.", string.Join("\n", pages.Select(File.ReadAllText)));
             var doc = wfSqlManager.DataStore.Select<wfAccept>().Single();
             Assert.True(doc.closed && doc.IsBatchAccept);

@@ -194,7 +194,7 @@ namespace AppForestry.Tests
         [Fact]
         public void AnEmptySaleThatThePostingDeletesIsNeitherBackedUpNorPrinted()
         {
-            string outDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
+            string outDir = PrintTests.OutDir;
             bool card = Directory.Exists("/Storage Card");
             Directory.CreateDirectory("/Storage Card");
             Menu(() =>

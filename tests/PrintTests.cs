@@ -15,7 +15,7 @@ namespace AppForestry.Tests
 {
     public class PrintTests
     {
-        private static readonly string OutDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
+        internal static readonly string OutDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
 
         public PrintTests()
         {

@@ -140,7 +140,7 @@ namespace AppForestry.Tests
         public void TheWaybillRegisterPrintsAPostedWaybillAndShowsTheMoveItWasIssuedFor()
         {
             wfMove move = PrintTests.Move();
-            string outDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
+            string outDir = PrintTests.OutDir;
             System.IO.Directory.CreateDirectory(outDir);
             var before = System.IO.Directory.GetFiles(outDir, "*.txt");
             string shown = null;

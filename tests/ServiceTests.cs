@@ -212,7 +212,7 @@ namespace AppForestry.Tests
         [Fact]
         public void PrinterSettingsScannedAndChosenAreKeptAndTheTestPagePrints()
         {
-            string outDir = Environment.GetEnvironmentVariable("PRINT_OUT_DIR") ?? "/tmp/appforestry-print";
+            string outDir = PrintTests.OutDir;
             var before = Directory.Exists(outDir) ? Directory.GetFiles(outDir, "*.png") : new string[0];
             byte[] address = wfPrinterManager.GetPrinterAddress();
             try

@@ -67,11 +67,11 @@ namespace AppForestry.Tests
             Ui.When<wfOperation_Choice>(f => Ui.Click(f, button));
         }
 
-        /// <summary>The final step posts, no copies.</summary>
-        public static void Post()
+        /// <summary>The final step posts, no copies unless asked.</summary>
+        public static void Post(int copies = 0)
         {
             Ui.When<wfDocumentFinalForm>(f => Ui.Click(f, "btnPost"));
-            Copies(0);
+            Copies(copies);
         }
 
         /// <summary>Answers the copies prompt with a count (none where printouts are checked elsewhere).</summary>
