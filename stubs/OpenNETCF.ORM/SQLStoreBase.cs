@@ -21,6 +21,11 @@ namespace OpenNETCF.ORM
 
         public void DoneWithConnection(IDbConnection connection, bool maintenance) { }
 
+        // One transaction on the store's connection: the writes between BeginTransaction and Commit land together, or none after Rollback.
+        public void BeginTransaction() { ExecuteNonQuery("BEGIN", true); }
+        public void Commit() { ExecuteNonQuery("COMMIT", true); }
+        public void Rollback() { ExecuteNonQuery("ROLLBACK", true); }
+
         protected override void OnTypeAdded(TEntityInfo entity)
         {
             ValidateTable(Connection, entity);

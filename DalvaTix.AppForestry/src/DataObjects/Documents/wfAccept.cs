@@ -739,6 +739,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 if (err != "")
                     throw new Exception(err);
 
+                wfSqlManager.DataStore.BeginTransaction();
                 try
                 {
                     // The document date is reset to the moment of posting. The register methods
@@ -767,9 +768,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                     // If any step throws, the catch block reopens the document.
                     this.closed = true;
                     base.Save(register);
+                    wfSqlManager.DataStore.Commit();
                 }
                 catch (Exception)
                 {
+                    wfSqlManager.DataStore.Rollback();
                     this.closed = false;
                     throw;
                 }

@@ -267,6 +267,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 }
 
 
+            wfSqlManager.DataStore.BeginTransaction();
             try
             {
                 // The posting time is fixed once, and every registry child and history entry
@@ -379,13 +380,15 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                 if (person == null)
                     person_id = wfSystem.myUser.person_id;
                 // closed is set before the base save so the document is stored as posted. The
-                // catch resets it on any failure and rethrows. Registry rows already inserted
-                // above are not undone here.
+                // catch rolls back the registry rows inserted above, resets it on any failure and
+                // rethrows.
                 closed = true;
                 base.Save(register);
+                wfSqlManager.DataStore.Commit();
             }
             catch
             {
+                wfSqlManager.DataStore.Rollback();
                 closed = false;
                 throw;
             }

@@ -247,9 +247,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                         if (wfSqlManager.DataStore.Select<wfLabelRegistry>(n.parent_label) == null) throw new Exception("Неможливо провести перемiщення частинами - не знайдено бирку за № " + n.parent_label + ", вiд якої вiдокремлюється бирка за № " + n.number);
                     }
                 }
-                // If posting fails, the closed flags are reset so the document can be posted
-                // again. Rows already written to the registry before the failure are not rolled
-                // back here.
+                // If posting fails, the rows written in the transaction are rolled back and the
+                // closed flags are reset, so the document can be posted again.
+                wfSqlManager.DataStore.BeginTransaction();
                 try
                 {
                     // One timestamp is shared by the document, the waybill, the history rows and
@@ -354,9 +354,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                     closed = true;
                     base.Save();
                     wfExchange.Register(this);
+                    wfSqlManager.DataStore.Commit();
                 }
                 catch (Exception exc)
                 {
+                    wfSqlManager.DataStore.Rollback();
                     closed = false;
                     ttn.closed = false;
                     throw exc;

@@ -244,9 +244,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 					}
 				}
 
-				// If any step below throws, both the document and the waybill are marked open
-				// again before rethrowing. Rows already written to the store are not rolled back
-				// here.
+				// If any step below throws, the rows written in the transaction are rolled back
+				// and both the document and the waybill are marked open again before rethrowing.
+				wfSqlManager.DataStore.BeginTransaction();
 				try
 				{
 					// The posting time replaces the document date. GetBarcodeData later matches
@@ -356,9 +356,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 					closed = true;
 					base.Save();
 					wfExchange.Register(this);
+					wfSqlManager.DataStore.Commit();
 				}
 				catch (Exception ex)
 				{
+					wfSqlManager.DataStore.Rollback();
 					closed = false;
 					ttn.closed = false;
 					throw ex;

@@ -580,6 +580,7 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                     }
 
                 // делаем проводки по регистрам
+                wfSqlManager.DataStore.BeginTransaction();
                 try
                 {
                     // The posting time is reset to the current moment and copied to the waybill.
@@ -741,9 +742,11 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
 
                     var test = wfSqlManager.DataStore.Select<wfSale>(id);
                     wfErrLog.Write($"Реализация {ToString()} - после проведения. К-во строк - {test.nomenclature.Length}");
+                    wfSqlManager.DataStore.Commit();
                 }
                 catch (Exception)
                 {
+                    wfSqlManager.DataStore.Rollback();
                     // распроводим документ
                     closed = false;
                     ttn.closed = false;
