@@ -261,8 +261,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
                         }
 
                         // A null choice was handled above, so only 0 or 1 reaches this switch.
-                        // Each choice adds one type condition, and going back to this step and
-                        // choosing again adds another.
+                        // Each choice adds one type condition, in place of the one that an
+                        // earlier choice at this step added.
+                        filter.RemoveAll(f => f.FieldName == "type");
                         switch (id_market)
                         {
                             case 0: //экспорт
