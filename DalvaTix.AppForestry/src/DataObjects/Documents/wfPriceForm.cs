@@ -110,10 +110,9 @@ namespace DalvaTix.AppForestry.DataObjects.Documents
             contractGrid.DataContext = contract; docLineGrid.DataContext = docLine;
             l_Production.Text = docLine.production.name;
             l_Breed.Text = docLine.breed.name;
-            // The initial text uses invariant culture, while the OK handler parses with the
-            // current culture, so the two must agree on the decimal separator for the prefilled
-            // price to be accepted unchanged.
-            tbPrice.Text = docLine.price.ToString(System.Globalization.CultureInfo.InvariantCulture); tbPrice.Select(0, tbPrice.Text.Length);
+            // The initial text uses the current culture, as the OK handler's parse and the box's
+            // separator key do, so the prefilled price is accepted unchanged.
+            tbPrice.Text = docLine.price.ToString(); tbPrice.Select(0, tbPrice.Text.Length);
             tbPrice.Focus();
 
             lbPriceCurrency.DataContext = contract.currency;
