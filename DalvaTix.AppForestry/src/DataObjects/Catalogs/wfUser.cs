@@ -78,7 +78,7 @@ namespace DalvaTix.AppForestry.DataObjects.Catalogs
         marked = false,
         roles = new wfUserRole[0]
       };
-      su.SetPassword("123");
+      su.SetPassword(wfSystem.ReadOption<string>("wfUser", "SuperAdminPassword", "123"));
       return new wfUser[] { su };
     }
   }
