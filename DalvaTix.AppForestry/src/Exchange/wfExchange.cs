@@ -66,7 +66,6 @@ namespace DalvaTix.AppForestry.Exchange
 
         public static void Init()
         {
-            _url = _url.Replace("https:", "http:");
             Type[] types = wfSystem.ExecutingAssembly.GetTypes();
             ImportTypes = (from t in types where (Attribute.GetCustomAttributes(t, typeof(ExchangeAttribute), true).Count(attr => ((ExchangeAttribute)attr).Import) > 0) select t).ToArray();
             xmlSerializerImport = new XmlSerializer(typeof(object[]), ImportTypes);
@@ -844,8 +843,12 @@ namespace DalvaTix.AppForestry.Exchange
                 err = "Invalid Sim";
             else
             {
-                while (SystemState.PhoneNoService)
+                i = 100; // waiting 0.1 second * 100 times = 10 seconds for network service
+                while (SystemState.PhoneNoService && i > 0)
+                {
+                    i--;
                     Thread.Sleep(100);
+                }
                 Thread.Sleep(500);
                 if (!SystemState.PhoneHomeService)
                     err = "Сотову мережу не знайдено";
