@@ -85,6 +85,10 @@ namespace AppForestry.Tests
             Assert.Empty(wfSqlManager.DataStore.Select<wfUpdateLog>());
             Assert.Equal(1, wfSqlManager.DataStore.Select<wfLabelRegistry>(1500002L).labels.Length);
             Assert.Empty(XElement.Load(Path.Combine(ServerState, "PM6-12345_6789", "queue.xml")).Elements());
+            // A secure address is kept as it is set.
+            typeof(wfExchange).GetField("_url", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, "https://127.0.0.1/ws/app.ws");
+            wfExchange.Init();
+            Assert.StartsWith("https:", wfExchange.ws_app.Url);
         }
 
         [Fact]

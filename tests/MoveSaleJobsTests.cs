@@ -51,6 +51,22 @@ namespace AppForestry.Tests
             });
         }
 
+        /// <summary>The document's own row fails to be written once at posting, as a store write can; the user posts again.</summary>
+        private static void PostAfterAFailedTry(string table)
+        {
+            Ui.When<wfDocumentFinalForm>(f =>
+            {
+                wfSqlManager.DataStore.ExecuteNonQuery("CREATE TRIGGER failed_post BEFORE UPDATE OF closed ON " + table + " WHEN NEW.closed = 1 BEGIN SELECT RAISE(ABORT, 'disk I/O error'); END", true);
+                Ui.Click(f, "btnPost");
+            });
+            Ui.When(f => Ui.Buttons(f).Any(b => b.Text == "OK"), f =>
+            {
+                wfSqlManager.DataStore.ExecuteNonQuery("DROP TRIGGER failed_post", true);
+                Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
+            });
+            Post();
+        }
+
         /// <summary>A domestic sale from the franco-forest store under contract 45/2024, its whole annex.</summary>
         private static void SaleUnderTheContract()
         {
@@ -76,7 +92,8 @@ namespace AppForestry.Tests
                 Ui.When(f => f is wfMoveNomenclatureForm && Ui.Field<wfMove>(f, "_theDoc").nomenclature.Length == 1, f => Ui.Click(f, "btnOK"));
                 Ui.When<wfMoveStore_Choice>(f => Ui.Click(f, "btnMedium"));
                 Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 3));
-                WaybillAndPost();
+                Waybill();
+                PostAfterAFailedTry("wf_Move");
             });
             wfMove move = wfSqlManager.DataStore.Select<wfMove>().Single();
             Assert.True(move.closed);
@@ -87,6 +104,8 @@ namespace AppForestry.Tests
             var last = wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L).history.OrderByDescending(h => h.reg_datetime).First();
             Assert.Equal("wfMove", last.doctype);
             Assert.Equal(3, last.store_id);
+            // The failed try left nothing behind.
+            Assert.Single(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000001L).history, h => h.doctype == "wfMove");
         }
 
         [Fact]
@@ -112,7 +131,7 @@ namespace AppForestry.Tests
                 });
                 Ui.When<wfTrailerType_Choice>(f => Ui.Click(f, "uiButton2"));
                 Ui.When<wfTTNForm>(f => Ui.Click(f, "btnOK"));
-                Post();
+                PostAfterAFailedTry("wf_MoveOut");
             });
             wfMoveOut doc = wfSqlManager.DataStore.Select<wfMoveOut>().Single();
             Assert.True(doc.closed);
@@ -124,6 +143,7 @@ namespace AppForestry.Tests
             wfDriver driver = wfSqlManager.DataStore.Select<wfDriver>().Single(d => d.name == "Гнатюк І.В.");
             Assert.Equal(car.id, driver.cars.Single().car_guid);
             Assert.Equal(driver.id, doc.ttn.guid_driver);
+            Assert.Single(wfSqlManager.DataStore.Select<wfLabelRegistry>(1000002L).history, h => h.doctype == "wfMoveOut");
         }
     
         [Fact]
@@ -147,7 +167,10 @@ namespace AppForestry.Tests
                 Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 1, f => Scan.Send("1000011"));
                 Ui.Answer("Додати ОДНУ бирку");
                 Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Length == 2, f => Row(f, n => n is wfSaleNomenclature, "btnPrice"));
-                Ui.When<wfPriceForm>(f => { Ui.Field<UITextBox>(f, "tbPrice").Text = "2500"; Ui.Click(f, "btnOK"); });
+                Ui.When<wfPriceForm>(f => { Ui.Field<UITextBox>(f, "tbPrice").Text = "2500,5"; Ui.Click(f, "btnOK"); });
+                // The price shown again is confirmed as it stands.
+                Ui.When(f => f is wfContractSaleForm && Ui.Field<wfSale>(f, "_theDoc").nomenclature.Any(n => n.price > 0), f => Row(f, n => n is wfSaleNomenclature, "btnPrice"));
+                Ui.When<wfPriceForm>(f => Ui.Click(f, "btnOK"));
                 Ui.When<wfContractSaleForm>(f => Ui.Click(f, "btnOK"));
                 Ui.When<wfSalePrint_Choice>(f => Ui.Click(f, "btnTTN"));
                 Ui.When<wfTTNForm>(f => Ui.Click(f, "btnCarrier"));
@@ -173,7 +196,7 @@ namespace AppForestry.Tests
             Assert.True(sale.closed);
             Assert.Equal(1, sale.contract_id);
             Assert.Equal(2, sale.nomenclature.Length);
-            wfSaleNomenclature line = sale.nomenclature.Single(n => n.price == 2500m);
+            wfSaleNomenclature line = sale.nomenclature.Single(n => n.price == 2500.5m);
             Assert.Equal(line.price * line.volume, line.total_cost);
             Assert.Equal("ТОВ «Автоліс»", sale.ttn.carrier);
             Assert.Equal("ВХА123456", sale.ttn.driver_license);
@@ -189,6 +212,30 @@ namespace AppForestry.Tests
             // The catalogue driver now drives the catalogue car.
             wfCar car = wfSqlManager.DataStore.Select<wfCar>().Single();
             Assert.Equal(car.id, wfSqlManager.DataStore.Select<wfDriver>().Single().cars.Single().car_guid);
+        }
+
+        [Fact]
+        public void AMarketChosenAgainListsItsOwnIndividualsContracts()
+        {
+            // The buyer of contract 45/2024 is a private person here.
+            var partner = wfSqlManager.DataStore.Select<wfPartner>(1);
+            partner.LegalTypeID = "2";
+            partner.Save();
+            wfContract[] offered = null;
+            Menu(() =>
+            {
+                Operation("btnSale");
+                Ui.Answer("Зовнішній ринок");
+                Ui.When<wfStoreChoice>(f => Ui.Click(f, "btnCancel"));
+                Ui.Answer("Внутрішній ринок");
+                Ui.When<wfStoreChoice>(f => Pick(f, "uiListView", s => ((wfStore)s).id == 2));
+                Ui.When<wfContractTypeChoice>(f => Ui.Click(f, "uiButton1"));
+                Ui.When<wfContractІndividualChoice>(f => { offered = Ui.Field<wfContract[]>(f, "_theList"); Ui.Click(f, "btnCancel"); });
+                Ui.When<wfContractTypeChoice>(f => Ui.Click(f, "btnCancel"));
+                Ui.When<wfStoreChoice>(f => Ui.Click(f, "btnCancel"));
+                Ui.Answer("Назад");
+            });
+            Assert.Contains(offered, c => c.id == 1);
         }
 
         [Fact]
