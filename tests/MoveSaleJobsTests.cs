@@ -57,13 +57,11 @@ namespace AppForestry.Tests
             Ui.When<wfDocumentFinalForm>(f =>
             {
                 wfSqlManager.DataStore.ExecuteNonQuery("CREATE TRIGGER failed_post BEFORE UPDATE OF closed ON " + table + " WHEN NEW.closed = 1 BEGIN SELECT RAISE(ABORT, 'disk I/O error'); END", true);
+                // The click returns once the failure's message box is answered.
                 Ui.Click(f, "btnPost");
-            });
-            Ui.When(f => Ui.Buttons(f).Any(b => b.Text == "OK"), f =>
-            {
                 wfSqlManager.DataStore.ExecuteNonQuery("DROP TRIGGER failed_post", true);
-                Ui.Buttons(f).First(b => b.Text == "OK").PerformClick();
             });
+            Ui.Answer("OK");
             Post();
         }
 
